@@ -1,0 +1,54 @@
+using UnityEngine;
+using System.IO;
+using System.Xml.Serialization;
+
+/// <summary>
+/// News items for every campaign match, one entry per match in campaign order.
+/// </summary>
+[XmlRoot("CampNewsListData")]
+public class CampNewsListData
+{
+    [XmlArrayItem("CampNews", typeof(CampNews))]
+    public CampNews[] campNewsList;
+
+    public void Save(string path)
+    {
+        Stream stream;
+        var serializer = new XmlSerializer(typeof(CampNewsListData));
+        // OpenWrite does not truncate, so a shorter file leaves old bytes at the end.
+        stream = File.OpenWrite(path);
+        serializer.Serialize(stream, this);
+        stream.Close();
+    }
+
+    /// <summary>
+    /// Returns a new instance and ignores this one, so callers assign the result.
+    /// </summary>
+    public CampNewsListData Load()
+    {
+        TextAsset objText = Resources.Load("CampaignNews") as TextAsset;
+        var serializer = new XmlSerializer(typeof(CampNewsListData));
+        var temp = serializer.Deserialize(new StringReader(objText.text)) as CampNewsListData;
+        return temp;
+    }
+}
+
+/// <summary>
+/// Header and body arrays are paired by index.
+/// </summary>
+public class CampNews
+{
+    [XmlArrayItem("campMatchNewsHeader")]
+    public string[] campMatchNewsHeader;
+
+    [XmlArrayItem("campMatchNews")]
+    public string[] campMatchNews;
+
+    public CampNews(string[] campMatchNewsHeader, string[] campMatchNews)
+    {
+        this.campMatchNewsHeader = campMatchNewsHeader;
+        this.campMatchNews = campMatchNews;
+    }
+
+    public CampNews() { }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty component, carries no data or behaviour.
+/// </summary>
+public class CampaignAttri : MonoBehaviour
+{
+
+}

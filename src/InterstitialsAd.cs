@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class InterstitialsAd : MonoBehaviour {
+  
+    private string placementID;    
+    public static bool isInterAd = false;
+
+    // Use this for initialization
+    void Start () {
+
+        placementID = "icplInter";
+
+        if(PlayerPrefs.GetInt("NoAds") == 0)
+        {
+           UniyAdManager.instance.InitailaizeAd(placementID);
+        }
+        
+    }  
+    
+}

@@ -1,0 +1,87 @@
+using UnityEngine;
+using System.Collections;
+using UnityEngine.UI;
+
+/// <summary>
+/// Animates the cash label from the old total to the new one after a rewarded ad.
+/// </summary>
+public class VungleRewardAds : MonoBehaviour
+{	
+	public Text cashText;
+	public AnimationCurve starDestCurve;
+
+	float ySpeed;  
+	float acc;
+
+	IEnumerator cashIncrease;
+	int cashOld;
+	public int rewardCash;
+	public bool doubleReward = false;
+	public GameObject rewardBut;
+
+	private string zoneId;
+
+	void Awake()
+	{
+		cashText.text = PlayerPrefs.GetInt("Cash").ToString();
+	}
+
+	void Start()
+	{
+		// Made once here, then remade after each run, so the next onAdFinishedEvent starts a fresh
+		// run.
+		cashIncrease = CashGain();
+		zoneId = UniyAdManager.instance.rewardId;	
+	}
+
+	public IEnumerator CashGain ()
+	{
+		ySpeed = 0; 
+		acc = 0.5f;
+		do
+		{
+			// ySpeed goes up by acc times the frame time, so acc 0.5 makes the count-up take about
+			// 2 seconds.
+			ySpeed += acc * Time.deltaTime ;
+			if(doubleReward)
+			{
+				// In double mode the label counts from cashOld to twice cashOld; PlayerPrefs cash
+				// is not read.
+				cashText.text = Mathf.RoundToInt(Mathf.Lerp(cashOld, 2*cashOld, starDestCurve.Evaluate(ySpeed))).ToString();
+			}
+			else
+			{
+				cashText.text = Mathf.RoundToInt(Mathf.Lerp(cashOld, PlayerPrefs.GetInt("Cash") , starDestCurve.Evaluate(ySpeed))).ToString();
+			}
+			cashText.text = MathExtension.TextToCash( cashText.text); 
+			yield return new WaitForEndOfFrame();
+		}while(ySpeed < 1);
+		cashIncrease = CashGain();
+		StopCoroutine(cashIncrease);
+		
+		if(!doubleReward){
+			rewardBut.SetActive(true);
+		}
+	}
+
+	public void onAdFinishedEvent()
+	{		 
+		rewardBut.SetActive(false);
+		
+		if(doubleReward)
+		{
+			// int.Parse reads the label, so it fails if TextToCash has added characters that are
+			// not digits.
+			cashOld = int.Parse(cashText.text); 
+			PlayerPrefs.SetInt("Cash", PlayerPrefs.GetInt("Cash") + int.Parse(cashText.text));
+		}
+		else
+		{
+			cashOld = PlayerPrefs.GetInt("Cash"); 
+			PlayerPrefs.SetInt("Cash", PlayerPrefs.GetInt("Cash") +  rewardCash);
+		}
+		
+		StartCoroutine(cashIncrease);
+	}
+
+}
