@@ -700,6 +700,7 @@ public class GameManager : MonoBehaviour
                 if (matchOverStatus.Equals("Won"))
                 {
                     isTournamentWon = true;
+                    PlayerPrefs.SetInt("TWon", PlayerPrefs.GetInt("TWon") + 1);
                 }
                 else if (matchOverStatus.Equals("Draw"))
                 {
@@ -708,7 +709,7 @@ public class GameManager : MonoBehaviour
                 }
                 else
                 {
-                    isTournamentWon = true;
+                    isTournamentWon = false;
                     forfeit.TournamentForfeit();
                 }
             }

@@ -69,7 +69,7 @@ public class PointsTableSimulation : MonoBehaviour
         if (Application.platform == RuntimePlatform.OSXEditor)
         {
             pointTablePath = Path.Combine(Application.dataPath, "PointsTable.xml");
-            contractXmlPath = Path.Combine(Application.dataPath, "ContractPlayers.xml");
+            contractXmlPath = Path.Combine(Application.dataPath, "TContractPlayers.xml");
             tourHighScoreXmlPath = Path.Combine(Application.dataPath, "TourHighScore.xml");
             customNameXmlPath = Path.Combine(Application.dataPath, "PlayerCustomName.xml");
             tourEnergyXmlPath = Path.Combine(Application.dataPath, "TourEnergy.xml");
@@ -77,7 +77,7 @@ public class PointsTableSimulation : MonoBehaviour
         else
         {
             pointTablePath = Path.Combine(Application.persistentDataPath, "PointsTable.xml");
-            contractXmlPath = Path.Combine(Application.persistentDataPath, "ContractPlayers.xml");
+            contractXmlPath = Path.Combine(Application.persistentDataPath, "TContractPlayers.xml");
             tourHighScoreXmlPath = Path.Combine(Application.persistentDataPath, "TourHighScore.xml");
             customNameXmlPath = Path.Combine(Application.persistentDataPath, "PlayerCustomName.xml");
             tourEnergyXmlPath = Path.Combine(Application.persistentDataPath, "TourEnergy.xml");
@@ -414,7 +414,7 @@ public class PointsTableSimulation : MonoBehaviour
         currentSquadbowler = (from Player in currentSquadbowler orderby Player.bowlingStrength descending select Player).ToList();
         #endregion
 
-        // Players held under contract in ContractPlayers.xml are left out of team squads.
+        // Players held under contract in TContractPlayers.xml are left out of team squads.
         if (File.Exists(contractXmlPath))
         {
             allBatsman = EliminateOppTeamContractPlayers(currentSquadbatsman);
