@@ -28,6 +28,7 @@ public static class Host
         Application.DataFolder = dataFolder;
         Engine.Reset();
         Engine.LoadScene(FirstScene);
+        Engine.Step();
     }
 
     static GameObject Named(string name)

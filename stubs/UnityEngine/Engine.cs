@@ -346,21 +346,31 @@ namespace UnityEngine
             unscaledTime += FrameStep;
             deltaTime = FrameStep * timeScale;
             time += deltaTime;
+            StartPending();
+            foreach (MonoBehaviour mb in behaviours.ToList())
+                if (!mb.destroyed && mb.started && mb.isActiveAndEnabled) Call(mb, "Update");
+            RunInvokes();
+            RunCoroutines(false);
+            RunCoroutines(true);
+            DestroyDue();
+            keys.Clear();
+            if (pendingScene != null) LoadNow();
+        }
+
+        static void StartPending()
+        {
             foreach (MonoBehaviour mb in behaviours.ToList())
                 if (!mb.destroyed && mb.awoken && !mb.started && mb.isActiveAndEnabled)
                 {
                     mb.started = true;
                     Call(mb, "Start");
                 }
-            foreach (MonoBehaviour mb in behaviours.ToList())
-                if (!mb.destroyed && mb.started && mb.isActiveAndEnabled) Call(mb, "Update");
-            RunInvokes();
-            RunCoroutines(false);
-            RunCoroutines(true);
+        }
+
+        static void DestroyDue()
+        {
             foreach (var d in destroys.ToList())
                 if (d.at <= time) { destroys.Remove(d); DestroyNow(d.obj); }
-            keys.Clear();
-            if (pendingScene != null) LoadNow();
         }
 
         /// <summary>Runs frames for the given seconds of unscaled time.</summary>
@@ -397,6 +407,8 @@ namespace UnityEngine
             try { Scenes[canonical](); }
             finally { building = false; }
             AwakePending();
+            DestroyDue();
+            StartPending();
         }
     }
 }

@@ -33,7 +33,7 @@ public class Game : IDisposable
     public void Run(params string[] commands)
     {
         foreach (string c in commands) Assert.True(Host.Command(c, new Failing()), c);
-        Assert.Empty(Problems);
+        Assert.True(Problems.Count == 0, string.Join("\n", Problems));
     }
 
     public string File(string name) { return Path.Combine(Data, name); }
