@@ -12,8 +12,7 @@ public static class TournamentMatchScheduleScene
         GameObject canvas = Build.Object("TournamentMatchSchedule_Canvas");
         TournamentMatchScheduleUI ui = canvas.AddComponent<TournamentMatchScheduleUI>();
         Build.Add<PointsTableSimulation>("PointsTableSimulation");
-        ColorAttribute colors = Build.Add<ColorAttribute>("ColorAttribute");
-        colors.uIColor = new[] { Color.blue, Color.red, Color.yellow, Color.green };
+        Palette.Make();
 
         ui.matchTypeTxt = Build.Text("MatchTypeTxt", canvas);
         ui.myTeamImg = Build.Image("MyTeamImg", canvas);

@@ -31,7 +31,7 @@ namespace UnityEngine
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
         static string pendingScene;
         static bool building;
-        static int tick;
+        static int tick, frameEndTick;
 
         internal static float time, unscaledTime, deltaTime = FrameStep, timeScale = 1f;
         internal static int frameCount;
@@ -159,6 +159,7 @@ namespace UnityEngine
             var go = src.transform is RectTransform ? new GameObject(src.name, typeof(RectTransform)) : new GameObject(src.name);
             go.tag = src.tag; go.layer = src.layer; go.active = src.active;
             Transform t = go.transform, s = src.transform;
+            var children = s.children.Where(c => !c.destroyed).ToList(); // before parenting: the parent may be src itself
             t.localPosition = s.localPosition; t.localRotation = s.localRotation; t.localScale = s.localScale;
             if (s is RectTransform rs && t is RectTransform rt)
             {
@@ -176,7 +177,7 @@ namespace UnityEngine
                 map[c] = copy;
                 ComponentAdded(copy);
             }
-            foreach (Transform child in s.children.Where(c => !c.destroyed).ToList()) CloneTree(child.gameObject, t, map);
+            foreach (Transform child in children) CloneTree(child.gameObject, t, map);
             return go;
         }
 
@@ -296,12 +297,12 @@ namespace UnityEngine
                     Finish(co);
         }
 
-        static void RunCoroutines(bool endOfFrame)
+        static void RunCoroutines(bool endOfFrame, int since = 0)
         {
             int phase = ++tick;
             foreach (Coroutine co in coroutines.ToList())
             {
-                if (co.done || co.yieldTick >= phase) continue;
+                if (co.done || co.yieldTick >= phase || co.yieldTick < since) continue;
                 bool ready;
                 if (co.wait is WaitForEndOfFrame) ready = endOfFrame;
                 else if (endOfFrame || co.yieldFrame >= frameCount) ready = false;
@@ -342,6 +343,9 @@ namespace UnityEngine
 
         public static void Step()
         {
+            // A tap between frames belongs to the frame just run: its destroys and end-of-frame waits end that frame.
+            DestroyDue();
+            RunCoroutines(true, frameEndTick);
             frameCount++;
             unscaledTime += FrameStep;
             deltaTime = FrameStep * timeScale;
@@ -352,6 +356,7 @@ namespace UnityEngine
             RunInvokes();
             RunCoroutines(false);
             RunCoroutines(true);
+            frameEndTick = ++tick;
             DestroyDue();
             keys.Clear();
             if (pendingScene != null) LoadNow();
