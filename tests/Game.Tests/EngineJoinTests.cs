@@ -20,7 +20,7 @@ public class EngineJoinTests
     {
         using (var game = new Game())
         {
-            game.Run("wait 0.5");
+            game.Run("wait 0.5", "press OkBut", "wait 1");
             SceneLoad.LoadMethod("Customize", Object.FindObjectOfType<MainMenu_UI>());
             game.Run("wait 0.24");
             Assert.Equal("MainMenu", SceneManager.GetActiveScene().name);

@@ -88,7 +88,8 @@ public class FirstStartTests
             game.Run("press QuitCancelBut", "press RateItBut", "press FollowUsBut");
             Assert.DoesNotContain("QuitTxt", game.Screen);
             Assert.Equal(2, Application.OpenedUrls.Count(u => u.StartsWith("https://")));
-            game.Run("key Escape", "press QuitOkBut");
+            game.Run("key Escape");
+            Host.Press("QuitOkBut");
             Assert.True(Engine.QuitRequested);
         }
     }
