@@ -84,4 +84,12 @@ public class VungleRewardAds : MonoBehaviour
 		StartCoroutine(cashIncrease);
 	}
 
+	/// <summary>
+	/// The reward button's handler: asks for the rewarded ad, whose finish calls onAdFinishedEvent.
+	/// </summary>
+	public void WatchAdBut()
+	{
+		UniyAdManager.instance.InitailaizeAd(zoneId);
+	}
+
 }
