@@ -87,7 +87,7 @@ public static class Host
     {
         var s = new StringWriter();
         s.WriteLine("== " + Engine.ActiveScene + " ==");
-        foreach (Text t in UnityEngine.Object.FindObjectsOfType<Text>().Where(t => !string.IsNullOrWhiteSpace(t.text)))
+        foreach (Text t in UnityEngine.Object.FindObjectsOfType<Text>().Where(t => t.enabled && !string.IsNullOrWhiteSpace(t.text)))
             s.WriteLine("  " + t.gameObject.name + ": " + t.text.Replace("\n", " / "));
         foreach (InputField f in UnityEngine.Object.FindObjectsOfType<InputField>())
             s.WriteLine("  [input " + f.gameObject.name + "] " + f.text);
