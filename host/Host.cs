@@ -44,7 +44,7 @@ public static class Host
 
     static T Find<T>(string name) where T : Behaviour
     {
-        T part = UnityEngine.Object.FindObjectsOfType<T>().FirstOrDefault(c => c.gameObject.name == name || Path(c.gameObject).EndsWith("/" + name));
+        T part = UnityEngine.Object.FindObjectsOfType<T>().FirstOrDefault(c => c.enabled && c.gameObject.name == name || Path(c.gameObject).EndsWith("/" + name));
         if (part == null) throw new ArgumentException("no active " + typeof(T).Name.ToLowerInvariant() + " named " + name);
         return part;
     }
@@ -87,7 +87,7 @@ public static class Host
     {
         var s = new StringWriter();
         s.WriteLine("== " + Engine.ActiveScene + " ==");
-        foreach (Text t in UnityEngine.Object.FindObjectsOfType<Text>().Where(t => !string.IsNullOrWhiteSpace(t.text)))
+        foreach (Text t in UnityEngine.Object.FindObjectsOfType<Text>().Where(t => t.enabled && !string.IsNullOrWhiteSpace(t.text)))
             s.WriteLine("  " + t.gameObject.name + ": " + t.text.Replace("\n", " / "));
         foreach (InputField f in UnityEngine.Object.FindObjectsOfType<InputField>())
             s.WriteLine("  [input " + f.gameObject.name + "] " + f.text);
