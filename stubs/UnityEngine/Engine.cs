@@ -94,13 +94,20 @@ namespace UnityEngine
         internal static void ActiveChanged(GameObject go)
         {
             if (building) return;
-            if (go.activeInHierarchy) AwakePending();
+            if (go.activeInHierarchy) AwakeUnder(go);
             else foreach (MonoBehaviour mb in go.GetComponentsInChildren<MonoBehaviour>(true)) StopCoroutines(mb, null, null);
         }
 
         static void AwakePending()
         {
             foreach (MonoBehaviour mb in behaviours.ToList())
+                if (!mb.awoken && !mb.destroyed && mb.gameObject.activeInHierarchy) Awake(mb);
+        }
+
+        /// <summary>Activating or instantiating an object wakes its own hierarchy only, as in Unity.</summary>
+        static void AwakeUnder(GameObject go)
+        {
+            foreach (MonoBehaviour mb in go.GetComponentsInChildren<MonoBehaviour>(true))
                 if (!mb.awoken && !mb.destroyed && mb.gameObject.activeInHierarchy) Awake(mb);
         }
 
@@ -150,7 +157,7 @@ namespace UnityEngine
             copy.name = source.name + "(Clone)";
             foreach (Object o in map.Values.ToList()) if (o is Component c && !(o is Transform)) Remap(c, map);
             building = wasBuilding;
-            if (!building && copy.activeInHierarchy) AwakePending();
+            if (!building && copy.activeInHierarchy) AwakeUnder(copy);
             return map[original];
         }
 
