@@ -39,6 +39,7 @@ public static class TournamentMatchScheduleScene
         PlayOffUI playOff = Build.Add<PlayOffUI>("PlayOff", canvas);
         playOff.tourMtchSched = ui;
         playOff.pointsTable = table;
+        playOff.tbdSpr = new Sprite { name = "TBD" };
         playOff.fixtureSpr = new Image[8];
         string[] fixtures = { "Qualifier1A", "Qualifier1B", "EliminatorA", "EliminatorB", "Qualifier2A", "Qualifier2B", "FinalA", "FinalB" };
         for (int i = 0; i < 8; i++) playOff.fixtureSpr[i] = Build.Image(fixtures[i], playOff.gameObject);

@@ -3,14 +3,10 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
-using Xunit.Abstractions;
 
 /// <summary>The tournament from MainMenu: entry fee, contracts, schedule, matches, playoffs.</summary>
 public class TournamentTests
 {
-    readonly ITestOutputHelper output;
-    public TournamentTests(ITestOutputHelper output) { this.output = output; }
-
     /// <summary>A first start, then MainMenu, Play, Tournament with the given cash.</summary>
     static Game Entered(int cash)
     {
@@ -172,6 +168,70 @@ public class TournamentTests
                 foreach (OppTeams o in played)
                     Assert.Contains(table.Single(x => x.teamName == o.oppTeamName).oppTeams, m => m.oppTeamName == t.teamName && m.teamScore == o.oppTeamScore && m.oppTeamScore == o.teamScore);
             }
+        }
+    }
+
+    /// <summary>My team (CSG) three wins up, TournamentLeagueMatchCount set to 9 by hand, then
+    /// Continue Tournament after a new start: the playoffs' first stage.</summary>
+    static Game Playoffs()
+    {
+        Game game = Scheduled();
+        var save = new SavePointsTableData();
+        foreach (string opp in new[] { "DK", "GW", "KT" }) save.SaveData("CSG", opp, "Won", 150, 100, game.File("PointsTable.xml"));
+        PlayerPrefs.SetInt("TournamentLeagueMatchCount", 9);
+        PlayerPrefs.DeleteKey("TOppTeamIndex");
+        game.Start();
+        game.Run("press PlayBut", "wait 1", "press TournamentBut", "press ContiueBut", "wait 1");
+        return game;
+    }
+
+    static string[] Bracket()
+    {
+        return Object.FindObjectOfType<PlayOffUI>().fixtureSpr.Select(i => i.sprite.name).ToArray();
+    }
+
+    static string TeamLogo(int index)
+    {
+        return Resources.LoadAll("Textures/TeamLogo", typeof(Sprite))[index].name;
+    }
+
+    [Fact]
+    public void PlayoffStagesMoveOnAsTheMatchesEnd()
+    {
+        using (var game = Playoffs())
+        {
+            Assert.Contains("MatchTypeTxt: Qualifier1", game.Screen);
+            Assert.DoesNotContain("Team: ", game.Screen);
+            string[] bracket = Bracket();
+            Assert.Equal(new[] { "00_CSG", TeamLogo(PlayerPrefs.GetInt("TOppTeamIndex")) }, bracket.Take(2));
+            Assert.Equal(new[] { "TBD", "TBD", "TBD" }, new[] { bracket[4], bracket[6], bracket[7] });
+            // Qualifier1 lost: GameManager moves the stage to the Eliminator's side, whose winner I meet in Qualifier2.
+            Match(game, false);
+            Assert.Contains("MatchTypeTxt: Qualifier2", game.Screen);
+            Assert.Equal("00_CSG", Bracket()[4]);
+            Assert.Equal(TeamLogo(PlayerPrefs.GetInt("TOppTeamIndex")), Bracket()[5]);
+            Match(game, true);
+            Assert.Contains("MatchTypeTxt: Final", game.Screen);
+            Assert.Equal("00_CSG", Bracket()[7]);
+            Match(game, false);
+            Assert.Equal("GameMode", Scene);
+            Assert.False(File.Exists(game.File("PointsTable.xml")));
+            Assert.Equal(0, PlayerPrefs.GetInt("TWon"));
+        }
+    }
+
+    [Fact]
+    public void AWonFinalLeadsToTournamentWonAndCountsInStats()
+    {
+        using (var game = Playoffs())
+        {
+            Match(game, true);
+            Assert.Contains("MatchTypeTxt: Final", game.Screen);
+            Match(game, true);
+            Assert.Equal("TournamentWon", Scene);
+            Assert.Equal(1, PlayerPrefs.GetInt("TWon"));
+            game.Run("wait 8", "press ContinueBut", "wait 1");
+            Assert.Equal("MainMenu", Scene);
         }
     }
 }
