@@ -51,4 +51,7 @@ public class UM_InAppPurchaseManager
 
     /// <summary>Tests only: every later purchase succeeds (or, with false, is unpaid again).</summary>
     public void SucceedPurchasesForTest(bool succeed) { succeedForTest = succeed; }
+
+    /// <summary>A fresh start of the player: no listeners of an earlier run, purchases unpaid.</summary>
+    internal void Reset() { OnServiceConnected = null; OnPurchaseFinished = null; succeedForTest = false; }
 }
