@@ -53,7 +53,9 @@ public class ShopTests
             Assert.Equal(counts, Counts());
             Assert.Contains("CardName: Batting", game.Screen);
             Assert.Contains(pack + "(off)", game.Screen);
-            game.Run("wait 4", "press " + pack);
+            game.Run("wait 4");
+            Assert.DoesNotContain(pack + "(off)", game.Screen);
+            Assert.DoesNotContain("CardName", game.Screen);
             UM_InAppPurchaseManager.Client.SucceedPurchasesForTest(false);
         }
     }
