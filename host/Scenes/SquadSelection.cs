@@ -24,8 +24,8 @@ public static class SquadSelectionScene
             GameObject row = Build.Toggle("Player" + i, i < 11 ? ui.playerXI : ui.subsituteUI, on => ui.CheckTogglePressed(index)).gameObject;
             Build.Image("TypeIcon" + i, row);
             Build.Text("PlayerName" + i, row);
-            Build.Text("BatLabel" + i, row);
-            Build.Text("BowlLabel" + i, row);
+            Build.Object("BatLabel" + i, row);
+            Build.Object("BowlLabel" + i, row);
             Build.Image("BatMeter" + i, row);
             Build.Image("BowlMeter" + i, row);
             Build.Text("EnergyTxt" + i, Build.Image("Energy" + i, row).gameObject);
