@@ -7,9 +7,20 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>The shop (J16) and the upgrade cards (J15).</summary>
-public class ShopTests
+public class ShopTests : System.IDisposable
 {
     static readonly string[] CountKeys = { "BattingCardCount", "BowlingCardCount", "EnergyCardCount", "BattingXpCardCount", "BowlingXpCardCount" };
+
+    /// <summary>A new start of the program, before and after each test: the squad and the held cards live in statics.</summary>
+    public ShopTests() { Dispose(); }
+
+    public void Dispose()
+    {
+        SquadSelectionUI.currentTeamPlayersList = null;
+        UpgradeUI.presentsCardCount = 0;
+        UpgradeUI.presentCardHoldIndex = null;
+        CardManager.usedBattingCard = CardManager.usedBowlingCard = false;
+    }
 
     static string Counts() { return string.Join(",", CountKeys.Select(k => PlayerPrefs.GetInt(k))); }
 
@@ -34,6 +45,8 @@ public class ShopTests
             Assert.Equal("0,0,0,0,0", Counts());
             game.Run("key Escape", "wait 1");
             Assert.Equal("MainMenu", SceneManager.GetActiveScene().name);
+            game.Run("press PlayBut", "wait 1", "press FriendlyBut", "wait 1", "press TotalCashShop", "wait 1", "press BackBut", "wait 1");
+            Assert.Equal("FriendlyTeamSelect", SceneManager.GetActiveScene().name);
         }
     }
 
@@ -79,13 +92,14 @@ public class ShopTests
         }
     }
 
-    /// <summary>Opens Upgrade as SquadSelection leaves it: the squad list and the game mode set.</summary>
-    static void Upgrade(int gameMode)
+    /// <summary>From the main menu to a friendly's squad, then Upgrade.</summary>
+    static readonly string[] ToUpgrade = { "press PlayBut", "wait 1", "press FriendlyBut", "wait 1", "press OkBut", "wait 1", "press UpgradeBut", "wait 1" };
+
+    /// <summary>Opens Upgrade in a tournament's state (the tournament screens are not here yet).</summary>
+    static void TourUpgrade()
     {
-        GameMode_UI.gameMode = gameMode;
+        GameMode_UI.gameMode = 3;
         SquadSelectionUI.currentTeamPlayersList = Enumerable.Range(1, 16).Select(i => new Player(i, "Player " + i, "CSG", "Batsman", "Right Handed", "Fast Seam", 80, 60, "Tan", i)).ToList();
-        UpgradeUI.presentsCardCount = 0;
-        UpgradeUI.presentCardHoldIndex = new int[2];
         Engine.LoadScene("Upgrade");
     }
 
@@ -95,8 +109,8 @@ public class ShopTests
         using (var game = Menu())
         {
             PlayerPrefs.SetInt("BattingCardCount", 2);
-            Upgrade(1);
-            game.Run("wait 0.1", "press BattingCard", "wait 1", "press BattingCard");
+            game.Run(ToUpgrade);
+            game.Run("press BattingCard", "wait 1", "press BattingCard");
             Assert.Contains("BattingCardCount: 1", game.Screen);
             Assert.Contains("AlreadyUsed:", game.Screen);
             game.Run("press PresentCard0", "wait 1");
@@ -118,8 +132,8 @@ public class ShopTests
             PlayerPrefs.SetInt("BowlingXpCardCount", 1);
             PlayerPrefs.SetInt("MyPlayerBatPow", 99);
             PlayerPrefs.SetInt("MyPlayerBowPow", 60);
-            Upgrade(1);
-            game.Run("wait 0.1", "press BattingXpCard", "press BattingXpCard", "press BowlingXpCard", "press BowlingXpCard", "press MyPlayerTab");
+            game.Run(ToUpgrade);
+            game.Run("press BattingXpCard", "press BattingXpCard", "press BowlingXpCard", "press BowlingXpCard", "press MyPlayerTab");
             Assert.Contains("MyPlayerBatPow: 100", game.Screen);
             Assert.Contains("MyPlayerBowPow: 61", game.Screen);
             Assert.Equal(0, PlayerPrefs.GetInt("BattingXpCardCount"));
@@ -136,7 +150,7 @@ public class ShopTests
             int[] drops = { 2, 0, 1 };
             new TourPlayerEnergyListData { tourPlayerEnergyList = drops.Select((d, i) => new TourPlayerEnergy(i + 1, d)).ToArray() }.Save(SquadManager.tourEnergyXmlPath);
             PlayerPrefs.SetInt("EnergyCardCount", 3);
-            Upgrade(3);
+            TourUpgrade();
             game.Run("wait 0.1");
             Assert.Contains("EnergyDrop: -2", game.Screen);
             game.Run("press EnergyCard");
@@ -155,8 +169,8 @@ public class ShopTests
         using (var game = Menu())
         {
             PlayerPrefs.SetInt("Cash", 6000);
-            Upgrade(1);
-            game.Run("wait 0.1", "press BowlingCard");
+            game.Run(ToUpgrade);
+            game.Run("press BowlingCard");
             Assert.Contains("CardContent: Buy for 5,000", game.Screen);
             game.Run("press PurchaseBuyBut", "wait 0.1");
             Assert.Equal(1000, PlayerPrefs.GetInt("Cash"));
