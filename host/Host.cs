@@ -1,8 +1,10 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -13,17 +15,20 @@ using UnityEngine.UI;
 public static class Host
 {
     public const string FirstScene = "MainMenu";
-    static bool started;
+    static List<(FieldInfo field, object value)> statics;
 
     /// <summary>Starts the game on a data folder (null: GAME_DATA_DIR or the default).</summary>
     public static void Start(string dataFolder = null)
     {
-        if (!started)
+        if (statics == null)
         {
             foreach (var scene in SceneBuilders.All)
                 Engine.Scenes[scene.Key] = () => { scene.Value(); Build.Fill(); };
-            started = true;
+            statics = typeof(GameManager).Assembly.GetTypes().Where(t => !t.ContainsGenericParameters)
+                .SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                .Where(f => !f.IsLiteral && !f.IsInitOnly).Select(f => (f, Copy(f.GetValue(null)))).ToList();
         }
+        else foreach (var (field, value) in statics) field.SetValue(null, Copy(value)); // a new start of the player
         Catalogue.Hand();
         Application.DataFolder = dataFolder;
         Engine.Reset();
@@ -31,10 +36,11 @@ public static class Host
         Engine.Step();
     }
 
-    static GameObject Named(string name)
+    static object Copy(object value)
     {
-        return UnityEngine.Object.FindObjectsOfType<Transform>().Select(t => t.gameObject)
-            .FirstOrDefault(g => g.name == name || Path(g).EndsWith("/" + name));
+        if (value is Array array) return array.Clone();
+        if (value is IList && value.GetType().IsGenericType) return Activator.CreateInstance(value.GetType(), value);
+        return value;
     }
 
     static string Path(GameObject g)
@@ -89,6 +95,8 @@ public static class Host
         s.WriteLine("== " + Engine.ActiveScene + " ==");
         foreach (Text t in UnityEngine.Object.FindObjectsOfType<Text>().Where(t => t.enabled && !string.IsNullOrWhiteSpace(t.text)))
             s.WriteLine("  " + t.gameObject.name + ": " + t.text.Replace("\n", " / "));
+        foreach (Image i in UnityEngine.Object.FindObjectsOfType<Image>().Where(i => i.enabled && i.sprite != null && !string.IsNullOrEmpty(i.sprite.name)))
+            s.WriteLine("  [image " + i.gameObject.name + "] " + i.sprite.name);
         foreach (InputField f in UnityEngine.Object.FindObjectsOfType<InputField>())
             s.WriteLine("  [input " + f.gameObject.name + "] " + f.text);
         foreach (UnityEngine.UI.Toggle t in UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Toggle>())

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.IO;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -8,14 +7,6 @@ using Xunit;
 /// <summary>Friendly match setup (GameMode, team select, squad, schedule) and the stadium screen.</summary>
 public class FriendlyTests
 {
-    public FriendlyTests()
-    {
-        // A new start of the program: the team picks and the squad order live in statics.
-        foreach (string f in new[] { "teamSelectIndex", "oppTeamSelectIndex" })
-            typeof(FriendlyUI).GetField(f, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0);
-        SquadSelectionUI.currentTeamPlayersList = null;
-    }
-
     /// <summary>A first start through Customize, then Play: the GameMode screen.</summary>
     static Game Menu()
     {
