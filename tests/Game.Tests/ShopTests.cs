@@ -7,20 +7,9 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>The shop (J16) and the upgrade cards (J15).</summary>
-public class ShopTests : System.IDisposable
+public class ShopTests
 {
     static readonly string[] CountKeys = { "BattingCardCount", "BowlingCardCount", "EnergyCardCount", "BattingXpCardCount", "BowlingXpCardCount" };
-
-    /// <summary>A new start of the program, before and after each test: the squad and the held cards live in statics.</summary>
-    public ShopTests() { Dispose(); }
-
-    public void Dispose()
-    {
-        SquadSelectionUI.currentTeamPlayersList = null;
-        UpgradeUI.presentsCardCount = 0;
-        UpgradeUI.presentCardHoldIndex = null;
-        CardManager.usedBattingCard = CardManager.usedBowlingCard = false;
-    }
 
     static string Counts() { return string.Join(",", CountKeys.Select(k => PlayerPrefs.GetInt(k))); }
 
