@@ -117,9 +117,11 @@ public class TournamentTests
     {
         using (var game = Scheduled())
         {
-            Assert.Contains("MatchTypeTxt: League", game.Screen);
             int opp = PlayerPrefs.GetInt("TOppTeamIndex");
             Assert.NotEqual(0, opp);
+            Assert.Contains("MatchTypeTxt: League", game.Screen);
+            Assert.Contains("[image MyTeamImg] 00_CSG", game.Screen);
+            Assert.Contains("[image OppTeamImg] " + TeamLogo(opp), game.Screen);
             TourPointsTable[] table = new TourPointTableListData().Load(game.File("PointsTable.xml")).pointsTableList;
             Assert.Equal(8, table.Sum(t => t.matchPlayed));
             Assert.All(table, t => Assert.Equal(2 * t.won + t.draw, t.points));
@@ -185,11 +187,6 @@ public class TournamentTests
         return game;
     }
 
-    static string[] Bracket()
-    {
-        return Object.FindObjectOfType<PlayOffUI>().fixtureSpr.Select(i => i.sprite.name).ToArray();
-    }
-
     static string TeamLogo(int index)
     {
         return Resources.LoadAll("Textures/TeamLogo", typeof(Sprite))[index].name;
@@ -202,17 +199,17 @@ public class TournamentTests
         {
             Assert.Contains("MatchTypeTxt: Qualifier1", game.Screen);
             Assert.DoesNotContain("Team: ", game.Screen);
-            string[] bracket = Bracket();
-            Assert.Equal(new[] { "00_CSG", TeamLogo(PlayerPrefs.GetInt("TOppTeamIndex")) }, bracket.Take(2));
-            Assert.Equal(new[] { "TBD", "TBD", "TBD" }, new[] { bracket[4], bracket[6], bracket[7] });
+            string screen = game.Screen;
+            foreach (string slot in new[] { "Qualifier1A] 00_CSG", "Qualifier1B] " + TeamLogo(PlayerPrefs.GetInt("TOppTeamIndex")), "Qualifier2A] TBD", "FinalA] TBD", "FinalB] TBD" })
+                Assert.Contains("[image " + slot, screen);
             // Qualifier1 lost: GameManager moves the stage to the Eliminator's side, whose winner I meet in Qualifier2.
             Match(game, false);
             Assert.Contains("MatchTypeTxt: Qualifier2", game.Screen);
-            Assert.Equal("00_CSG", Bracket()[4]);
-            Assert.Equal(TeamLogo(PlayerPrefs.GetInt("TOppTeamIndex")), Bracket()[5]);
+            Assert.Contains("[image Qualifier2A] 00_CSG", game.Screen);
+            Assert.Contains("[image Qualifier2B] " + TeamLogo(PlayerPrefs.GetInt("TOppTeamIndex")), game.Screen);
             Match(game, true);
             Assert.Contains("MatchTypeTxt: Final", game.Screen);
-            Assert.Equal("00_CSG", Bracket()[7]);
+            Assert.Contains("[image FinalB] 00_CSG", game.Screen);
             Match(game, false);
             Assert.Equal("GameMode", Scene);
             Assert.False(File.Exists(game.File("PointsTable.xml")));
