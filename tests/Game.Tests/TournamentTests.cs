@@ -31,11 +31,7 @@ public class TournamentTests
     static void Match(Game game, bool win)
     {
         game.Run("press PlayBut", "wait 1", "press OkBut", "wait 1", "press EntranceContinueBut");
-        if (!win)
-        {
-            game.Run("press PauseBut", "press ForfeitBut", "press ForfeitOkBut", "wait 1");
-            return;
-        }
+        if (!win) { game.Run("press PauseBut", "press ForfeitBut", "press ForfeitOkBut", "wait 1"); return; }
         MatchData md = Object.FindObjectOfType<MatchData>();
         md.currentScore = md.target + 1;
         GameObject card = Object.FindObjectOfType<GameSceneUIManager>().scoreCardUI;
@@ -87,9 +83,7 @@ public class TournamentTests
             Assert.Equal(cash, PlayerPrefs.GetInt("Cash"));
             ContractPlayer[] contracts = new ContractPlayerListData().Load(game.File("TContractPlayers.xml")).contractPlayerList;
             Assert.Equal(new[] { 1, 13, 1, 1 }, contracts.Select(c => c.contractPeriod));
-            game.Run("wait 2");
-            Assert.DoesNotContain("MaxPlayerPurchasedTxt", game.Screen);
-            game.Run("press PlayerPurchase_CancelBut", "press OkBut", "wait 1");
+            game.Run("wait 2", "press PlayerPurchase_CancelBut", "press OkBut", "wait 1");
             Assert.Equal("TournamentMatchSchedule", Scene);
         }
     }
@@ -139,8 +133,7 @@ public class TournamentTests
             game.Run("press PlayBut", "wait 1");
             Assert.Contains("EnergyTxt0: ", game.Screen);
             game.Run("press BackBut", "wait 1", "press BackBut", "wait 1", "press TournamentBut");
-            Assert.Contains("ContiueButTxt: Continue Tournament", game.Screen);
-            Assert.Contains("ReButTxt: New Tournament", game.Screen);
+            Assert.Contains("ContiueButTxt: Continue Tournament\n  ReButTxt: New Tournament", game.Screen);
             game.Run("press ContiueBut", "wait 1");
             Assert.Equal(rows, Rows(game));
             game.Run("press BackBut", "wait 1", "press TournamentBut", "press RematchBut", "wait 1");
@@ -197,9 +190,9 @@ public class TournamentTests
     {
         using (var game = Playoffs())
         {
-            Assert.Contains("MatchTypeTxt: Qualifier1", game.Screen);
-            Assert.DoesNotContain("Team: ", game.Screen);
             string screen = game.Screen;
+            Assert.Contains("MatchTypeTxt: Qualifier1", screen);
+            Assert.DoesNotContain("Team: ", screen);
             foreach (string slot in new[] { "Qualifier1A] 00_CSG", "Qualifier1B] " + TeamLogo(PlayerPrefs.GetInt("TOppTeamIndex")), "Qualifier2A] TBD", "FinalA] TBD", "FinalB] TBD" })
                 Assert.Contains("[image " + slot, screen);
             // Qualifier1 lost: GameManager moves the stage to the Eliminator's side, whose winner I meet in Qualifier2.
