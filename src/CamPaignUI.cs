@@ -222,11 +222,9 @@ public class CamPaignUI : MonoBehaviour
 
             int objId = cm.campObjListData.campObjList[index].objId;
 
-            // The panel is picked by (index + 1) / 12, e.g. index 11 gives panel 1, while
-            // GetChild(index) uses the full index.
-            Material mat = campaignParent[(index + 1) / 12].transform.GetChild(index).transform.GetChild(2).GetComponent<Image>().material;
+            Material mat = campaignParent[index / 12].transform.GetChild(index % 12).transform.GetChild(2).GetComponent<Image>().material;
             mat.mainTexture = objectiveTextures[objId];
-            campaignParent[(index + 1) / 12].transform.GetChild(index).transform.GetChild(1).GetComponent<Image>().color = camPaignColors[objId];
+            campaignParent[index / 12].transform.GetChild(index % 12).transform.GetChild(1).GetComponent<Image>().color = camPaignColors[objId];
             do
             {
                 acc += Time.deltaTime * speed;
