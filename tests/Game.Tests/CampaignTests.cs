@@ -5,8 +5,10 @@ using Xunit;
 
 public class CampaignTests
 {
+    /// <summary>Past the first start's Customize, then straight to a scene the menus will lead to.</summary>
     static void Open(Game game, string scene)
     {
+        game.Run("wait 0.5", "press OkBut", "wait 1");
         Engine.LoadScene(scene);
         game.Run("wait 0.1");
     }
