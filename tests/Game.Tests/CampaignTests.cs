@@ -1,4 +1,3 @@
-using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -28,7 +27,7 @@ public class CampaignTests
             game.Run("press Level1", "wait 1");
             Assert.Contains("NewsTitle: CSG chase 161 against DK", game.Screen);
             Assert.Contains("Year: 2008", game.Screen);
-            Assert.Equal(File.ReadAllText(Path.Combine(System.AppContext.BaseDirectory, "Resources/CamPaignXml/CamPaign_1.xml")).Length > 0, File.Exists(game.File("CamPaign_SquadList.xml")));
+            Assert.Equal(new SquadListData().CamPaignLoad("CamPaign_1").squadPlayersList[21].id, new SquadListData().Load(game.File("CamPaign_SquadList.xml")).squadPlayersList[21].id);
         }
     }
 
