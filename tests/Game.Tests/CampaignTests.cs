@@ -22,7 +22,7 @@ public class CampaignTests
     {
         using (var game = new Game())
         {
-            Open(game, "Campaign");
+            game.Run("wait 0.5", "press OkBut", "wait 1", "press PlayBut", "wait 1", "press CampaignBut", "wait 1");
             Assert.Contains("Level1, Level2(off)", game.Screen);
             game.Run("press Level1", "wait 1");
             Assert.Contains("NewsTitle: CSG chase 161 against DK", game.Screen);
