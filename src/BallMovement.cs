@@ -180,7 +180,6 @@ public class BallMovement : MonoBehaviour {
 			playerAnimationScript.shotAnimNum = 10;
 			playerAnimationScript.PlayBounceHitAnimation ();
 			playerShotSelection.currentBallScore = "0";
-			playerShotSelection.UpdateCurrentBall (playerShotSelection.currentBallScore);
 			md.playerBounceHit = true;
 			StartCoroutine (GetComponent<BallShotProjectile> ().ShotProjectile ());
 		} else {

@@ -382,7 +382,7 @@ public class PlayerShotSelection : MonoBehaviour
 
                 // The last batsman of the over is saved in every mode except 2.
                 if (GameMode_UI.gameMode != 2)
-                    PlayerPrefs.SetInt("LastOverPlayerIndex", PlayerPrefs.GetInt(SLGD.currentBatsmanIdKey));
+                    PlayerPrefs.SetInt("LastOverPlayerIndex" + GameMode_UI.gameMode, PlayerPrefs.GetInt(SLGD.currentBatsmanIdKey));
                 gameSceneUIManager.NextOverUI();
 
                 break;
