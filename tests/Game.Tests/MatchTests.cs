@@ -1,0 +1,182 @@
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+using Xunit.Abstractions;
+
+/// <summary>A friendly match in GameScene, from the entrance to the match-completed screen.</summary>
+public class MatchTests
+{
+    readonly ITestOutputHelper output;
+    public MatchTests(ITestOutputHelper output) { this.output = output; }
+
+    /// <summary>
+    /// The state the friendly setup leaves (GameMode_UI, SquadManager, FriendlyMatchScheduleUI):
+    /// mode 1, the F keys, and the squad file of 11 own players (the user first) and 11 opponents.
+    /// </summary>
+    static Game Friendly(int target, int seed = 1)
+    {
+        var game = new Game();
+        game.Run("wait 0.5", "type FirstName Asha", "type LastName Verma", "toggle RightHand", "press OkBut", "wait 1");
+        GameMode_UI.gameMode = 1;
+        GameManager.matchStart = 1;
+        PlayerPrefs.SetInt("FTargetScore", target);
+        PlayerPrefs.SetInt("FPlayerTeamIndex", 0);
+        PlayerPrefs.SetInt("FOppTeamIndex", 1);
+        PlayerPrefs.SetInt("FMatchTime", 0);
+        PlayerPrefs.SetFloat("FriendlyMatchFormat", 5);
+        Player[] all = new PlayersList_Data().Load().playersList;
+        var squad = new List<Player> { new Player { id = PlayerPrefs.GetInt("MyPlayerID") } };
+        squad.AddRange(all.Where(p => p.team == "CSG").Take(10));
+        foreach (var (type, count) in new[] { ("Batsman", 4), ("AllRounder", 3), ("Bowler", 4) })
+            squad.AddRange(all.Where(p => p.team == "DK" && p.playerType == type).Take(count));
+        var data = new SquadListData();
+        data.SaveSquadData(squad.Select(p => new SquadPlayer(p.id, " ", 0, 0, 0, 0, 0f, 0, 0, 0)).ToList(), squad);
+        data.Save(game.File("Friendly_SquadList.xml"));
+        Random.InitState(seed);
+        Engine.LoadScene("GameScene");
+        return game;
+    }
+
+    static T Find<T>() where T : Object { return Object.FindObjectOfType<T>(); }
+
+    /// <summary>Waits for the shot meter of the next ball, then presses the ball's arrow key at the
+    /// first frame inside shot window k (the meter's phases; 9 = after it).</summary>
+    static void PressIn(Game game, int k)
+    {
+        BallMovement ball = Find<BallMovement>();
+        ShotMeter meter = Find<ShotMeter>();
+        while (!(ball.ballisBowled && ball.shotPhaseStartTime > 0)) Engine.Step();
+        float lo = k == 0 ? meter.shortPhase[0] - 0.03f : k == 9 ? ball.shotEndTime : meter.shortPhase[k - 1];
+        while (Time.time + Engine.FrameStep - ball.ballStartTime <= lo + 0.001f) Engine.Step();
+        game.Run("key " + (Find<PitchManager>().currBallbutName == "Left" ? "LeftArrow" : "RightArrow"));
+        while (ball.ballisBowled) Engine.Step();
+    }
+
+    static void Until(System.Func<bool> done)
+    {
+        for (int i = 0; i < 20000 && !done(); i++) Engine.Step();
+        Assert.True(done());
+    }
+
+    [Fact]
+    public void AFriendlyIsPlayedToTheMatchCompletedScreen()
+    {
+        using (var game = Friendly(20))
+        {
+            game.Run("wait 0.1");
+            Assert.Contains("TargetTxt: Need 21 runs to win from 5 Overs", game.Screen);
+            game.Run("press EntranceContinueBut");
+            GameSceneUIManager panels = Find<GameSceneUIManager>();
+            PressIn(game, 4);
+            Assert.Contains("Ball1: 6", game.Screen);
+            Assert.Contains("ScoreTxt: 6/ 0", game.Screen);
+            Assert.Contains("Batsman1Txt: A Verma   6 (1)", game.Screen);
+            PressIn(game, 0);
+            Until(() => panels.scoreCardUI.activeSelf);
+            string card = game.Screen;
+            Assert.Contains("ScoreCardRunsTxt: 6/ 1", card);
+            Assert.Contains("Bat1Status: Caught Off ", card);
+            Assert.Contains("Bowl1Name: ", card);
+            game.Run("press ScoreCardContinueBut");
+            Assert.Contains("Batsman1Txt: A Ormwood   0 (0)", game.Screen);
+            Until(() => panels.nextOverUI.activeSelf || panels.scoreCardUI.activeSelf && Press(game, "ScoreCardContinueBut"));
+            Assert.Contains("MatchStatusTxt: Need 15 Runs From 24 Balls.", game.Screen);
+            Assert.False(PlayerPrefs.HasKey("LastOverPlayerIndex"));
+            game.Run("press NextOverContinueBut");
+            GameManager gm = Find<GameManager>();
+            while (!gm.matchOver) PressIn(game, 4);
+            Until(() => panels.scoreCardUI.activeSelf);
+            game.Run("press ScoreCardContinueBut", "wait 5");
+            string done = game.Screen;
+            Assert.Contains("MatchSummaryTxt: CSG Won by 9 Wickets.", done);
+            Assert.Contains("ManOfTheMatchTxt:  Man Of The Match    :   Jairaj Kestmore", done);
+            Assert.Equal(1000 + 5000 + 1000 + 4 * 100, PlayerPrefs.GetInt("Cash"));
+            game.Run("press RewardBut", "wait 2");
+            Assert.Contains("RewardButTxt: Continue", game.Screen);
+            Assert.Equal(1, PlayerPrefs.GetInt("BattingXpCardCount") + PlayerPrefs.GetInt("BowlingXpCardCount"));
+            Assert.Equal(new[] { 0, 4, 1, 4, 6 }, new[] { "Total4", "Total6", "TotalMatchWon", "Total6In5overs", "PlayerHS5" }.Select(k => PlayerPrefs.GetInt(k)));
+            Assert.True(PlayerPrefs.GetFloat("HSRunRate") > 10);
+        }
+    }
+
+    static bool Press(Game game, string button)
+    {
+        game.Run("press " + button);
+        return false;
+    }
+
+    [Theory]
+    [InlineData(-1, "0 or bowled")]
+    [InlineData(0, "W")]
+    [InlineData(1, "2")]
+    [InlineData(2, "3")]
+    [InlineData(3, "4")]
+    [InlineData(4, "6")]
+    [InlineData(5, "4")]
+    [InlineData(6, "3")]
+    [InlineData(7, "2")]
+    [InlineData(8, "W")]
+    [InlineData(9, "0")]
+    public void ThePressTimeWithinTheBallGivesTheResult(int window, string result)
+    {
+        using (var game = Friendly(200))
+        {
+            game.Run("press EntranceContinueBut");
+            if (window >= 0) PressIn(game, window);
+            Until(() => Find<MatchData>().CurrentOverBallscount == 1);
+            PitchManager pitch = Find<PitchManager>();
+            if (window < 0) result = pitch.ballMissedTypeId == 2 ? "W" : "0";
+            Assert.Contains("Ball1: " + result, game.Screen);
+            if (result == "W")
+                Assert.Equal(window < 0 ? "Bowled By" : window == 0 || pitch.ballMissedTypeId == 2 ? "Caught Off" : "Bowled Off", Find<PlayerShotSelection>().currentwicketDownStatus);
+        }
+    }
+
+    [Theory]
+    [InlineData(21, 2, 1.2f, "Won", "CSG Won by 8 Wickets.")]
+    [InlineData(12, 10, 3.1f, "Lost", "CSG Lost by 8 Runs.")]
+    [InlineData(17, 4, 5f, "Lost", "CSG Lost by 3 Runs.")]
+    [InlineData(20, 4, 5f, "Tie", "Match Tied")]
+    [InlineData(20, 9, 4.5f, "", "")]
+    public void TheChaseEndsOnPassingTheTargetAllOutOrTheLastOver(int score, int wickets, float overs, string result, string summary)
+    {
+        using (var game = Friendly(20))
+        {
+            game.Run("wait 0.1");
+            MatchData md = Find<MatchData>();
+            GameManager gm = Find<GameManager>();
+            md.currentScore = score;
+            md.wicketTown = wickets;
+            md.overCompleted = overs;
+            gm.CheckMatchOver();
+            Assert.Equal(result != "", gm.matchOver);
+            Assert.Equal((result == "Won", result == "Lost"), (gm.Won, gm.lost));
+            Assert.Equal(summary, result == "" ? "" : Find<GameUI>().runRatetxt.text);
+        }
+    }
+
+    [Fact]
+    public void OddRunsSwapTheStrikeAndTheSixthBallEndsTheOver()
+    {
+        using (var game = Friendly(200))
+        {
+            game.Run("wait 0.1");
+            MatchData md = Find<MatchData>();
+            PlayerShotSelection batting = Find<PlayerShotSelection>();
+            int opener = md.currentBatsmans[0].id, partner = md.currentBatsmans[1].id, bowler = md.currentBowler.id;
+            batting.UpdateCurrentBall("3");
+            Assert.Equal(partner, PlayerPrefs.GetInt("FcurrentBatsmanId"));
+            for (int i = 0; i < 4; i++) batting.UpdateCurrentBall("2");
+            Assert.Equal((0, 5, 11), (md.currentOverCount, md.CurrentOverBallscount, md.currentScore));
+            Assert.Equal("0.5", Find<GameUI>().currentOverTxt.text);
+            batting.UpdateCurrentBall("4");
+            Assert.Equal((1, 0, 1f, 15), (md.currentOverCount, md.CurrentOverBallscount, md.overCompleted, md.currentScore));
+            Assert.Equal(opener, PlayerPrefs.GetInt("FcurrentBatsmanId"));
+            Assert.NotEqual(bowler, PlayerPrefs.GetInt("FCurrentBowlerId"));
+            SquadPlayer[] squad = new SquadListData().Load(game.File("Friendly_SquadList.xml")).squadPlayersList;
+            Assert.Equal((3, 1, 12, 5), (squad[0].runScored, squad[0].ballsTaken, squad[1].runScored, squad[1].ballsTaken));
+            Assert.Equal((1f, 15), (squad.First(p => p.id == bowler).overs, squad.First(p => p.id == bowler).runsGave));
+        }
+    }
+}
