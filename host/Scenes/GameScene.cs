@@ -283,8 +283,8 @@ public static class GameSceneScene
         done.rewardBut = Build.Inactive(Build.Button("RewardBut", panel, done.RewardBut).gameObject);
         Build.Text("RewardButTxt", done.rewardBut, "Claim");
         // Watching an ad doubles the match reward: VungleRewardAds counts the reward label up.
-        done.doubleReward = Build.Inactive(Build.Button("DoubleRewardBut", panel, null).gameObject);
         VungleRewardAds ads = Build.Add<VungleRewardAds>("VungleRewardAds");
+        done.doubleReward = Build.Inactive(Build.Button("DoubleRewardBut", panel, ads.WatchAdBut).gameObject);
         ads.cashText = done.totalCashTxt;
         ads.rewardBut = done.doubleReward;
         ads.doubleReward = true;
