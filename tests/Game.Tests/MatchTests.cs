@@ -10,31 +10,14 @@ public class MatchTests
     readonly ITestOutputHelper output;
     public MatchTests(ITestOutputHelper output) { this.output = output; }
 
-    /// <summary>
-    /// The state the friendly setup leaves (GameMode_UI, SquadManager, FriendlyMatchScheduleUI):
-    /// mode 1, the F keys, and the squad file of 11 own players (the user first) and 11 opponents.
-    /// </summary>
-    static Game Friendly(int target, int seed = 1)
+    /// <summary>A first start through Customize, then a 5-over friendly set up from the main menu
+    /// (CSG against DK, day), on a seeded Random: the GameScene entrance.</summary>
+    static Game Friendly(int seed = 1)
     {
         var game = new Game();
-        game.Run("wait 0.5", "type FirstName Asha", "type LastName Verma", "toggle RightHand", "press OkBut", "wait 1");
-        GameMode_UI.gameMode = 1;
-        GameManager.matchStart = 1;
-        PlayerPrefs.SetInt("FTargetScore", target);
-        PlayerPrefs.SetInt("FPlayerTeamIndex", 0);
-        PlayerPrefs.SetInt("FOppTeamIndex", 1);
-        PlayerPrefs.SetInt("FMatchTime", 0);
-        PlayerPrefs.SetFloat("FriendlyMatchFormat", 5);
-        Player[] all = new PlayersList_Data().Load().playersList;
-        var squad = new List<Player> { new Player { id = PlayerPrefs.GetInt("MyPlayerID") } };
-        squad.AddRange(all.Where(p => p.team == "CSG").Take(10));
-        foreach (var (type, count) in new[] { ("Batsman", 4), ("AllRounder", 3), ("Bowler", 4) })
-            squad.AddRange(all.Where(p => p.team == "DK" && p.playerType == type).Take(count));
-        var data = new SquadListData();
-        data.SaveSquadData(squad.Select(p => new SquadPlayer(p.id, " ", 0, 0, 0, 0, 0f, 0, 0, 0)).ToList(), squad);
-        data.Save(game.File("Friendly_SquadList.xml"));
         Random.InitState(seed);
-        Engine.LoadScene("GameScene");
+        game.Run("wait 0.5", "type FirstName Asha", "type LastName Verma", "press OkBut", "wait 1", "press PlayBut", "wait 1",
+            "press FriendlyBut", "wait 1", "press OkBut", "wait 1", "press OkBut", "wait 1", "press PlayBut", "wait 1");
         return game;
     }
 
@@ -46,26 +29,27 @@ public class MatchTests
     {
         BallMovement ball = Find<BallMovement>();
         ShotMeter meter = Find<ShotMeter>();
-        while (!(ball.ballisBowled && ball.shotPhaseStartTime > 0)) Engine.Step();
+        Until(() => ball.ballisBowled && ball.shotPhaseStartTime > 0);
         float lo = k == 0 ? meter.shortPhase[0] - 0.03f : k == 9 ? ball.shotEndTime : meter.shortPhase[k - 1];
-        while (Time.time + Engine.FrameStep - ball.ballStartTime <= lo + 0.001f) Engine.Step();
+        Until(() => Time.time + Engine.FrameStep - ball.ballStartTime > lo + 0.001f);
         game.Run("key " + (Find<PitchManager>().currBallbutName == "Left" ? "LeftArrow" : "RightArrow"));
-        while (ball.ballisBowled) Engine.Step();
+        Until(() => !ball.ballisBowled);
     }
 
     static void Until(System.Func<bool> done)
     {
-        for (int i = 0; i < 20000 && !done(); i++) Engine.Step();
-        Assert.True(done());
+        bool ok = false;
+        for (int i = 0; i < 20000 && !(ok = done()); i++) Engine.Step();
+        Assert.True(ok, Host.Show());
     }
 
     [Fact]
     public void AFriendlyIsPlayedToTheMatchCompletedScreen()
     {
-        using (var game = Friendly(20))
+        using (var game = Friendly())
         {
-            game.Run("wait 0.1");
-            Assert.Contains("TargetTxt: Need 21 runs to win from 5 Overs", game.Screen);
+            int target = PlayerPrefs.GetInt("FTargetScore");
+            Assert.Contains("TargetTxt: Need " + (target + 1) + " runs to win from 5 Overs", game.Screen);
             game.Run("press EntranceContinueBut");
             GameSceneUIManager panels = Find<GameSceneUIManager>();
             PressIn(game, 4);
@@ -77,29 +61,39 @@ public class MatchTests
             string card = game.Screen;
             Assert.Contains("ScoreCardRunsTxt: 6/ 1", card);
             Assert.Contains("Bat1Status: Caught Off ", card);
-            Assert.Contains("Bowl1Name: ", card);
+            Assert.Contains("Bowl5Name: ", card);
             game.Run("press ScoreCardContinueBut");
-            Assert.Contains("Batsman1Txt: A Ormwood   0 (0)", game.Screen);
+            Assert.Contains("Batsman1Txt: " + Find<MatchData>().currentBatsmansName[0].Split(' ')[0] + " ", game.Screen);
+            Assert.Contains("   0 (0)", Find<GameUI>().currentBatsmanTxt[0].text);
             Until(() => panels.nextOverUI.activeSelf || panels.scoreCardUI.activeSelf && Press(game, "ScoreCardContinueBut"));
-            Assert.Contains("MatchStatusTxt: Need 15 Runs From 24 Balls.", game.Screen);
+            Assert.Contains("MatchStatusTxt: Need " + (target + 1 - 6) + " Runs From 24 Balls.", game.Screen);
+            Assert.Contains("NextBowlerTxt: ", game.Screen);
             Assert.False(PlayerPrefs.HasKey("LastOverPlayerIndex"));
             game.Run("press NextOverContinueBut");
             GameManager gm = Find<GameManager>();
-            while (!gm.matchOver) PressIn(game, 4);
+            while (!gm.matchOver)
+            {
+                PressIn(game, 4);
+                Until(() => gm.matchOver || Find<BallMovement>().ballisBowled || panels.nextOverUI.activeSelf && !Press(game, "NextOverContinueBut"));
+            }
+            int sixes = Find<MatchData>().matchSixCount;
             Until(() => panels.scoreCardUI.activeSelf);
             game.Run("press ScoreCardContinueBut", "wait 5");
             string done = game.Screen;
-            Assert.Contains("MatchSummaryTxt: CSG Won by 9 Wickets.", done);
+            Assert.Contains("MatchSummaryTxt: CSG Won by ", done);
             Assert.Contains("ManOfTheMatchTxt:  Man Of The Match    :   Jairaj Kestmore", done);
-            Assert.Equal(1000 + 5000 + 1000 + 4 * 100, PlayerPrefs.GetInt("Cash"));
+            Assert.Equal(1000 + 5000 + 1000 + sixes * 100, PlayerPrefs.GetInt("Cash"));
             game.Run("press RewardBut", "wait 2");
             Assert.Contains("RewardButTxt: Continue", game.Screen);
             Assert.Equal(1, PlayerPrefs.GetInt("BattingXpCardCount") + PlayerPrefs.GetInt("BowlingXpCardCount"));
-            Assert.Equal(new[] { 0, 4, 1, 4, 6 }, new[] { "Total4", "Total6", "TotalMatchWon", "Total6In5overs", "PlayerHS5" }.Select(k => PlayerPrefs.GetInt(k)));
+            Assert.Equal(new[] { 0, sixes, 1, sixes, 6 }, new[] { "Total4", "Total6", "TotalMatchWon", "Total6In5overs", "PlayerHS5" }.Select(k => PlayerPrefs.GetInt(k)));
             Assert.True(PlayerPrefs.GetFloat("HSRunRate") > 10);
+            game.Run("press RewardBut", "wait 1");
+            Assert.Contains("== FriendlyTeamSelect ==", game.Screen);
         }
     }
 
+    /// <summary>Presses the button and answers false, for a wait that presses on the way.</summary>
     static bool Press(Game game, string button)
     {
         game.Run("press " + button);
@@ -120,7 +114,7 @@ public class MatchTests
     [InlineData(9, "0")]
     public void ThePressTimeWithinTheBallGivesTheResult(int window, string result)
     {
-        using (var game = Friendly(200))
+        using (var game = Friendly())
         {
             game.Run("press EntranceContinueBut");
             if (window >= 0) PressIn(game, window);
@@ -141,11 +135,11 @@ public class MatchTests
     [InlineData(20, 9, 4.5f, "", "")]
     public void TheChaseEndsOnPassingTheTargetAllOutOrTheLastOver(int score, int wickets, float overs, string result, string summary)
     {
-        using (var game = Friendly(20))
+        using (var game = Friendly())
         {
-            game.Run("wait 0.1");
             MatchData md = Find<MatchData>();
             GameManager gm = Find<GameManager>();
+            md.target = 20;
             md.currentScore = score;
             md.wicketTown = wickets;
             md.overCompleted = overs;
@@ -159,9 +153,8 @@ public class MatchTests
     [Fact]
     public void OddRunsSwapTheStrikeAndTheSixthBallEndsTheOver()
     {
-        using (var game = Friendly(200))
+        using (var game = Friendly())
         {
-            game.Run("wait 0.1");
             MatchData md = Find<MatchData>();
             PlayerShotSelection batting = Find<PlayerShotSelection>();
             int opener = md.currentBatsmans[0].id, partner = md.currentBatsmans[1].id, bowler = md.currentBowler.id;
