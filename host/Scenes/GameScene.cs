@@ -15,7 +15,7 @@ public static class GameSceneScene
         ColorAttribute colors = Palette.Make();
         GameManager gm = Build.Add<GameManager>("GameManager");
         SaveLoadGameData save = Build.Add<SaveLoadGameData>("SaveLoadGameData");
-        Build.Add<SoundManager>("SoundManager");
+        MakeSounds(Build.Add<SoundManager>("SoundManager"));
         gm.maincamera = Build.Object("Main Camera", null, typeof(Camera), typeof(AspectManager));
         gm.maincamera.tag = "MainCamera";
         GameObject canvas = Build.Object("GameCanvas", null, typeof(CanvasScaler));
@@ -134,6 +134,25 @@ public static class GameSceneScene
         MakeNextOver(panels, canvas);
         MakePause(panels, canvas);
         MakeMatchCompleted(canvas);
+    }
+
+    /// <summary>The match sounds: effects tagged "EffectsSound", the crowd tagged "BGM", so that
+    /// AudioController sets their volumes from the pause panel's sliders.</summary>
+    static void MakeSounds(SoundManager sound)
+    {
+        AudioSource Source(string name, string tag)
+        {
+            AudioSource source = Build.Add<AudioSource>(name, sound.gameObject);
+            source.tag = tag;
+            return source;
+        }
+        sound.bowledAudioSource = Source("BowledSound", "EffectsSound");
+        sound.shotAudioSource = Source("ShotSound", "EffectsSound");
+        sound.overEndAudioSource = Source("OverEndSound", "EffectsSound");
+        sound.sixWhistleAudioSource = Source("SixWhistleSound", "EffectsSound");
+        sound.crackers = Source("CrackersSound", "EffectsSound");
+        sound.sixBg = Source("CrowdSound", "BGM");
+        Build.Add<AudioController>("AudioController");
     }
 
     static void MakeHud(GameUI ui, GameSceneUIManager panels, GameObject canvas, PlayerShotSelection batting, GameObject display)
