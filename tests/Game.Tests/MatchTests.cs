@@ -1,15 +1,10 @@
-using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
-using Xunit.Abstractions;
 
 /// <summary>A friendly match in GameScene, from the entrance to the match-completed screen.</summary>
 public class MatchTests
 {
-    readonly ITestOutputHelper output;
-    public MatchTests(ITestOutputHelper output) { this.output = output; }
-
     /// <summary>A first start through Customize, then a 5-over friendly set up from the main menu
     /// (CSG against DK, day), on a seeded Random: the GameScene entrance.</summary>
     static Game Friendly(int seed = 1)
@@ -62,9 +57,9 @@ public class MatchTests
             Assert.Contains("ScoreCardRunsTxt: 6/ 1", card);
             Assert.Contains("Bat1Status: Caught Off ", card);
             Assert.Contains("Bowl5Name: ", card);
+            string[] next = card.Split('\n').First(l => l.Contains("Bat3Name: ")).Split(": ")[1].Trim().Split(' ');
             game.Run("press ScoreCardContinueBut");
-            Assert.Contains("Batsman1Txt: " + Find<MatchData>().currentBatsmansName[0].Split(' ')[0] + " ", game.Screen);
-            Assert.Contains("   0 (0)", Find<GameUI>().currentBatsmanTxt[0].text);
+            Assert.Contains("Batsman1Txt: " + next[0][0] + " " + next[1] + "   0 (0)", game.Screen);
             Until(() => panels.nextOverUI.activeSelf || panels.scoreCardUI.activeSelf && Press(game, "ScoreCardContinueBut"));
             Assert.Contains("MatchStatusTxt: Need " + (target + 1 - 6) + " Runs From 24 Balls.", game.Screen);
             Assert.Contains("NextBowlerTxt: ", game.Screen);
