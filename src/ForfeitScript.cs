@@ -147,7 +147,7 @@ public class ForfeitScript{
             PlayerPrefs.DeleteKey(SaveLoadGameData.campaignCurrentPlayerIndexKey[i]);
         }
         PlayerPrefs.DeleteKey("CcurrentBatsmanId");
-        PlayerPrefs.DeleteKey("CcurrentBatsmanId");
+        PlayerPrefs.DeleteKey("CCurrentBowlerId");
     }
 
     /// <summary>
