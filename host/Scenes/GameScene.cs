@@ -271,6 +271,7 @@ public static class GameSceneScene
         done.matchCompltedCanvas = Build.Object("MatchCompletedCanvas", canvas);
         // The parts shown together; the XP card (element 4) is a quad whose material takes the card.
         GameObject panel = Build.Inactive(Build.Object("MatchCompleted", done.matchCompltedCanvas));
+        panel.AddComponent<InterstitialsAd>(); // shown with the panel: the interstitial at the match's end
         done.statusBox = Build.Inactive(Build.Object("StatusBox", done.matchCompltedCanvas));
         GameObject cash = Build.Inactive(Build.Object("CashBox", done.matchCompltedCanvas));
         GameObject player = Build.Inactive(Build.Object("PlayerImg", done.matchCompltedCanvas));

@@ -44,6 +44,7 @@ namespace UnityEngine
             time = unscaledTime = 0f; timeScale = 1f; deltaTime = FrameStep; frameCount = 0;
             pendingScene = null; ActiveScene = ""; QuitRequested = false;
             PlayerPrefs.Reload();
+            Advertisements.Advertisement.Shown.Clear();
             UM_InAppPurchaseManager.Client.Reset();
         }
 

@@ -7,7 +7,7 @@ public class MatchTests
 {
     /// <summary>A first start through Customize, then a 5-over friendly set up from the main menu
     /// (CSG against DK, day), on a seeded Random: the GameScene entrance.</summary>
-    static Game Friendly(int seed = 1)
+    internal static Game Friendly(int seed = 1)
     {
         var game = new Game();
         Random.InitState(seed);
@@ -20,7 +20,7 @@ public class MatchTests
 
     /// <summary>Waits for the shot meter of the next ball, then presses the ball's arrow key at the
     /// first frame inside shot window k (the meter's phases; 9 = after it).</summary>
-    static void PressIn(Game game, int k)
+    internal static void PressIn(Game game, int k)
     {
         BallMovement ball = Find<BallMovement>();
         ShotMeter meter = Find<ShotMeter>();
@@ -31,7 +31,7 @@ public class MatchTests
         Until(() => !ball.ballisBowled);
     }
 
-    static void Until(System.Func<bool> done)
+    internal static void Until(System.Func<bool> done)
     {
         bool ok = false;
         for (int i = 0; i < 20000 && !(ok = done()); i++) Engine.Step();
