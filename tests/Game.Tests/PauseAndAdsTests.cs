@@ -76,14 +76,14 @@ public class PauseAndAdsTests
             MatchTests.PressIn(game, 1);
             MatchTests.PressIn(game, 3);
             MatchTests.Until(() => Find<GameManager>().batsmanReady);
-            string[] hud = { "ScoreTxt", "OverTxt", "Batsman1Txt", "Batsman2Txt", "BowlerTxt" };
-            string before = string.Join("\n", game.Screen.Split('\n').Where(l => hud.Any(h => l.Contains(h + ":"))));
+            string[] hud = { "ScoreTxt", "OversTxt", "Batsman1Txt", "Batsman2Txt", "BowlerNameTxt" };
+            string before = string.Join("\n", game.Screen.Split('\n').Where(l => hud.Any(h => l.StartsWith("  " + h + ":"))));
             game.Run("press PauseBut", "press QuitBut", "wait 1");
             Assert.Contains("== MainMenu ==", game.Screen);
             game.Run("press PlayBut", "wait 1", "press FriendlyBut");
             Assert.Contains("TypeMatchTxt: Unfinished Match", game.Screen);
             game.Run("press ContiueBut", "wait 1");
-            string after = string.Join("\n", game.Screen.Split('\n').Where(l => hud.Any(h => l.Contains(h + ":"))));
+            string after = string.Join("\n", game.Screen.Split('\n').Where(l => hud.Any(h => l.StartsWith("  " + h + ":"))));
             Assert.Equal(before, after);
             Assert.Equal(5, after.Split('\n').Length);
         }
