@@ -80,7 +80,7 @@ public class MatchCompletedUI : MonoBehaviour
             CamPaignManager.isMatchStart = false;
             if (gm.Won)
             {
-                if (CamPaignManager.camPaignNO - 1 == PlayerPrefs.GetInt("CampaignLevel"))
+                if (CamPaignManager.camPaignNO - 1 == PlayerPrefs.GetInt("CampaignLevel") && !gm.campOver)
                 {
                     CamPaignUI.unlockNewLevel = true;
                 }

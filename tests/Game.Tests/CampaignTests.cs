@@ -106,7 +106,7 @@ public class CampaignTests
     }
 
     [Fact]
-    public void TheLastLevelWonEndsOnTournamentWonThenMainMenu()
+    public void TheLastLevelWonEndsOnTournamentWonAndTheCampaignStaysOpen()
     {
         using (var game = Play(36))
         {
@@ -115,8 +115,9 @@ public class CampaignTests
             game.Run("wait 5", "press ScoreCardContinueBut", "wait 5", "press RewardBut", "wait 3", "press RewardBut", "wait 11");
             Assert.Contains("== TournamentWon ==", game.Screen);
             Assert.DoesNotContain("ContinueBut", game.Screen);
-            game.Run("wait 8", "press ContinueBut", "wait 1");
-            Assert.Contains("== MainMenu ==", game.Screen);
+            game.Run("wait 8", "press ContinueBut", "wait 1", "press PlayBut", "wait 1", "press CampaignBut", "wait 2");
+            Assert.Contains("== Campaign ==", game.Screen);
+            Assert.Equal(35, PlayerPrefs.GetInt("CampaignLevel"));
         }
     }
 
