@@ -5,6 +5,9 @@ public static class SettingsScene
     [Scene("Settings")]
     public static void Make()
     {
+        // The scene's own volume setter and click sound; the music is the BGM kept from MainMenu.
+        Build.Add<AudioController>("AudioController");
+        Build.Object("ButClickSource", null, typeof(AudioSource)).tag = "EffectsSound";
         SettingsUI ui = Build.Add<SettingsUI>("SettingsUI");
         ui.bgmSlider = Build.Slider("BgmSlider", null, v => ui.BGMSoundChange());
         ui.otherSounds = Build.Slider("OtherSounds", null, v => ui.SoundEffectsChange());

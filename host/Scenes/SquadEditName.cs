@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.UI;
 
 public static class SquadEditNameScene
 {
@@ -16,8 +17,8 @@ public static class SquadEditNameScene
         Build.Button("BackBut", null, ui.BackBut);
 
         ui.nameEditUI = Build.Inactive(Build.Object("NameEditUI"));
-        ui.firstNameInputField = Build.Input("FirstNameInputField", ui.nameEditUI);
-        ui.lastNameInputField = Build.Input("LastNameInputField", ui.nameEditUI, 12);
+        ui.firstNameInputField = NameInput("FirstNameInputField", ui.nameEditUI, 0);
+        ui.lastNameInputField = NameInput("LastNameInputField", ui.nameEditUI, 12);
         ui.lastNameInputField.onValueChanged.AddListener(s => ui.LastNameTextFieldTextCount());
         ui.lastNameInputField.onValueChanged.AddListener(s => ui.FirstNameTextLimitSet());
         ui.playerTypeTxt = Build.Text("PlayerTypeTxt", ui.nameEditUI);
@@ -26,6 +27,15 @@ public static class SquadEditNameScene
         ui.batMeter = Build.Image("BatMeter", ui.nameEditUI).gameObject;
         ui.bowlMeter = Build.Image("BowlMeter", ui.nameEditUI).gameObject;
         Build.Button("EditNameBackBut", ui.nameEditUI, ui.EditNameUIBack_But);
+    }
+
+    /// <summary>A name input that drops spaces as typed, since the full name splits on its one space.</summary>
+    static InputField NameInput(string name, GameObject parent, int characterLimit)
+    {
+        InputField field = Build.Input(name, parent, characterLimit);
+        InputFieldValidation validation = field.gameObject.AddComponent<InputFieldValidation>();
+        field.onValueChanged.AddListener(text => validation.RemoveSpace());
+        return field;
     }
 
     static GameObject NameButtons(string role)
