@@ -42,7 +42,7 @@ namespace UnityEngine
             foreach (GameObject go in objects.ToList()) DestroyNow(go);
             objects.Clear(); behaviours.Clear(); coroutines.Clear(); invokes.Clear(); destroys.Clear(); keys.Clear();
             time = unscaledTime = 0f; timeScale = 1f; deltaTime = FrameStep; frameCount = 0;
-            pendingScene = null; ActiveScene = ""; QuitRequested = false;
+            pendingScene = null; ActiveScene = ""; QuitRequested = false; Application.OpenedUrls.Clear();
             PlayerPrefs.Reload();
         }
 
