@@ -10,13 +10,14 @@ public static class SquadEditNameScene
         PlayerNameEditUI ui = Build.Add<PlayerNameEditUI>("PlayerNameEditUI");
         // The options follow PlayerNameEditUI's team list, which the dropdown value indexes.
         ui.teamDropDown = Build.Dropdown("TeamDropDown", null, v => ui.NameEditUIDisplay(), "CSG", "DK", "GW", "KT", "PP", "MN", "RKB", "PK", "RR", "RH");
-        // One name button a player; PlayerNameEditUI adds their click listeners itself.
+        // Name buttons enough for every role (7 at most a team); PlayerNameEditUI adds their click listeners itself.
         ui.batsman = NameButtons("Batsman");
         ui.bowler = NameButtons("Bowler");
         ui.allRounder = NameButtons("AllRounder");
         Build.Button("BackBut", null, ui.BackBut);
 
         ui.nameEditUI = Build.Inactive(Build.Object("NameEditUI"));
+        // The last name keeps Customize's 12-letter cap; the first takes what it leaves of 20.
         ui.firstNameInputField = NameInput("FirstNameInputField", ui.nameEditUI, 0);
         ui.lastNameInputField = NameInput("LastNameInputField", ui.nameEditUI, 12);
         ui.lastNameInputField.onValueChanged.AddListener(s => ui.LastNameTextFieldTextCount());
