@@ -36,6 +36,23 @@ public class MenuScreensTests
     }
 
     [Fact]
+    public void RenamedBowlersAreNamedInTheMatch()
+    {
+        using (var game = Menu())
+        {
+            Open(game, "SquadNames");
+            game.Run("pick TeamDropDown 1");
+            foreach (string role in new[] { "Batsman", "Bowler", "AllRounder" })
+                for (int i = 1; i <= (role == "AllRounder" ? 4 : 7); i++)
+                    game.Run("press " + role + i, "type LastNameInputField Quorrow", "press EditNameBackBut");
+            // A friendly of CSG against DK, whose bowler's name the HUD shows.
+            game.Run("press BackBut", "wait 1", "press PlayBut", "wait 1", "press FriendlyBut", "wait 1", "press OkBut", "wait 1",
+                "press OkBut", "wait 1", "press PlayBut", "wait 1", "press EntranceContinueBut");
+            Assert.Matches("BowlerNameTxt: [A-Z] Quorrow\\(", game.Screen);
+        }
+    }
+
+    [Fact]
     public void EmptiedNameFieldIsSavedEmptyAndTheOtherKept()
     {
         using (var game = Menu())
