@@ -220,8 +220,8 @@ public class TournamentTests
             Match(game, true);
             Assert.Equal("TournamentWon", Scene);
             Assert.Equal(1, PlayerPrefs.GetInt("TWon"));
-            game.Run("wait 8", "press ContinueBut", "wait 1");
-            Assert.Equal("MainMenu", Scene);
+            game.Run("wait 8", "press ContinueBut", "wait 1", "press StatsBut", "wait 1");
+            Assert.Contains("TournamentsWon: 1", game.Screen);
         }
     }
 }
