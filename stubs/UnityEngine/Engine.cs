@@ -96,20 +96,15 @@ namespace UnityEngine
         internal static void ActiveChanged(GameObject go)
         {
             if (building) return;
-            if (go.activeInHierarchy) AwakeUnder(go);
+            if (go.activeInHierarchy) AwakePending(go.GetComponentsInChildren<MonoBehaviour>(true));
             else foreach (MonoBehaviour mb in go.GetComponentsInChildren<MonoBehaviour>(true)) StopCoroutines(mb, null, null);
         }
 
-        static void AwakePending()
+        /// <summary>Wakes the given scripts that are active and not awake yet: all of them after a scene
+        /// is built; only its own hierarchy when an object is activated or instantiated, as in Unity.</summary>
+        static void AwakePending(IEnumerable<MonoBehaviour> candidates)
         {
-            foreach (MonoBehaviour mb in behaviours.ToList())
-                if (!mb.awoken && !mb.destroyed && mb.gameObject.activeInHierarchy) Awake(mb);
-        }
-
-        /// <summary>Activating or instantiating an object wakes its own hierarchy only, as in Unity.</summary>
-        static void AwakeUnder(GameObject go)
-        {
-            foreach (MonoBehaviour mb in go.GetComponentsInChildren<MonoBehaviour>(true))
+            foreach (MonoBehaviour mb in candidates.ToList())
                 if (!mb.awoken && !mb.destroyed && mb.gameObject.activeInHierarchy) Awake(mb);
         }
 
@@ -159,7 +154,7 @@ namespace UnityEngine
             copy.name = source.name + "(Clone)";
             foreach (Object o in map.Values.ToList()) if (o is Component c && !(o is Transform)) Remap(c, map);
             building = wasBuilding;
-            if (!building && copy.activeInHierarchy) AwakeUnder(copy);
+            if (!building && copy.activeInHierarchy) AwakePending(copy.GetComponentsInChildren<MonoBehaviour>(true));
             return map[original];
         }
 
@@ -420,7 +415,7 @@ namespace UnityEngine
             building = true;
             try { Scenes[canonical](); }
             finally { building = false; }
-            AwakePending();
+            AwakePending(behaviours);
             DestroyDue();
             StartPending();
         }
