@@ -606,10 +606,11 @@ public class UpgradeUI : MonoBehaviour
 	{
 		Debug.Log(presentCardHoldIndex[index]);
 		presentCards[index].SetActive(false);
-		// Turns the stored type-plus-one value back into the card type before the return flight.
-		// The slot keeps that value, not 0.
-		presentCardHoldIndex[index] = presentCardHoldIndex[index] -1;
-		StartCoroutine(MyplayerCardMovement(presentCardHoldIndex[index], -1, index));
+		// Turns the stored type-plus-one value back into the card type before the return flight,
+		// and empties the slot.
+		int cardType = presentCardHoldIndex[index] - 1;
+		presentCardHoldIndex[index] = 0;
+		StartCoroutine(MyplayerCardMovement(cardType, -1, index));
 	}
 
     void SetXpPoints(int cardType)

@@ -93,11 +93,12 @@ public class ShopTests
     }
 
     [Fact]
-    public void ABattingCardIsHeldUntilTakenBackAndPowersTheNextBatsman()
+    public void AHeldCardIsTakenBackWholeAndABattingCardPowersTheNextBatsman()
     {
         using (var game = Menu())
         {
             PlayerPrefs.SetInt("BattingCardCount", 2);
+            PlayerPrefs.SetInt("BowlingCardCount", 1);
             game.Run(ToUpgrade);
             game.Run("press BattingCard", "wait 1", "press BattingCard");
             Assert.Contains("BattingCardCount: 1", game.Screen);
@@ -105,7 +106,9 @@ public class ShopTests
             game.Run("press PresentCard0", "wait 1");
             Assert.Contains("BattingCardCount: 2", game.Screen);
             Assert.DoesNotContain("PresentCard0", game.Screen);
-            game.Run("press BattingCard", "wait 1", "press OkBut", "wait 1");
+            game.Run("press BowlingCard", "wait 1", "press PresentCard0", "wait 1", "press OkBut", "wait 1");
+            Assert.False(CardManager.usedBattingCard || CardManager.usedBowlingCard);
+            game.Run("press UpgradeBut", "wait 1", "press BattingCard", "wait 1", "press OkBut", "wait 1");
             Assert.Equal(1, PlayerPrefs.GetInt("BattingCardCount"));
             Assert.True(CardManager.usedBattingCard);
             Assert.Equal("SquadSelection", SceneManager.GetActiveScene().name);
