@@ -50,7 +50,7 @@ public static class Host
 
     static T Find<T>(string name) where T : Behaviour
     {
-        T part = UnityEngine.Object.FindObjectsOfType<T>().FirstOrDefault(c => c.enabled && c.gameObject.name == name || Path(c.gameObject).EndsWith("/" + name));
+        T part = UnityEngine.Object.FindObjectsOfType<T>().FirstOrDefault(c => c.enabled && (c.gameObject.name == name || Path(c.gameObject).EndsWith("/" + name)));
         if (part == null) throw new ArgumentException("no active " + typeof(T).Name.ToLowerInvariant() + " named " + name);
         return part;
     }

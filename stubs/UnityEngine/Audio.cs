@@ -1,11 +1,10 @@
-// Stand-in for Unity's audio mixer snapshots and Timeline's PlayableDirector: state only, no sound
-// or playback.
+// Stand-in for Unity's audio mixer snapshots and Timeline's PlayableDirector: they do nothing, as
+// nothing is heard or played here.
 namespace UnityEngine.Audio
 {
     public class AudioMixerSnapshot : Object
     {
-        public static AudioMixerSnapshot Current;
-        public void TransitionTo(float timeToReach) { Current = this; }
+        public void TransitionTo(float timeToReach) { }
     }
 }
 
@@ -13,9 +12,7 @@ namespace UnityEngine.Playables
 {
     public class PlayableDirector : Behaviour
     {
-        public bool playing;
-        public void Play() { playing = true; }
-        public void Stop() { playing = false; }
+        public void Stop() { }
     }
 }
 

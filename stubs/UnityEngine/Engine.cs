@@ -25,7 +25,7 @@ namespace UnityEngine
         static readonly List<GameObject> objects = new List<GameObject>();
         static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
-        static readonly List<(MonoBehaviour owner, string method, float at, float repeat)> invokes = new List<(MonoBehaviour, string, float, float)>();
+        static readonly List<(MonoBehaviour owner, string method, float at)> invokes = new List<(MonoBehaviour, string, float)>();
         static readonly List<(Object obj, float at)> destroys = new List<(Object, float)>();
         static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>();
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
@@ -33,7 +33,7 @@ namespace UnityEngine
         static bool building;
         static int tick, frameEndTick;
 
-        internal static float time, unscaledTime, deltaTime = FrameStep, timeScale = 1f;
+        internal static float time, deltaTime = FrameStep, timeScale = 1f;
         internal static int frameCount;
 
         /// <summary>Clears every object and all time and input state (a fresh start of the player).</summary>
@@ -41,14 +41,14 @@ namespace UnityEngine
         {
             foreach (GameObject go in objects.ToList()) DestroyNow(go);
             objects.Clear(); behaviours.Clear(); coroutines.Clear(); invokes.Clear(); destroys.Clear(); keys.Clear();
-            time = unscaledTime = 0f; timeScale = 1f; deltaTime = FrameStep; frameCount = 0;
+            time = 0f; timeScale = 1f; deltaTime = FrameStep; frameCount = 0;
             pendingScene = null; ActiveScene = ""; QuitRequested = false; Application.OpenedUrls.Clear();
             PlayerPrefs.Reload();
             Advertisements.Advertisement.Shown.Clear();
             UM_InAppPurchaseManager.Client.Reset();
         }
 
-        public static void Report(string problem)
+        internal static void Report(string problem)
         {
             Debug.Write("ERROR", problem);
             Problem?.Invoke(problem);
@@ -97,7 +97,7 @@ namespace UnityEngine
         {
             if (building) return;
             if (go.activeInHierarchy) AwakePending(go.GetComponentsInChildren<MonoBehaviour>(true));
-            else foreach (MonoBehaviour mb in go.GetComponentsInChildren<MonoBehaviour>(true)) StopCoroutines(mb, null, null);
+            else foreach (MonoBehaviour mb in go.GetComponentsInChildren<MonoBehaviour>(true)) StopCoroutines(mb, null);
         }
 
         /// <summary>Wakes the given scripts that are active and not awake yet: all of them after a scene
@@ -131,17 +131,17 @@ namespace UnityEngine
         }
 
         /// <summary>Runs script code as Unity does: an exception is logged and the frame goes on.</summary>
-        public static object Guard(Func<object> action)
+        internal static object Guard(Func<object> action)
         {
             try { return action(); }
             catch (Exception e)
             {
                 while (e is TargetInvocationException && e.InnerException != null) e = e.InnerException;
-                Debug.LogException(e);
+                Report(e.GetType().Name + ": " + e.Message + Environment.NewLine + e.StackTrace);
                 return null;
             }
         }
-        public static void Guard(Action action) { Guard(() => { action(); return null; }); }
+        internal static void Guard(Action action) { Guard(() => { action(); return null; }); }
 
         // ---- Instantiate ----
         internal static Object Clone(Object original, Transform parent)
@@ -161,14 +161,13 @@ namespace UnityEngine
         static GameObject CloneTree(GameObject src, Transform parent, Dictionary<Object, Object> map)
         {
             var go = src.transform is RectTransform ? new GameObject(src.name, typeof(RectTransform)) : new GameObject(src.name);
-            go.tag = src.tag; go.layer = src.layer; go.active = src.active;
+            go.tag = src.tag; go.active = src.active;
             Transform t = go.transform, s = src.transform;
             var children = s.children.Where(c => !c.destroyed).ToList(); // before parenting: the parent may be src itself
-            t.localPosition = s.localPosition; t.localRotation = s.localRotation; t.localScale = s.localScale;
+            t.localPosition = s.localPosition; t.localScale = s.localScale;
             if (s is RectTransform rs && t is RectTransform rt)
             {
-                rt.sizeDelta = rs.sizeDelta; rt.anchorMin = rs.anchorMin; rt.anchorMax = rs.anchorMax; rt.pivot = rs.pivot;
-                rt.offsetMin = rs.offsetMin; rt.offsetMax = rs.offsetMax;
+                rt.sizeDelta = rs.sizeDelta; rt.anchorMin = rs.anchorMin; rt.anchorMax = rs.anchorMax;
             }
             if (parent != null) t.SetParent(parent, false);
             map[src] = go; map[s] = t;
@@ -241,8 +240,8 @@ namespace UnityEngine
             c.destroyed = true;
             if (c is MonoBehaviour mb)
             {
-                StopCoroutines(mb, null, null);
-                CancelInvoke(mb, null);
+                StopCoroutines(mb, null);
+                invokes.RemoveAll(i => i.owner == (object)mb);
                 behaviours.Remove(mb);
             }
         }
@@ -294,10 +293,10 @@ namespace UnityEngine
             coroutines.Remove(co);
         }
 
-        internal static void StopCoroutines(MonoBehaviour owner, IEnumerator routine, Coroutine which)
+        internal static void StopCoroutines(MonoBehaviour owner, IEnumerator routine)
         {
             foreach (Coroutine co in coroutines.ToList())
-                if (co.owner == (object)owner && (routine == null || co.root == routine) && (which == null || co == which))
+                if (co.owner == (object)owner && (routine == null || co.root == routine))
                     Finish(co);
         }
 
@@ -317,17 +316,9 @@ namespace UnityEngine
             }
         }
 
-        internal static void Invoke(MonoBehaviour owner, string method, float delay, float repeat)
+        internal static void Invoke(MonoBehaviour owner, string method, float delay)
         {
-            invokes.Add((owner, method, time + delay, repeat));
-        }
-        internal static void CancelInvoke(MonoBehaviour owner, string method)
-        {
-            invokes.RemoveAll(i => i.owner == (object)owner && (method == null || i.method == method));
-        }
-        internal static bool IsInvoking(MonoBehaviour owner, string method)
-        {
-            return invokes.Any(i => i.owner == (object)owner && i.method == method);
+            invokes.Add((owner, method, time + delay));
         }
 
         static void RunInvokes()
@@ -335,7 +326,6 @@ namespace UnityEngine
             foreach (var inv in invokes.ToList())
             {
                 if (inv.at > time || !invokes.Remove(inv)) continue;
-                if (inv.repeat > 0) invokes.Add((inv.owner, inv.method, inv.at + inv.repeat, inv.repeat));
                 if (!inv.owner.destroyed) Call(inv.owner, inv.method);
             }
         }
@@ -351,7 +341,6 @@ namespace UnityEngine
             DestroyDue();
             RunCoroutines(true, frameEndTick);
             frameCount++;
-            unscaledTime += FrameStep;
             deltaTime = FrameStep * timeScale;
             time += deltaTime;
             StartPending();

@@ -16,8 +16,6 @@ public class UM_NotificationController
 {
     public class Scheduled
     {
-        public int id;
-        public string title, message;
         public int seconds;
     }
 
@@ -26,10 +24,10 @@ public class UM_NotificationController
 
     public int ScheduleLocalNotification(string title, string message, int seconds)
     {
-        var n = new Scheduled { id = ++nextId, title = title, message = message, seconds = seconds };
+        var n = new Scheduled { seconds = seconds };
         Notifications.Add(n);
         UnityEngine.Debug.Log("Notification scheduled in " + seconds + " s: " + title + ": " + message);
-        return n.id;
+        return ++nextId;
     }
 
     public void CancelAllLocalNotifications()

@@ -18,7 +18,6 @@ namespace UnityEngine
             pixels = new Color[this.width * this.height];
         }
         public void SetPixel(int x, int y, Color color) { pixels[y * width + x] = color; }
-        public Color GetPixel(int x, int y) { return pixels[y * width + x]; }
         public void Apply() { }
     }
     public struct Bounds
@@ -28,40 +27,30 @@ namespace UnityEngine
     /// <summary>A sprite of the given pixel size at 100 pixels a unit (placeholders are 100 x 100).</summary>
     public class Sprite : Object
     {
-        public Texture2D texture;
         public Rect rect = new Rect(0, 0, 100, 100);
-        public float pixelsPerUnit = 100f;
+        float pixelsPerUnit = 100f;
         public Bounds bounds { get { return new Bounds { size = new Vector3(rect.width / pixelsPerUnit, rect.height / pixelsPerUnit, 0) }; } }
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return Create(texture, rect, pivot, 100f); }
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit)
         {
-            return new Sprite { texture = texture, rect = rect, pixelsPerUnit = pixelsPerUnit, name = "Created" };
+            return new Sprite { rect = rect, pixelsPerUnit = pixelsPerUnit, name = "Created" };
         }
     }
     public enum SpriteMaskInteraction { None, VisibleInsideMask, VisibleOutsideMask }
-    public class Shader : Object
-    {
-        public static Shader Find(string name) { return new Shader { name = name }; }
-    }
+    public class Shader : Object { }
     public class Material : Object
     {
-        public Shader shader;
         public Color color = Color.white;
         public Texture mainTexture;
-        readonly Dictionary<string, object> properties = new Dictionary<string, object>();
-        public Material(Shader shader) { this.shader = shader; }
-        public Material(Material source) { shader = source.shader; color = source.color; name = source.name; }
-        public void SetFloat(string property, float value) { properties[property] = value; }
-        public float GetFloat(string property) { return properties.TryGetValue(property, out object v) ? (float)v : 0f; }
-        public void SetColor(string property, Color value) { properties[property] = value; }
-        public void SetTexture(string property, Texture value) { properties[property] = value; }
+        public Material(Shader shader) { }
+        public Material(Material source) { color = source.color; name = source.name; }
+        public void SetFloat(string property, float value) { }
+        public void SetTexture(string property, Texture value) { }
     }
 
     public class Renderer : Component
     {
-        public bool enabled = true;
         public Material material = new Material((Shader)null);
-        public Material sharedMaterial { get { return material; } set { material = value; } }
         public int sortingOrder;
         public string sortingLayerName = "Default";
     }
@@ -69,7 +58,6 @@ namespace UnityEngine
     {
         public Sprite sprite;
         public Color color = Color.white;
-        public bool flipX, flipY;
         public SpriteMaskInteraction maskInteraction;
     }
     public class MeshRenderer : Renderer { }
@@ -89,32 +77,17 @@ namespace UnityEngine
 
     public class Animator : Behaviour
     {
-        readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
-        public string CurrentState { get; private set; }
-        public float speed = 1f;
-        public void Play(string stateName) { CurrentState = stateName; }
-        public void Play(string stateName, int layer) { CurrentState = stateName; }
-        public void Play(string stateName, int layer, float normalizedTime) { CurrentState = stateName; }
-        public void SetTrigger(string name) { parameters[name] = true; }
-        public void ResetTrigger(string name) { parameters.Remove(name); }
-        public void SetBool(string name, bool value) { parameters[name] = value; }
-        public bool GetBool(string name) { return parameters.TryGetValue(name, out object v) && (bool)v; }
-        public void SetInteger(string name, int value) { parameters[name] = value; }
-        public int GetInteger(string name) { return parameters.TryGetValue(name, out object v) ? (int)v : 0; }
-        public void SetFloat(string name, float value) { parameters[name] = value; }
-        public float GetFloat(string name) { return parameters.TryGetValue(name, out object v) ? (float)v : 0f; }
+        public void Play(string stateName) { }
+        public void SetBool(string name, bool value) { }
+        public void SetInteger(string name, int value) { }
+        public void SetFloat(string name, float value) { }
     }
 
     public class AudioClip : Object { }
     public class AudioSource : Behaviour
     {
-        public AudioClip clip;
         public float volume = 1f;
-        public bool mute, loop, isPlaying;
-        public void Play() { isPlaying = true; }
-        public void Stop() { isPlaying = false; }
-        public void Pause() { isPlaying = false; }
-        public void PlayOneShot(AudioClip c) { }
+        public void Play() { }
     }
 
     public class Camera : Behaviour
@@ -129,23 +102,11 @@ namespace UnityEngine
                 return go != null ? go.GetComponent<Camera>() : null;
             }
         }
-        public Vector3 WorldToScreenPoint(Vector3 p)
-        {
-            Vector3 local = p - transform.position;
-            float scale = Screen.height / (2f * orthographicSize);
-            return new Vector3(Screen.width / 2f + local.x * scale, Screen.height / 2f + local.y * scale, p.z);
-        }
-        public Vector3 ScreenToWorldPoint(Vector3 s)
-        {
-            float scale = Screen.height / (2f * orthographicSize);
-            return transform.position + new Vector3((s.x - Screen.width / 2f) / scale, (s.y - Screen.height / 2f) / scale, 0);
-        }
     }
 
     public class Collider2D : Behaviour { }
     public class BoxCollider2D : Collider2D
     {
-        public Vector2 size = Vector2.one;
-        public Vector2 offset;
+        public Vector2 size = new Vector2(1, 1);
     }
 }

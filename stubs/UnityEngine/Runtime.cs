@@ -35,14 +35,10 @@ namespace UnityEngine
     {
         public static float time { get { return Engine.time; } }
         public static float deltaTime { get { return Engine.deltaTime; } }
-        public static float unscaledTime { get { return Engine.unscaledTime; } }
-        public static float unscaledDeltaTime { get { return Engine.FrameStep; } }
-        public static float realtimeSinceStartup { get { return Engine.unscaledTime; } }
-        public static int frameCount { get { return Engine.frameCount; } }
         public static float timeScale { get { return Engine.timeScale; } set { Engine.timeScale = value; } }
     }
 
-    public enum KeyCode { None, Escape, LeftArrow, RightArrow, UpArrow, DownArrow, Space, Return, Q, W }
+    public enum KeyCode { None, Escape, LeftArrow, RightArrow, Q, W }
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
     public struct Touch
     {
@@ -54,7 +50,6 @@ namespace UnityEngine
     public static class Input
     {
         public static bool GetKeyDown(KeyCode key) { return Engine.KeyDown(key); }
-        public static bool GetKey(KeyCode key) { return Engine.KeyDown(key); }
         public static int touchCount { get { return 0; } }
         public static Touch GetTouch(int index) { throw new ArgumentOutOfRangeException(nameof(index), "no touches here"); }
     }
@@ -105,9 +100,6 @@ namespace UnityEngine
                 DateTime.Now.ToString("HH:mm:ss ") + level + " " + message + Environment.NewLine);
         }
         public static void Log(object message) { Write("LOG", message); }
-        public static void LogWarning(object message) { Write("WARN", message); }
-        public static void LogError(object message) { Write("ERROR", message); }
-        public static void LogException(Exception e) { Engine.Report(e.GetType().Name + ": " + e.Message + Environment.NewLine + e.StackTrace); }
     }
 
     /// <summary>Key/value store kept in PlayerPrefs.txt in the data folder, one "key&lt;TAB&gt;type&lt;TAB&gt;value" a line.</summary>
@@ -142,18 +134,18 @@ namespace UnityEngine
             values[key] = value;
             Save();
         }
-        public static void Save()
+        static void Save()
         {
             System.IO.File.WriteAllLines(File, Values.Select(kv =>
                 kv.Key + "\t" + (kv.Value is int ? "int" : kv.Value is float ? "float" : "string") + "\t" +
                 (kv.Value is float f ? f.ToString("R", CultureInfo.InvariantCulture) : kv.Value.ToString().Replace("\n", "\\n"))));
         }
         public static int GetInt(string key) { return GetInt(key, 0); }
-        public static int GetInt(string key, int defaultValue) { return Values.TryGetValue(key, out object v) && v is int i ? i : defaultValue; }
+        static int GetInt(string key, int defaultValue) { return Values.TryGetValue(key, out object v) && v is int i ? i : defaultValue; }
         public static float GetFloat(string key) { return GetFloat(key, 0f); }
-        public static float GetFloat(string key, float defaultValue) { return Values.TryGetValue(key, out object v) && v is float f ? f : defaultValue; }
+        static float GetFloat(string key, float defaultValue) { return Values.TryGetValue(key, out object v) && v is float f ? f : defaultValue; }
         public static string GetString(string key) { return GetString(key, ""); }
-        public static string GetString(string key, string defaultValue) { return Values.TryGetValue(key, out object v) && v is string s ? s : defaultValue; }
+        static string GetString(string key, string defaultValue) { return Values.TryGetValue(key, out object v) && v is string s ? s : defaultValue; }
         public static void SetInt(string key, int value) { Set(key, value); }
         public static void SetFloat(string key, float value) { Set(key, value); }
         public static void SetString(string key, string value) { Set(key, value ?? ""); }

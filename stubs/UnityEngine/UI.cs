@@ -24,7 +24,6 @@ namespace UnityEngine.Events
         readonly List<UnityAction> listeners = new List<UnityAction>();
         public void AddListener(UnityAction call) { listeners.Add(call); }
         public void RemoveListener(UnityAction call) { listeners.Remove(call); }
-        public void RemoveAllListeners() { listeners.Clear(); }
         public void Invoke() { foreach (UnityAction l in listeners.ToList()) Engine.Guard(() => l()); }
         internal override UnityEventBase Copy(Func<object, object> remapTarget)
         {
@@ -38,8 +37,6 @@ namespace UnityEngine.Events
     {
         readonly List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
         public void AddListener(UnityAction<T0> call) { listeners.Add(call); }
-        public void RemoveListener(UnityAction<T0> call) { listeners.Remove(call); }
-        public void RemoveAllListeners() { listeners.Clear(); }
         public void Invoke(T0 arg) { foreach (UnityAction<T0> l in listeners.ToList()) Engine.Guard(() => l(arg)); }
         internal override UnityEventBase Copy(Func<object, object> remapTarget)
         {
@@ -55,12 +52,11 @@ namespace UnityEngine.EventSystems
     public class EventSystem : Behaviour
     {
         static EventSystem fallback;
-        public GameObject currentSelectedGameObject { get; private set; }
         public static EventSystem current
         {
             get { return Object.FindObjectOfType<EventSystem>() ?? (fallback ?? (fallback = new EventSystem())); }
         }
-        public void SetSelectedGameObject(GameObject selected) { currentSelectedGameObject = selected; }
+        public void SetSelectedGameObject(GameObject selected) { }
     }
 }
 
@@ -72,20 +68,16 @@ namespace UnityEngine.UI
     {
         public Color color = Color.white;
         public Material material;
-        public bool raycastTarget = true;
     }
 
     public class Text : Graphic
     {
         public string text = "";
-        public int fontSize = 14;
     }
 
     public class Image : Graphic
     {
         public Sprite sprite;
-        public float fillAmount = 1f;
-        public bool preserveAspect;
     }
 
     public class Selectable : Behaviour
@@ -130,14 +122,14 @@ namespace UnityEngine.UI
     {
         public class SliderEvent : UnityEvent<float> { }
         public SliderEvent onValueChanged = new SliderEvent();
-        public float minValue = 0f, maxValue = 1f;
+        public float maxValue = 1f;
         float current;
         public float value
         {
             get { return current; }
             set
             {
-                float v = Mathf.Clamp(value, minValue, maxValue);
+                float v = Mathf.Clamp(value, 0f, maxValue);
                 if (v == current) return;
                 current = v;
                 onValueChanged.Invoke(v);
@@ -172,7 +164,6 @@ namespace UnityEngine.UI
         public class OptionData
         {
             public string text;
-            public Sprite image;
             public OptionData() { }
             public OptionData(string text) { this.text = text; }
         }
@@ -192,9 +183,6 @@ namespace UnityEngine.UI
             }
         }
         public void AddOptions(List<string> texts) { options.AddRange(texts.Select(t => new OptionData(t))); }
-        public void AddOptions(List<OptionData> data) { options.AddRange(data); }
-        public void ClearOptions() { options.Clear(); current = 0; }
-        public void RefreshShownValue() { }
     }
 
     public class CanvasScaler : Behaviour

@@ -125,7 +125,7 @@ public class FriendlyTests
             Assert.Equal(2, PlayerPrefs.GetInt("FOppTeamIndex"));
             Assert.Equal(1, PlayerPrefs.GetInt("FMatchTime"));
             Host.Wait(1);
-            Assert.True(Engine.ActiveScene == "GameScene" || game.Problems.Remove("Scene 'GameScene' has no builder here yet: it can't be loaded."));
+            Assert.Equal("GameScene", Engine.ActiveScene);
         }
     }
 

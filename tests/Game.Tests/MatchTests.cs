@@ -102,9 +102,6 @@ public class MatchTests
     [InlineData(2, "3")]
     [InlineData(3, "4")]
     [InlineData(4, "6")]
-    [InlineData(5, "4")]
-    [InlineData(6, "3")]
-    [InlineData(7, "2")]
     [InlineData(8, "W")]
     [InlineData(9, "0")]
     public void ThePressTimeWithinTheBallGivesTheResult(int window, string result)

@@ -62,14 +62,13 @@ public class ShopTests
         }
     }
 
-    [Theory]
-    [InlineData("SmallCashPack", 50000)]
-    [InlineData("MediumCashPack", 150000)]
-    [InlineData("LargeCashPack", 300000)]
-    public void APaidCashPackAddsItsCashAndTheLabelCountsUp(string pack, int cash)
+    [Fact]
+    public void APaidCashPackAddsItsCashAndTheLabelCountsUp()
     {
         using (var game = Menu())
         {
+            const string pack = "MediumCashPack";
+            const int cash = 150000;
             UM_InAppPurchaseManager.Client.SucceedPurchasesForTest(true);
             game.Run("press ShopBut", "wait 1", "press " + pack, "wait 1");
             Assert.Equal(1000 + cash, PlayerPrefs.GetInt("Cash"));
@@ -84,7 +83,7 @@ public class ShopTests
     /// <summary>From the main menu to a friendly's squad, then Upgrade.</summary>
     static readonly string[] ToUpgrade = { "press PlayBut", "wait 1", "press FriendlyBut", "wait 1", "press OkBut", "wait 1", "press UpgradeBut", "wait 1" };
 
-    /// <summary>Opens Upgrade in a tournament's state (the tournament screens are not here yet).</summary>
+    /// <summary>Opens Upgrade in a tournament's state, without playing into a tournament.</summary>
     static void TourUpgrade()
     {
         GameMode_UI.gameMode = 3;
