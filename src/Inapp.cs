@@ -25,7 +25,6 @@ public class Inapp : MonoBehaviour
         bronzeCashAmount = 50000;
         cardPackManager = FindObjectOfType<CardPackManager>();
         UM_InAppPurchaseManager.Client.OnServiceConnected += OnBillingConnectFinishedAction;
-        UM_InAppPurchaseManager.Client.OnPurchaseFinished += OnPurchaseFlowFinishedAction;
         UM_InAppPurchaseManager.Client.Connect();
 
         cashIncrease = CashGain();
@@ -95,6 +94,7 @@ public class Inapp : MonoBehaviour
 
     public void Purchase_Inapp(int id)
     {
+        UM_InAppPurchaseManager.Client.OnPurchaseFinished += OnPurchaseFlowFinishedAction;
         UM_InAppPurchaseManager.Client.Purchase(ProductIds[id]);
     }
 

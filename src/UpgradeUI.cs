@@ -117,6 +117,7 @@ public class UpgradeUI : MonoBehaviour
 				// Slot value minus one gives the sprite index, e.g. slot value 2 uses
 				// cardSprites[1].
 				presentCards[i].GetComponent<Image>().sprite = cardSprites[presentCardHoldIndex[i] - 1];
+				usedCards[presentCardHoldIndex[i] - 1] = true;
 				Debug.Log(presentCards[i].GetComponent<Image>().sprite);
 			}
 
@@ -361,10 +362,9 @@ public class UpgradeUI : MonoBehaviour
 		if(direction == 1)
 		{
 			currentWP = startPos[cardType];
-			// The target slot is picked from presentsCardCount at start, but that count only rises
-			// after the flight ends. Two cards started in the same flight both target the first
-			// slot.
-			presentCardIndex = presentsCardCount == 0 ? 0: 1;
+			// The first empty slot, picked again when the card lands: a card started during another's
+			// flight flies to the same slot but is stored in the next one.
+			presentCardIndex = presentCardHoldIndex[0] == 0 ? 0: 1;
 			targetWP = endPos[presentCardIndex];
 			currentScaleWp = Vector3.one;
 			targetScaleWp =new Vector3(0.5f, 0.48f, 1);
@@ -390,7 +390,8 @@ public class UpgradeUI : MonoBehaviour
 		if(direction == 1)
 		{
 			// Stored as type plus one so that 0 keeps meaning an empty slot.
-			presentCardHoldIndex[presentsCardCount] = cardType+1; 
+			presentCardIndex = presentCardHoldIndex[0] == 0 ? 0: 1;
+			presentCardHoldIndex[presentCardIndex] = cardType+1; 
 			presentsCardCount++;
 			PresentCardStatus ();
 			presentCards[presentCardIndex].GetComponent<Image>().sprite = cardSprites[cardType];

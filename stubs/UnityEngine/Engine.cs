@@ -251,9 +251,10 @@ namespace UnityEngine
         internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
             if (routine == null) return null;
-            if (!owner.gameObject.activeInHierarchy)
+            if (owner.destroyed || !owner.gameObject.activeInHierarchy)
             {
-                Report("Coroutine couldn't be started because the game object '" + owner.name + "' is inactive!");
+                Report(owner.destroyed ? "MissingReferenceException: The object of type '" + owner.GetType().Name + "' has been destroyed but you are still trying to access it."
+                    : "Coroutine couldn't be started because the game object '" + owner.name + "' is inactive!");
                 return null;
             }
             var co = new Coroutine { owner = owner, root = routine };

@@ -81,6 +81,19 @@ public class ShopTests
         }
     }
 
+    [Fact]
+    public void EveryPaidPackIsGrantedOnceAfterAVisitLeftAndASecondPackInOneVisit()
+    {
+        using (var game = Menu())
+        {
+            UM_InAppPurchaseManager.Client.SucceedPurchasesForTest(true);
+            game.Run("press ShopBut", "wait 1", "press BackBut", "wait 1", "press ShopBut", "wait 1", "press BronzePack", "wait 4", "press BronzePack", "wait 0.1");
+            Assert.Equal("2,2,2,0,2", Counts());
+            Assert.Contains("CardName: Batting", game.Screen);
+            UM_InAppPurchaseManager.Client.SucceedPurchasesForTest(false);
+        }
+    }
+
     /// <summary>From the main menu to a friendly's squad, then Upgrade.</summary>
     static readonly string[] ToUpgrade = { "press PlayBut", "wait 1", "press FriendlyBut", "wait 1", "press OkBut", "wait 1", "press UpgradeBut", "wait 1" };
 
@@ -112,6 +125,38 @@ public class ShopTests
             Assert.Equal(1, PlayerPrefs.GetInt("BattingCardCount"));
             Assert.True(CardManager.usedBattingCard);
             Assert.Equal("SquadSelection", SceneManager.GetActiveScene().name);
+        }
+    }
+
+    [Fact]
+    public void HeldCardsStayUsedOnEveryLaterVisit()
+    {
+        using (var game = Menu())
+        {
+            PlayerPrefs.SetInt("BattingCardCount", 3);
+            game.Run(ToUpgrade);
+            game.Run("press BattingCard", "wait 1");
+            for (int visit = 0; visit < 2; visit++)
+            {
+                game.Run("press OkBut", "wait 1", "press UpgradeBut", "wait 1", "press BattingCard");
+                Assert.Contains("AlreadyUsed:", game.Screen);
+            }
+            Assert.Equal(2, PlayerPrefs.GetInt("BattingCardCount"));
+        }
+    }
+
+    [Fact]
+    public void ACardUsedAfterTheFirstHeldIsTakenBackFillsTheFirstSlot()
+    {
+        using (var game = Menu())
+        {
+            PlayerPrefs.SetInt("BattingCardCount", 1);
+            PlayerPrefs.SetInt("BowlingCardCount", 1);
+            game.Run(ToUpgrade);
+            game.Run("press BattingCard", "wait 1", "press BowlingCard", "wait 1", "press PresentCard0", "wait 1", "press BattingCard", "wait 1");
+            Assert.Contains("PresentCard0, PresentCard1", game.Screen);
+            game.Run("press OkBut", "wait 1");
+            Assert.True(CardManager.usedBattingCard && CardManager.usedBowlingCard);
         }
     }
 
