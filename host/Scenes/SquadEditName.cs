@@ -10,7 +10,7 @@ public static class SquadEditNameScene
         PlayerNameEditUI ui = Build.Add<PlayerNameEditUI>("PlayerNameEditUI");
         // The options follow PlayerNameEditUI's team list, which the dropdown value indexes.
         ui.teamDropDown = Build.Dropdown("TeamDropDown", null, v => ui.NameEditUIDisplay(), "CSG", "DK", "GW", "KT", "PP", "MN", "RKB", "PK", "RR", "RH");
-        // Name buttons enough for every role (7 at most a team); PlayerNameEditUI adds their click listeners itself.
+        // Name buttons enough for every role (8 at most a team); PlayerNameEditUI adds their click listeners itself.
         ui.batsman = NameButtons("Batsman");
         ui.bowler = NameButtons("Bowler");
         ui.allRounder = NameButtons("AllRounder");

@@ -166,4 +166,18 @@ public class FriendlyTests
             Assert.Contains("== FriendlyTeamSelect ==", game.Screen);
         }
     }
+
+    [Fact]
+    public void WorldXIAsMyTeamFieldsABowlerSoTheTargetIsANormalOne()
+    {
+        using (var game = Menu())
+        {
+            PlayerPrefs.SetInt("Cash", 100000);
+            game.Run("press FriendlyBut", "wait 1", "press MyPrevBut", "press MyUnlockTeamBut", "press OkBut", "wait 1");
+            Assert.Contains("TeamNameTxt: World Legends", game.Screen);
+            game.Run("press OkBut");
+            // Five overs: half of 90 to 170.
+            Assert.InRange(SquadManager.targetScore, 45, 85);
+        }
+    }
 }

@@ -224,4 +224,23 @@ public class TournamentTests
             Assert.Contains("TournamentsWon: 1", game.Screen);
         }
     }
+
+    [Fact]
+    public void FourContractsFromOneTeamStillLeaveItAFullSide()
+    {
+        using (var game = Entered(250000))
+        {
+            // Crystal 5 is DK's first card; each one bought leaves the card to DK's next player.
+            game.Run("press OkBut", "press TourPurchaseOkBut", "wait 1");
+            for (int i = 0; i < 4; i++) game.Run("press Crystal 5", "press BuyMatchBut", "wait 0.1");
+            // This seed has DK play one of the simulated fixtures; then DK is my opponent.
+            Random.InitState(1);
+            game.Run("wait 2", "press OkBut", "wait 1");
+            Assert.NotEqual(0, new TourPointTableListData().Load(game.File("PointsTable.xml")).pointsTableList[1].matchPlayed);
+            PlayerPrefs.SetInt("TOppTeamIndex", 1);
+            game.Start();
+            game.Run("press PlayBut", "wait 1", "press TournamentBut", "press ContiueBut", "wait 1", "press PlayBut", "wait 1");
+            Assert.Equal((11, 5), (SquadManager.oppTeamSquad.Count, SquadManager.oppTeamSubstitute.Count));
+        }
+    }
 }
