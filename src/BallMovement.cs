@@ -211,6 +211,7 @@ public class BallMovement : MonoBehaviour {
 			if (pm.ballMissedTypeId==2&&playerShotSelection.shotIndex == 9) {
 				playerShotSelection.currentBallScore = "W";
 				playerShotSelection.UpdateWicket ("Bowled By");
+				ballisBowled = false;
 				playerShotSelection.runsImageIndex = 5;
 				StartCoroutine (StumpWaitTime (pm.ballMissedAnimationTime));
 			}else if(playerShotSelection.shotIndex!=6){

@@ -413,8 +413,9 @@ public class BowlingManager : MonoBehaviour
 
     public IEnumerator BatsmanWait(float time)
     {
+        bool overEnd = playerShot.overEnd;
         yield return new WaitForSeconds(time);
-        if (!playerShot.overEnd)
+        if (!overEnd)
         {
             gm.batsmanReady = true;
         }

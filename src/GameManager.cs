@@ -236,7 +236,8 @@ public class GameManager : MonoBehaviour
                 PlayerPrefs.DeleteKey("LastOverPlayerIndex" + GameMode_UI.gameMode);
                 gameUI.CrackersStatus(false);
                 SquadSelectionUI.currentTeamPlayersList = new List<Player>();
-                md.currentBatsmanStatusUpdate();
+                if (!playerShotSelect.playerOut)
+                    md.currentBatsmanStatusUpdate();
                 // Batsman status has to be written to XML before SetStatsData reads the squad list
                 // and before the man of the match is chosen.
                 md.SaveCurrentDataInXml();

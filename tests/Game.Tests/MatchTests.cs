@@ -167,4 +167,54 @@ public class MatchTests
             Assert.Equal((1f, 15), (squad.First(p => p.id == bowler).overs, squad.First(p => p.id == bowler).runsGave));
         }
     }
+
+    [Fact]
+    public void ALateKeyOnABowledBallLeavesItBowled()
+    {
+        using (var game = Friendly(2))
+        {
+            game.Run("press EntranceContinueBut");
+            PlayerShotSelection batting = Find<PlayerShotSelection>();
+            Until(() => batting.playerOut);
+            game.Run("key LeftArrow");
+            Until(() => Find<MatchData>().CurrentOverBallscount == 1);
+            Assert.Contains("Ball1: W", game.Screen);
+            Assert.Contains("ScoreTxt: 0/ 1", game.Screen);
+        }
+    }
+
+    [Fact]
+    public void ContinueAtOnceAfterAnOverStartsOneBall()
+    {
+        using (var game = Friendly())
+        {
+            game.Run("press EntranceContinueBut");
+            GameSceneUIManager panels = Find<GameSceneUIManager>();
+            for (int i = 0; i < 6; i++) PressIn(game, 1);
+            Until(() => panels.nextOverUI.activeSelf);
+            game.Run("press NextOverContinueBut", "wait 8");
+            Assert.Contains("OversTxt: 1.1", game.Screen);
+            Assert.Contains("ScoreTxt: 12/ 0", game.Screen);
+        }
+    }
+
+    [Fact]
+    public void AWicketOnTheLastBallStandsOnTheFinalScorecard()
+    {
+        using (var game = Friendly())
+        {
+            game.Run("press EntranceContinueBut");
+            GameSceneUIManager panels = Find<GameSceneUIManager>();
+            BallMovement ball = Find<BallMovement>();
+            for (int i = 0; i < 29; i++)
+            {
+                PressIn(game, 1);
+                Until(() => ball.ballisBowled || panels.nextOverUI.activeSelf && !Press(game, "NextOverContinueBut"));
+            }
+            PressIn(game, 0);
+            Until(() => panels.scoreCardUI.activeSelf);
+            Assert.Contains("ScoreCardOversTxt: 5.0", game.Screen);
+            Assert.Contains("Bat1Status: Caught Off ", game.Screen);
+        }
+    }
 }
