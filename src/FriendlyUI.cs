@@ -385,7 +385,8 @@ public class FriendlyUI : MonoBehaviour
                     else
                     {
                         okBut.SetActive(false);
-                        EnableLock(1);
+                        TeamActiveStatus();
+                        EnableLock(oppdisableCountIndex);
                     }
                 }
             }
@@ -436,7 +437,8 @@ public class FriendlyUI : MonoBehaviour
                     else
                     {
                         okBut.SetActive(false);
-                        EnableLock(1);
+                        TeamActiveStatus();
+                        EnableLock(oppdisableCountIndex);
                     }
                 }
             }

@@ -265,8 +265,8 @@ public class GameManager : MonoBehaviour
                 }
                 else if (GameMode_UI.gameMode == 2)
                 {
-                    // Winning campaign level 35 finishes the whole campaign.
-                    if (PlayerPrefs.GetInt("CampaignLevel") == 35 && Won)
+                    // Winning campaign level 36 finishes the whole campaign.
+                    if (CamPaignManager.camPaignNO == 36 && Won)
                     {
                         campOver = true;
                     }

@@ -116,10 +116,8 @@ public class GameMode_UI : MonoBehaviour
     public void Campaign_But()
     {
         gameMode = 2;
-        fileName = "Campaign_SquadList.xml";
-
-        // squadXmlPath is not recomputed here, so the file deleted is whichever path was set by
-        // the last friendly or tournament selection.
+        fileName = "CamPaign_SquadList.xml";
+        squadXmlPath = Path.Combine(Application.platform == RuntimePlatform.OSXPlayer ? Application.dataPath : Application.persistentDataPath, fileName);
         if (File.Exists(squadXmlPath))
         {
             File.Delete(squadXmlPath);

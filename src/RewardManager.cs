@@ -119,7 +119,7 @@ public class RewardManager : MonoBehaviour
         {
             cardRandomRetrievalRate = 90;
         }
-        else if (PlayerPrefs.GetInt("BowlXpProvideCount") < PlayerPrefs.GetInt("BowlingXpCardCount"))
+        else if (PlayerPrefs.GetInt("BowlingXpCardCount") < PlayerPrefs.GetInt("BattingXpCardCount"))
         {
             cardRandomRetrievalRate = 10;
         }
@@ -127,8 +127,8 @@ public class RewardManager : MonoBehaviour
         {
             cardRandomRetrievalRate = 50;
         }
-        // Range(1, 100) returns 1-99, so a rate of 90 gives a batting card 89 times in 99. With a
-        // rate of 0 (no branch matched), a bowling card is always given.
+        // Range(1, 100) returns 1-99, so a rate of 90 gives a batting card 89 times in 99. The
+        // side with fewer cards is favoured; equal counts give near-even odds (49 in 99).
         if (UnityEngine.Random.Range(1, 100) < cardRandomRetrievalRate)
         {
             cardType = 0;

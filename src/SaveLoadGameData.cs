@@ -419,7 +419,8 @@ public class SaveLoadGameData : MonoBehaviour {
 
   /// <summary>
   /// Replays the stored balls of this over onto the two batsmen to rebuild the striker and the live
-  /// figures. With no wickets yet, the openers are the first two squad entries.
+  /// figures. With no wickets yet, the openers are the first two squad entries, and the balls of
+  /// a first over replay from the first of them.
   /// </summary>
   public SquadPlayer[] GetCurrentBatsmanData () {
 	int             currentBatsmanId         = 0;
@@ -439,7 +440,7 @@ public class SaveLoadGameData : MonoBehaviour {
 	  if (!PlayerPrefs.HasKey(currentBatsmanIdKey)) {
 		PlayerPrefs.SetInt(currentBatsmanIdKey, currentPlayersIndex[0]);
 	  }
-	  if (PlayerPrefs.GetInt(currentPlayerIndexKey[0]) == PlayerPrefs.GetInt(currentBatsmanIdKey)) {
+	  if (PlayerPrefs.HasKey(eachBallsRunsKey[0]) || PlayerPrefs.GetInt(currentPlayerIndexKey[0]) == PlayerPrefs.GetInt(currentBatsmanIdKey)) {
 		currentBatsmanIndex = currentPlayersIndex[0];
 		currentNotOutPlayerIndex = currentPlayersIndex[1];
 	  } else {

@@ -131,4 +131,18 @@ public class CampaignTests
             Assert.Equal(0, PlayerPrefs.GetInt("CampaignLevel"));
         }
     }
+
+    [Fact]
+    public void AnEarlierLevelWonAgainOnceAllAreOpenPaysItsOwnPrize()
+    {
+        using (var game = Play(5))
+        {
+            PlayerPrefs.SetInt("CampaignLevel", 35);
+            game.Run("press EntranceContinueBut", "wait 3");
+            End(100, 6, 20);
+            game.Run("wait 5", "press ScoreCardContinueBut", "wait 5");
+            Assert.Contains("MatchCashTxt: 5000", game.Screen);
+            Assert.Contains("XpCardTxt: XP card won", game.Screen);
+        }
+    }
 }

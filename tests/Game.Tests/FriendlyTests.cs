@@ -166,4 +166,17 @@ public class FriendlyTests
             Assert.Contains("== FriendlyTeamSelect ==", game.Screen);
         }
     }
+
+    [Fact]
+    public void BuyingOneSuperTeamAgainstTheOtherLeavesOnlyTheOtherLocked()
+    {
+        using (var game = Menu())
+        {
+            PlayerPrefs.SetInt("Cash", 250000);
+            game.Run("press FriendlyBut", "wait 1", "press MyPrevBut", "press MyPrevBut", "press OppPrevBut", "press OppPrevBut", "press OppUnlockTeamBut");
+            Assert.Equal("11_World_XI", Logo("OppTeamLogo"));
+            Assert.Contains("MyUnlockTeamBut", game.Screen);
+            Assert.DoesNotContain("OppUnlockTeamBut", game.Screen);
+        }
+    }
 }

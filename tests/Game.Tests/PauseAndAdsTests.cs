@@ -73,8 +73,8 @@ public class PauseAndAdsTests
     {
         using (Game game = Playing())
         {
+            MatchTests.PressIn(game, 2);
             MatchTests.PressIn(game, 1);
-            MatchTests.PressIn(game, 3);
             MatchTests.Until(() => Find<GameManager>().batsmanReady);
             string[] hud = { "ScoreTxt", "OversTxt", "Batsman1Txt", "Batsman2Txt", "BowlerNameTxt" };
             string before = string.Join("\n", game.Screen.Split('\n').Where(l => hud.Any(h => l.StartsWith("  " + h + ":"))));
@@ -134,6 +134,17 @@ public class PauseAndAdsTests
             Assert.Equal(cash + reward, PlayerPrefs.GetInt("Cash"));
             Assert.Equal(MathExtension.TextToCash((2 * reward).ToString()), Find<MatchCompletedUI>().totalCashTxt.text);
             Assert.Contains("rewardedVideo", Advertisement.Shown);
+        }
+    }
+
+    [Fact]
+    public void AQuitFriendlyStillContinuesAfterAVisitToTheCampaign()
+    {
+        using (Game game = Playing())
+        {
+            game.Run("press PauseBut", "press QuitBut", "wait 1", "press PlayBut", "wait 1", "press CampaignBut", "wait 1", "press BackBut", "wait 1",
+                "press PlayBut", "wait 1", "press FriendlyBut", "press ContiueBut", "wait 1");
+            Assert.Contains("Batsman1Txt: A Verma   0 (0)", game.Screen);
         }
     }
 }
