@@ -8,16 +8,14 @@ namespace UnityEngine
     public class Texture : Object { }
     public class Texture2D : Texture
     {
-        readonly Color[] pixels;
         public int width { get; }
         public int height { get; }
         public Texture2D(int width, int height)
         {
             this.width = Math.Max(width, 0);
             this.height = Math.Max(height, 0);
-            pixels = new Color[this.width * this.height];
         }
-        public void SetPixel(int x, int y, Color color) { pixels[y * width + x] = color; }
+        public void SetPixel(int x, int y, Color color) { }
         public void Apply() { }
     }
     public struct Bounds
