@@ -44,15 +44,14 @@ public class CardPackManager : MonoBehaviour
     public void CreateCards(int type)
     {
         cardsList = new List<GameObject>();	
-        // The pack array is returned, not copied, so the edits below change the pack's counts for
-        // later purchases.
-        packCard = currentSelectPack(type);
+        // A copy of the pack's counts, so the edits below leave the pack as it is for later purchases.
+        packCard = (int[])currentSelectPack(type).Clone();
 		// Skill cards are dropped when the matching power is already 100.
 		packCard[3] = PlayerPrefs.GetInt("MyPlayerBatPow") == 100 ? 0 : packCard[3];
 		packCard[4] = PlayerPrefs.GetInt("MyPlayerBowPow") == 100 ? 0 : packCard[4];
-		// Adds packCard[3] only when it is 0, so this adds nothing.
-		packCard[0] += packCard[3] == 0 ? packCard[3] : 0;
-		packCard[1] += packCard[4] == 0 ? packCard[4] : 0;
+		// Dropped skill cards are given as batting or bowling cards instead.
+		packCard[0] += packCard[3] == 0 ? currentSelectPack(type)[3] : 0;
+		packCard[1] += packCard[4] == 0 ? currentSelectPack(type)[4] : 0;
         for (int i = 0; i < packCard.Length; i++)
         {
             // Counts are saved before the animation runs.
@@ -69,8 +68,9 @@ public class CardPackManager : MonoBehaviour
                 currentCard.transform.SetParent(parent.transform);
                 currentCard.GetComponent<RectTransform>().localPosition = cardStartPos;
                 count++;
-                // The prefab's shared material takes each texture, so cards may show the same last
-                // texture.
+                // Each card gets its own copy of the prefab's material, so it keeps its texture and
+                // fades alone.
+                currentCard.GetComponent<Image>().material = new Material(currentCard.GetComponent<Image>().material);
                 currentCard.GetComponent<Image>().material.mainTexture = cardTextures[i];
                 currentCard.transform.GetChild(0).transform.GetChild(0).GetComponent<Text>().text = packCard[i].ToString();
                 currentCard.transform.GetChild(1).transform.GetChild(0).GetComponent<Text>().text = cardNames[i];
@@ -82,8 +82,8 @@ public class CardPackManager : MonoBehaviour
 
     IEnumerator CardMovement()
     {
-        // Integer division centres the row, e.g. 4 cards start at -300 with a 150 step.
-        float startXPos = (GetNumberOfCards(packCard) / 2) * (cardWidthSize + cardGap) * -1;
+        // Centres the row, e.g. 4 cards start at -225 with a 150 step.
+        float startXPos = ((GetNumberOfCards(packCard) - 1) / 2f) * (cardWidthSize + cardGap) * -1;
         float interpolate = 0f;
 
         Vector3 startScale = new Vector3(0.5f, 0.5f, 0.5f);

@@ -41,9 +41,9 @@ public class ShopTests
 
     [Theory]
     [InlineData("BronzePack", 50, 50, "2,2,2,1,2")]
-    [InlineData("SilverPack", 100, 50, "3,3,2,1,2")]
-    [InlineData("GoldPack", 50, 100, "4,4,3,3,1")]
-    public void APaidCardPackAddsItsCardsAndDropsXpCardsOfAFullPower(string pack, int batPow, int bowPow, string counts)
+    [InlineData("SilverPack", 100, 50, "4,3,2,1,2")]
+    [InlineData("GoldPack", 50, 100, "4,5,3,3,1")]
+    public void APaidCardPackAddsItsCardsAndGivesXpCardsOfAFullPowerAsPlainCards(string pack, int batPow, int bowPow, string counts)
     {
         using (var game = Menu())
         {
@@ -89,6 +89,23 @@ public class ShopTests
             game.Run("press ShopBut", "wait 1", "press BackBut", "wait 1", "press ShopBut", "wait 1", "press BronzePack", "wait 4", "press BronzePack", "wait 0.1");
             Assert.Equal("2,2,2,0,2", Counts());
             Assert.Contains("CardName: Batting", game.Screen);
+            UM_InAppPurchaseManager.Client.SucceedPurchasesForTest(false);
+        }
+    }
+
+    [Fact]
+    public void EachCardOfAPackShowsItsOwnTextureAndALaterPackIsNotFadedAlready()
+    {
+        using (var game = Menu())
+        {
+            Image[] Cards() { return GameObject.Find("Shop_Canvas").GetComponentsInChildren<Image>().Where(i => i.name == "Card(Clone)").ToArray(); }
+            UM_InAppPurchaseManager.Client.SucceedPurchasesForTest(true);
+            game.Run("press ShopBut", "wait 1", "press BronzePack", "wait 0.1");
+            Texture[] textures = Object.FindObjectOfType<CardPackManager>().cardTextures;
+            Assert.Equal(new[] { textures[0], textures[1], textures[2], textures[4] }, Cards().Select(c => c.material.mainTexture));
+            Material[] faded = Cards().Select(c => c.material).ToArray();
+            game.Run("wait 4", "press BronzePack", "wait 0.1");
+            Assert.Empty(Cards().Select(c => c.material).Intersect(faded));
             UM_InAppPurchaseManager.Client.SucceedPurchasesForTest(false);
         }
     }
