@@ -4,7 +4,7 @@ using UnityEngine.Advertisements;
 using UnityEngine.SceneManagement;
 
 /// <summary>
-/// Single persistent ad manager: the last instance to wake becomes the static instance and survives
+/// Single persistent ad manager: the first instance to wake becomes the static instance and survives
 /// scene loads.
 /// </summary>
 public class UniyAdManager : MonoBehaviour {
@@ -16,6 +16,12 @@ public class UniyAdManager : MonoBehaviour {
 
     void Awake()
     {
+		// A later load of the scene brings another manager; the one kept from the first load stays.
+		if(instance != null && instance != this)
+		{
+			Destroy(this.gameObject);
+			return;
+		}
 		Initialize();
 		instance = this;
 		DontDestroyOnLoad(this.gameObject);
