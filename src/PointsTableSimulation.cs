@@ -266,15 +266,14 @@ public class PointsTableSimulation : MonoBehaviour
         oppTeamName = oppTeamNameList[index2];
 
         LoadPlayers(currentSelectedTeamName, currentSelecetedTeamSquad, currentSelecetedTeamSubstitute);
-                    // Average batting plus average bowling strength is used directly as the Lerp
-                    // factor, and Lerp clamps it to 0..1. Any sum of 1 or more gives the full
-                    // strengthPercerntage.
+                    // Average batting plus average bowling strength, each at most 100, over 200 is
+                    // the Lerp factor, so a stronger squad gets more of strengthPercerntage.
                     firstTeamPowerPerc = Mathf.Lerp(0, strengthPercerntage,
-                        (GetBattingPower(currentSelecetedTeamSquad) + GetBowlingPower(currentSelecetedTeamSquad)));
+                        (GetBattingPower(currentSelecetedTeamSquad) + GetBowlingPower(currentSelecetedTeamSquad)) / 200f);
         firstTeamLuckPerc = UnityEngine.Random.Range(0, luckPercentage);
         LoadPlayers(oppTeamName, oppTeamSquad, oppTeamSubstitute);
         secondTeamPowerPerc = Mathf.Lerp(0, strengthPercerntage,
-                        (GetBattingPower(oppTeamSquad) + GetBowlingPower(oppTeamSquad)));
+                        (GetBattingPower(oppTeamSquad) + GetBowlingPower(oppTeamSquad)) / 200f);
         secondTeamLuckPerc = UnityEngine.Random.Range(0, luckPercentage);
 
         // Each score is a percentage of estimateTarget. Example: 70% power plus 20% luck on a

@@ -290,8 +290,9 @@ public class TournamentMatchScheduleUI : MonoBehaviour
 
             var tempname = name.Split(' ');
             
-            // Shows first initial and second word, e.g. "A B" style; a name with no space throws.
-            finalName = tempname[0][0] + " " + tempname[1];
+            // Shows first initial and second word, e.g. "A B" style; a name without both words,
+            // such as a renamed player whose first name was emptied, is shown as it is.
+            finalName = tempname.Length > 1 && tempname[0].Length > 0 ? tempname[0][0] + " " + tempname[1] : name.Trim();
 
             tournamentMostRunsPlayersListTxt[i].text = finalName + "  " + sortedList[i].runs.ToString();
         }

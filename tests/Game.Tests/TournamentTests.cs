@@ -120,6 +120,8 @@ public class TournamentTests
             Assert.Equal(8, table.Sum(t => t.matchPlayed));
             Assert.All(table, t => Assert.Equal(2 * t.won + t.draw, t.points));
             Assert.Equal(0, table[0].matchPlayed);
+            // A simulated score is 70 % of the squad's strength share (clubs near 160 of 200) and up to 58 for luck.
+            Assert.All(table.SelectMany(t => t.oppTeams.Take(t.matchPlayed)), o => Assert.InRange(o.teamScore, 100, 175));
             var shown = table.OrderByDescending(t => t.points).ThenByDescending(t => t.netRunRate).ToList();
             string[] rows = Rows(game);
             for (int i = 0; i < 10; i++)
@@ -163,6 +165,23 @@ public class TournamentTests
                 foreach (OppTeams o in played)
                     Assert.Contains(table.Single(x => x.teamName == o.oppTeamName).oppTeams, m => m.oppTeamName == t.teamName && m.teamScore == o.oppTeamScore && m.oppTeamScore == o.teamScore);
             }
+        }
+    }
+
+    [Fact]
+    public void MostRunsListsPlayersWhoseFirstNameWasEmptied()
+    {
+        using (var game = Scheduled())
+        {
+            // As the squad-names screen saves a name whose first name field was emptied: " Kestmore".
+            string path = game.File("PlayerCustomName.xml");
+            PlayerCustomNameListData names = new PlayerCustomNameListData().Load(path);
+            foreach (PlayerCustomName p in names.customPlayersList) p.playerName = " " + p.playerName.Split(' ')[1];
+            File.Delete(path);
+            names.Save(path);
+            game.Start();
+            game.Run("press PlayBut", "wait 1", "press TournamentBut", "press ContiueBut", "wait 1");
+            Assert.Matches("MostRuns1: [A-Z][a-z]+  [0-9]+", game.Screen);
         }
     }
 
