@@ -197,7 +197,7 @@ public class PlayerPurchaseManager : MonoBehaviour
 
 				if (j == 1)
 				{
-					currentCard.GetComponent<PurChaseCard>().playerRates[j] -= (Mathf.FloorToInt((1 - ((PlayerPrefs.GetInt("TournamentLeagueMatchCount")) / tourTotalMatchCount)) * (MathExtension.PercentToValue(playerRateDiscountPercent, currentCard.GetComponent<PurChaseCard>().playerRates[j]))));
+					currentCard.GetComponent<PurChaseCard>().playerRates[j] -= (Mathf.FloorToInt((1 - ((PlayerPrefs.GetInt("TournamentLeagueMatchCount")) / (float)tourTotalMatchCount)) * (MathExtension.PercentToValue(playerRateDiscountPercent, currentCard.GetComponent<PurChaseCard>().playerRates[j]))));
 				}
 			}
 

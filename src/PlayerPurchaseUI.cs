@@ -173,7 +173,7 @@ public class PlayerPurchaseUI : MonoBehaviour
 	private void SetMainParent(int count)
 	{
 		mainParent.GetComponent<RectTransform>().transform.localPosition =
-			new Vector3((count / 2f) * playPurchaseManager.cardGap, mainParent.GetComponent<RectTransform>().position.y, mainParent.GetComponent<RectTransform>().position.z);
+			new Vector3((count / 2f) * playPurchaseManager.cardGap, mainParent.GetComponent<RectTransform>().localPosition.y, mainParent.GetComponent<RectTransform>().localPosition.z);
 
 		// For example, 10 cards with a 300 gap give a width of 3000 + 1024 = 4024.
 		mainParent.GetComponent<RectTransform>().sizeDelta = new Vector2(count * playPurchaseManager.cardGap + refResX, 0);

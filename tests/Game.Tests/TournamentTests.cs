@@ -98,11 +98,26 @@ public class TournamentTests
             game.Run("wait 1");
             var prices = Engine.AllComponents<PurChaseCard>().Select(c => (c.name.Split(' ')[0], c.transform.GetChild(5).GetComponent<UnityEngine.UI.Text>().text, c.playerRates[0], c.playerRates[1])).Distinct().ToList();
             // One match: 50,000 for Crystal, half as much again a tier up, 1.4 times for an all-rounder;
-            // the tournament: the 8 matches left, less 20 %.
-            Assert.Contains(("Crystal", "Batsman", 50000, 320000), prices);
-            Assert.Contains(("Crystal", "AllRounder", 70000, 448000), prices);
-            Assert.Contains(("Gold", "Bowler", 75000, 480000), prices);
-            Assert.Contains(("Legends", "AllRounder", 140000, 896000), prices);
+            // the tournament: the 8 matches left, less 20 % times 8/11, the share of the 11 matches still to come.
+            Assert.Contains(("Crystal", "Batsman", 50000, 341819), prices);
+            Assert.Contains(("Crystal", "AllRounder", 70000, 478546), prices);
+            Assert.Contains(("Gold", "Bowler", 75000, 512728), prices);
+            Assert.Contains(("Legends", "AllRounder", 140000, 957091), prices);
+        }
+    }
+
+    [Fact]
+    public void ATierSwitchKeepsTheCardRowInPlaceOnACentredCanvas()
+    {
+        using (var game = Entered(25000))
+        {
+            game.Run("press OkBut", "press TourPurchaseOkBut", "wait 1");
+            // A screen-space canvas sits at the centre of the screen.
+            GameObject.Find("BuyAuctionPlayers_Canvas").transform.localPosition = new Vector3(512, 384, 0);
+            Transform row = GameObject.Find("MainParent").transform;
+            Vector3 before = row.localPosition;
+            game.Run("press GoldBut", "wait 0.1");
+            Assert.Equal((before.y, before.z), (row.localPosition.y, row.localPosition.z));
         }
     }
 
