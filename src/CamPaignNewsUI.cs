@@ -43,6 +43,7 @@ public class CamPaignNewsUI : MonoBehaviour
         // The object is moved to the DontDestroyOnLoad scene so its scene handle lists the
         // persistent root objects, which are scanned for BGM and Temp.
         GameObject dummy = new GameObject();
+        dummy.name = "Temp";
         DontDestroyOnLoad(dummy);
         GameObject[] rootGameObjects = dummy.scene.GetRootGameObjects();
 

@@ -160,8 +160,8 @@ public class CamPaignUI : MonoBehaviour
                         child.GetComponent<Image>().color = !isLocked ? camPaignColors[objectiveId] : lockColor;
                         break;
                     case 2:
-                        // The shared material is changed, so every image using it shows the same
-                        // texture.
+                        // MatInstance gives each icon its own material in Awake, so only this
+                        // button's icon changes.
                         Material mat = child.GetComponent<Image>().material;
                         mat.mainTexture = !isLocked ? objectiveTextures[objectiveId] : lockImg;
                         if (!isLocked)
