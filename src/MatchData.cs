@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using System.Globalization;
 /// <summary>
 /// Per-scene match state. Awake caches scene references and copies the match settings from
 /// GameManager, then restores the saved state of the current innings.
@@ -176,7 +177,7 @@ public class MatchData : MonoBehaviour
         }
         // Packs the position back into "overs.balls" form, e.g. 3 overs and 5 balls become 3.5,
         // and a finished 4th over becomes 4.0.
-        overCompleted = float.Parse(currentOverCount.ToString() + "." + CurrentOverBallscount.ToString());         //To save the data for save over for next play
+        overCompleted = float.Parse(currentOverCount.ToString() + "." + CurrentOverBallscount.ToString(), CultureInfo.InvariantCulture);         //To save the data for save over for next play
     }
     
     /// <summary>

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Globalization;
 public static class MathExtension
 {
     /// <summary>
@@ -62,7 +63,7 @@ public static class MathExtension
         int wholeNum = 0, remainder = 0;
         wholeNum = balls / 6;
         remainder = balls % 6;
-        return float.Parse(wholeNum.ToString() + "." + remainder.ToString());
+        return float.Parse(wholeNum.ToString() + "." + remainder.ToString(), CultureInfo.InvariantCulture);
     }
 
     public static float BowlerEconomy(float overs, int runs)

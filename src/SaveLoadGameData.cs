@@ -129,11 +129,14 @@ public class SaveLoadGameData : MonoBehaviour {
   }
   /// <summary>
   /// Rewrites the energy file without the given player id. If the id is not present, the file is
-  /// saved unchanged.
+  /// saved unchanged; with no energy file there is nothing to remove.
   /// </summary>
   private void RemoveContractOverPlayerEnergyData(int playeId)
   {
 	LoadEnergyXml ();
+	if (tourEnergyListData == null) {
+	  return;
+	}
 	List<TourPlayerEnergy> contractPlayer = new List<TourPlayerEnergy> ();
 
 	for (int i = 0; i < tourEnergyListData.tourPlayerEnergyList.Length; i++) {
@@ -283,7 +286,7 @@ public class SaveLoadGameData : MonoBehaviour {
 
   /// <summary>
   /// Reads the display keys, not the value keys. These are parsed with no catch, so a non-number
-  /// there throws to the caller.
+  /// other than the "-" placeholder there throws to the caller.
   /// </summary>
   public int GetCurrentOverRuns () {
 	int currentOverRuns = 0;
@@ -291,7 +294,7 @@ public class SaveLoadGameData : MonoBehaviour {
 	  if (PlayerPrefs.HasKey (eachBallsRunsKeyText [i])) {
 		if (PlayerPrefs.GetString (eachBallsRunsKeyText [i]).Equals ("W")) {
 		  continue;
-		} else if (PlayerPrefs.GetString (eachBallsRunsKeyText [i]).Equals (string.Empty)) {
+		} else if (PlayerPrefs.GetString (eachBallsRunsKeyText [i]).Equals (string.Empty) || PlayerPrefs.GetString (eachBallsRunsKeyText [i]).Equals ("-")) {
 		  continue;
 		} else {
 		  currentOverRuns += int.Parse (PlayerPrefs.GetString (eachBallsRunsKeyText [i]));

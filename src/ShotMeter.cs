@@ -52,6 +52,7 @@ public class ShotMeter : MonoBehaviour {
 	//converting the shotmeterPercentages to the position value in case of drawing to the UI
 	public void PlayerShotPhaseCreate(float value,float divider,float offset){
 		shortPhase = SetShotPhaseValues (value, divider, offset);
+		shortPhaseUI = shortPhase;
 	}
 	//Contains the player stereotype formula
 	int PointSelection(float battingStrength){

@@ -228,8 +228,8 @@ public class TargetScore : MonoBehaviour
             totalBowlPower += (totVal <= minumBowlPower) ? minumBowlPower : totVal;
         }
 
-        // With no bowlers this divides by zero and returns NaN.
-        return totalBowlPower / (playerTeamBowler.Count * 1f);
+        // With no bowlers the power is 0, the weakest bowling.
+        return playerTeamBowler.Count == 0 ? 0 : totalBowlPower / (playerTeamBowler.Count * 1f);
     }
 
     int GetTourEnergyDrop(int playerId)
