@@ -334,8 +334,8 @@ public class GameManager : MonoBehaviour
         else if (md.totalOvers == md.overCompleted)
         {
             matchOver = true;
-            // Equal scores at the end of the overs set neither Won nor lost, and the status
-            // strings keep their earlier values.
+            // Equal scores at the end of the overs set neither Won nor lost, and both sides
+            // draw.
             if (md.currentScore > md.target)
             {
                 matchOverStatus = "Won";
@@ -347,6 +347,11 @@ public class GameManager : MonoBehaviour
                 matchOverStatus = "Lost";
                 oppMatchOverStatus = "Won";
                 lost = true;
+            }
+            else
+            {
+                matchOverStatus = "Draw";
+                oppMatchOverStatus = "Draw";
             }
         }
     }
@@ -684,13 +689,13 @@ public class GameManager : MonoBehaviour
                 else if (matchOverStatus.Equals("Draw"))
                 {
                     // On a draw the higher league rank goes through. Ranks are 1-based, so >=
-                    // favours the lower-placed team.
+                    // puts the player's team out when it is placed lower.
                     int playerTeamPoints = CheckLeaqueEndPoints(PlayerPrefs.GetInt("TournamentPlayerTeamIndex"));
                     int oppTeamPoints = CheckLeaqueEndPoints(oppTeamIndex);
                     if (playerTeamPoints >= oppTeamPoints)
                     {
                         tournamentOver = true;
-                        isTournamentWon = true;
+                        isTournamentWon = false;
                         forfeit.TournamentForfeit();
                     }
                 }

@@ -257,9 +257,9 @@ public class MatchCompletedUI : MonoBehaviour
     {
         if (GameMode_UI.gameMode == 3 && gm.tournamentOver)
         {
-            matchStatusTxt.text = "Tournament Won Bonus";
             if (gm.isTournamentWon)
             {
+                matchStatusTxt.text = "Tournament Won Bonus";
                 matchSummary = "Tournament Won";
                 if (result.Equals("Draw") && PlayerPrefs.GetString("TournamentPlayOff").Equals("Final"))
                 {
