@@ -1,3 +1,5 @@
+using System.Globalization;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -212,6 +214,119 @@ public class MatchTests
             Until(() => panels.scoreCardUI.activeSelf);
             Assert.Contains("ScoreCardOversTxt: 5.0", game.Screen);
             Assert.Contains("Bat1Status: Caught Off ", game.Screen);
+        }
+    }
+
+    [Fact]
+    public void OversCountOnACommaDecimalDevice()
+    {
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        try
+        {
+            using (var game = Friendly())
+            {
+                MatchData md = Find<MatchData>();
+                for (int i = 0; i < 5; i++) Find<PlayerShotSelection>().UpdateCurrentBall("2");
+                Assert.Equal((0, 5, 0.5f, 10, false), (md.currentOverCount, md.CurrentOverBallscount, md.overCompleted, md.currentScore, Find<GameManager>().matchOver));
+            }
+        }
+        finally { CultureInfo.CurrentCulture = culture; }
+    }
+
+    [Fact]
+    public void TheShotMeterDrawsEverySegmentOfTheBall()
+    {
+        using (var game = Friendly())
+        {
+            game.Run("press EntranceContinueBut");
+            BallMovement ball = Find<BallMovement>();
+            Until(() => ball.shotPhaseStartTime > 0);
+            ShotMeterUI meterUI = Find<ShotMeterUI>();
+            meterUI.ShortmeterUICreation();
+            Assert.All(meterUI.meterGameObjectsList.Select(l => l.GetComponent<LineRenderer>()), l => Assert.True(l.GetPosition(1).x > l.GetPosition(0).x));
+        }
+    }
+
+    [Fact]
+    public void AnElevenWithNoBowlerStillHasATargetToChase()
+    {
+        using (var game = new Game())
+        {
+            game.Run("wait 0.5", "type FirstName Asha", "type LastName Verma", "press OkBut", "wait 1", "press PlayBut", "wait 1", "press FriendlyBut", "wait 1", "press OkBut", "wait 1");
+            // Rows 7 to 10 are CSG's bowlers, and the bench from row 11 holds none.
+            for (int i = 7; i < 11; i++) game.Run("toggle Player" + i, "toggle Player" + (i + 4), "press SwapBut", "wait 1");
+            game.Run("press OkBut", "wait 1", "press PlayBut", "wait 1");
+            Assert.True(PlayerPrefs.GetInt("FTargetScore") > 0, game.Screen);
+        }
+    }
+
+    /// <summary>A first start, then a 10-over tournament entered with the given purchases, on the schedule.</summary>
+    static Game Tournament(params string[] purchases)
+    {
+        var game = new Game();
+        game.Run("wait 0.5", "type FirstName Asha", "type LastName Verma", "press OkBut", "wait 1");
+        PlayerPrefs.SetInt("Cash", 100000);
+        game.Run("press PlayBut", "wait 1", "press TournamentBut", "wait 1", "press OkBut", "press TourPurchaseOkBut", "wait 1");
+        game.Run(purchases);
+        game.Run("wait 2", "press OkBut", "wait 1");
+        return game;
+    }
+
+    /// <summary>Plays the scheduled match as one over of six 2s, from 12 runs short of the target.</summary>
+    static void TieInOneOver(Game game)
+    {
+        game.Run("press PlayBut", "wait 1", "press OkBut", "wait 1", "press EntranceContinueBut");
+        MatchData md = Find<MatchData>();
+        md.totalOvers = 1;
+        md.currentScore = md.target - 12;
+        for (int i = 0; i < 6; i++) PressIn(game, 1);
+        Assert.True(Find<GameManager>().matchOver, game.Screen);
+    }
+
+    [Fact]
+    public void ATiedLeagueMatchIsADrawInThePointsTable()
+    {
+        using (var game = Tournament())
+        {
+            int opp = PlayerPrefs.GetInt("TOppTeamIndex");
+            TieInOneOver(game);
+            TourPointsTable[] table = new TourPointTableListData().Load(game.File("PointsTable.xml")).pointsTableList;
+            Assert.Equal((1, 1), (table[0].draw, table[0].points));
+            Assert.Equal(1, table[opp].draw);
+        }
+    }
+
+    [Fact]
+    public void ATiedQualifierPutsOutTheLowerPlacedTeam()
+    {
+        using (var game = Tournament())
+        {
+            var save = new SavePointsTableData();
+            foreach (string opp in new[] { "GW", "KT", "PP", "MN" }) save.SaveData("DK", opp, "Won", 150, 100, game.File("PointsTable.xml"));
+            foreach (string opp in new[] { "GW", "KT", "PP" }) save.SaveData("CSG", opp, "Won", 150, 100, game.File("PointsTable.xml"));
+            PlayerPrefs.SetInt("TournamentLeagueMatchCount", 9);
+            PlayerPrefs.DeleteKey("TOppTeamIndex");
+            game.Start();
+            game.Run("press PlayBut", "wait 1", "press TournamentBut", "press ContiueBut", "wait 1");
+            Assert.Contains("MatchTypeTxt: Qualifier1", game.Screen);
+            Assert.Equal(1, PlayerPrefs.GetInt("TOppTeamIndex"));
+            TieInOneOver(game);
+            Until(() => Find<GameSceneUIManager>().scoreCardUI.activeSelf);
+            game.Run("press ScoreCardContinueBut", "wait 5");
+            Assert.Contains("MatchSummaryTxt: Tournament Lost", game.Screen);
+        }
+    }
+
+    [Fact]
+    public void AContractEndsWithNoEnergyFile()
+    {
+        using (var game = Tournament("press Crystal 0", "press BuyMatchBut"))
+        {
+            game.Run("press PlayBut", "wait 1", "press OkBut", "wait 1", "press EntranceContinueBut");
+            File.Delete(game.File("TourEnergy.xml"));
+            game.Run("press PauseBut", "press ForfeitBut", "press ForfeitOkBut", "wait 1");
+            Assert.Empty(new ContractPlayerListData().Load(game.File("TContractPlayers.xml")).contractPlayerList);
         }
     }
 }
