@@ -265,6 +265,7 @@ public class MatchTests
     static Game Tournament(params string[] purchases)
     {
         var game = new Game();
+        Random.InitState(1);
         game.Run("wait 0.5", "type FirstName Asha", "type LastName Verma", "press OkBut", "wait 1");
         PlayerPrefs.SetInt("Cash", 100000);
         game.Run("press PlayBut", "wait 1", "press TournamentBut", "wait 1", "press OkBut", "press TourPurchaseOkBut", "wait 1");
@@ -290,10 +291,11 @@ public class MatchTests
         using (var game = Tournament())
         {
             int opp = PlayerPrefs.GetInt("TOppTeamIndex");
+            int draws = new TourPointTableListData().Load(game.File("PointsTable.xml")).pointsTableList[opp].draw;
             TieInOneOver(game);
             TourPointsTable[] table = new TourPointTableListData().Load(game.File("PointsTable.xml")).pointsTableList;
             Assert.Equal((1, 1), (table[0].draw, table[0].points));
-            Assert.Equal(1, table[opp].draw);
+            Assert.Equal(draws + 1, table[opp].draw);
         }
     }
 
@@ -302,6 +304,7 @@ public class MatchTests
     {
         using (var game = Tournament())
         {
+            // DK tops the table and CSG comes second, so DK (1) is the opponent in Qualifier1.
             var save = new SavePointsTableData();
             foreach (string opp in new[] { "GW", "KT", "PP", "MN" }) save.SaveData("DK", opp, "Won", 150, 100, game.File("PointsTable.xml"));
             foreach (string opp in new[] { "GW", "KT", "PP" }) save.SaveData("CSG", opp, "Won", 150, 100, game.File("PointsTable.xml"));
