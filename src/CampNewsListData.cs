@@ -15,8 +15,7 @@ public class CampNewsListData
     {
         Stream stream;
         var serializer = new XmlSerializer(typeof(CampNewsListData));
-        // OpenWrite does not truncate, so a shorter file leaves old bytes at the end.
-        stream = File.OpenWrite(path);
+        stream = File.Create(path);
         serializer.Serialize(stream, this);
         stream.Close();
     }

@@ -16,8 +16,7 @@ public class CampaignObjListData
     {
         Stream stream;
         var serializer = new XmlSerializer(typeof(CampaignObjListData));
-        // OpenWrite does not truncate, so a shorter file leaves old bytes at the end.
-        stream = File.OpenWrite(path);
+        stream = File.Create(path);
         serializer.Serialize(stream, this);
         stream.Close();
     }

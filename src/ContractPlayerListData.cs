@@ -9,13 +9,12 @@ public class ContractPlayerListData
     public ContractPlayer[] contractPlayerList;
 
     /// <summary>
-    /// Writes this list as XML to path. OpenWrite does not truncate, so a shorter list written over
-    /// a longer file can leave old bytes at the end.
+    /// Writes this list as XML to path, replacing any file already there.
     /// </summary>
     public void Save(string path)
     {
         var serializer = new XmlSerializer(typeof(ContractPlayerListData));
-        using (var stream = File.OpenWrite(path))
+        using (var stream = File.Create(path))
         {
             serializer.Serialize(stream, this);
             stream.Close();

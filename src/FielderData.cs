@@ -16,7 +16,7 @@ public class FielderData
     public void Save(string path)
     {
         var serializer = new XmlSerializer(typeof(FielderData));
-        using (var stream = File.OpenWrite(path))
+        using (var stream = File.Create(path))
         {
             serializer.Serialize(stream, this);
             stream.Close();

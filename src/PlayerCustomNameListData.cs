@@ -12,13 +12,12 @@ public class PlayerCustomNameListData {
 	public PlayerCustomName[] customPlayersList;
 
 	/// <summary>
-	/// OpenWrite does not truncate, so writing a shorter document over an existing file leaves
-	/// stale bytes at the end; callers delete the file first.
+	/// Writes the list as XML to path, replacing any file already there.
 	/// </summary>
 	public void Save(string path){
 		XmlSerializer serializer = new XmlSerializer(typeof(PlayerCustomNameListData));
 
-		using(Stream stream = File.OpenWrite(path))
+		using(Stream stream = File.Create(path))
 		{
 			serializer.Serialize(stream, this);
 		}

@@ -100,8 +100,7 @@ public class PlayerNameEditUI : MonoBehaviour {
 	/// Changes the name.
 	/// </summary>
 	private void ChangeName(){
-		// The file is deleted before saving because OpenWrite would otherwise leave old trailing
-		// content.
+		// The file is deleted before saving, so the new list replaces it whole.
 		if (System.IO.File.Exists (nameEditManager.playerCustNameXmlPath)) {
 			System.IO.File.Delete (nameEditManager.playerCustNameXmlPath);
 		}

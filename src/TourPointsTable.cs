@@ -78,9 +78,7 @@ public class TourPointTableListData
     public void Save(string path)
     {
         var serializer = new XmlSerializer(typeof(TourPointTableListData));
-        // OpenWrite does not cut off old content, so a shorter save would leave stale XML behind.
-        // The file is deleted before it is saved again.
-        var stream = File.OpenWrite(path);
+        var stream = File.Create(path);
         serializer.Serialize(stream, this);
         stream.Close();
     }
