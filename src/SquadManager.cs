@@ -8,11 +8,11 @@ public class SquadManager : MonoBehaviour
 {
     public PlayersList_Data playersListData;
     /// <summary>
-    /// Each list ends with repeated ids; GetSuperTeamPlayers adds one entry per id found, so a
-    /// repeated id yields the same player several times.
+    /// Each list names ten players, then five weaker ones that the strength sort leaves on the
+    /// bench; GetSuperTeamPlayers adds one entry per id found.
     /// </summary>
-    int[] indiaXIPlayerID = { 196, 191, 193, 189, 1, 12, 144, 183, 74, 36,29,29,29,29,29 };
-    int[] worldXIPlayerID = { 181, 187, 191, 192, 182, 186, 188, 194, 195, 185 ,29,29,29,29,29};
+    int[] indiaXIPlayerID = { 196, 191, 193, 189, 1, 12, 144, 183, 74, 36,123,176,32,107,89 };
+    int[] worldXIPlayerID = { 181, 187, 191, 192, 182, 186, 188, 194, 195, 185 ,123,176,32,107,89};
 
     public static List<Player> currentSelecetedTeamSquad;
     public static List<Player> currentSelecetedTeamSubstitute;
@@ -390,9 +390,7 @@ public class SquadManager : MonoBehaviour
         List<Player> bowlerList = new List<Player>();
         List<Player> allRounderList = new List<Player>();
 
-        // The loop starts at index 2, so the two strongest batsmen of the team are never placed in
-        // either the main squad or the substitute pool.
-        for (int i = 2; i < currentSquadbatsman.Count; i++)
+        for (int i = 0; i < currentSquadbatsman.Count; i++)
         {
             // Contracted players were already placed above, so they are filtered out here to avoid
             // adding them twice.
@@ -421,9 +419,7 @@ public class SquadManager : MonoBehaviour
 
         }
 
-        // The loop starts at index 1, so the strongest bowler is likewise left out of both lists;
-        // all-rounders below start from index 0.
-        for (int i = 1; i < currentSquadbowler.Count; i++)
+        for (int i = 0; i < currentSquadbowler.Count; i++)
         {
             if (File.Exists(contractXmlPath) && contractPlayerListData.contractPlayerList.Length != 0)
             {

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -89,6 +90,22 @@ public class FriendlyTests
             game.Run("press OkBut", "wait 1", "press OkBut", "wait 1");
             Assert.Contains("== FriendlyMatchSchedule ==", game.Screen);
             Assert.True(File.Exists(game.File("Friendly_SquadList.xml")));
+        }
+    }
+
+    [Fact]
+    public void MyClubFieldsItsBestPlayersAndASuperTeamElevenDifferentOnes()
+    {
+        using (var game = Menu())
+        {
+            game.Run("press FriendlyBut", "wait 1", "press OkBut", "wait 1");
+            var eleven = Enumerable.Range(0, 11).Select(Name).ToList();
+            Assert.Contains("Arlo Wexley", eleven);
+            Assert.Contains("Tiernan Rajwadkar", eleven);
+            PlayerPrefs.SetInt("Cash", 100000);
+            game.Run("press BackBut", "wait 1", "press MyPrevBut", "press MyPrevBut", "press MyUnlockTeamBut", "press OkBut", "wait 1");
+            Assert.Contains("TeamNameTxt: Super India", game.Screen);
+            Assert.Equal(11, Enumerable.Range(0, 11).Select(Name).Distinct().Count());
         }
     }
 

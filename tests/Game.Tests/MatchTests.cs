@@ -76,7 +76,7 @@ public class MatchTests
             game.Run("press ScoreCardContinueBut", "wait 5");
             string done = game.Screen;
             Assert.Contains("MatchSummaryTxt: CSG Won by ", done);
-            Assert.Contains("ManOfTheMatchTxt:  Man Of The Match    :   Jairaj Kestmore", done);
+            Assert.Contains("ManOfTheMatchTxt:  Man Of The Match    :   Arlo Wexley", done);
             Assert.Equal(1000 + 5000 + 1000 + sixes * 100, PlayerPrefs.GetInt("Cash"));
             game.Run("press RewardBut", "wait 2");
             Assert.Contains("RewardButTxt: Continue", game.Screen);
@@ -198,7 +198,7 @@ public class MatchTests
     [Fact]
     public void AWicketOnTheLastBallStandsOnTheFinalScorecard()
     {
-        using (var game = Friendly())
+        using (var game = Friendly(2))
         {
             game.Run("press EntranceContinueBut");
             GameSceneUIManager panels = Find<GameSceneUIManager>();
