@@ -228,6 +228,8 @@ public class SquadSelectionUI : MonoBehaviour
     {
         this.MeterPosIntialValueDeclartion();
         this.CreateSquadList();
+        // Fetches sm here because this can run before Awake has assigned it.
+        this.sm = UnityEngine.Object.FindObjectOfType<SquadManager>();
         // Skips the last 11 saved entries, which MatchSquadData appends from the opposing side.
         // Ids are 1-based indexes into playersList.
         for (int i = 0; i < this.sm.squadListData.squadPlayersList.Length - 11; i++)
