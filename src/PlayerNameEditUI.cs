@@ -75,8 +75,8 @@ public class PlayerNameEditUI : MonoBehaviour {
 			// Assumes player ids are 1-based and equal to their position in customPlayersList.
 			currentParent.transform.GetChild (i).transform.GetChild (0).GetComponent<Text> ().text = nameEditManager.playCustNameListData.customPlayersList [currentList [i].id - 1].playerName;
 			currentParent.transform.GetChild (i).GetComponent<PlayerEditBut> ().playerIndex = currentList [i].id;
-			// Listeners are added on every refresh without being removed, so repeated refreshes
-			// stack duplicate calls.
+			// The listener is removed before it is added, so repeated refreshes keep one call.
+			currentParent.transform.GetChild (i).GetComponent<Button> ().onClick.RemoveListener (currentParent.transform.GetChild (i).GetComponent<PlayerEditBut> ().GetPlayerIndex);
 			currentParent.transform.GetChild (i).GetComponent<Button> ().onClick.AddListener (currentParent.transform.GetChild (i).GetComponent<PlayerEditBut> ().GetPlayerIndex);
 		}
 	}

@@ -26,10 +26,11 @@ public class SquadListData
 	{
 		var serializer = new XmlSerializer(typeof(SquadListData));
 		// FileMode.Open throws if the file is missing, so callers check it exists first.
-		var stream = new FileStream(path, FileMode.Open);
-		SquadListData _squadListData =  serializer.Deserialize (stream) as SquadListData;
-		stream.Close ();
-		return _squadListData;
+		using (var stream = new FileStream(path, FileMode.Open)) {
+			SquadListData _squadListData =  serializer.Deserialize (stream) as SquadListData;
+			stream.Close ();
+			return _squadListData;
+		}
 	}
 
 	//CampaignLoad loads the resources data and returns it.

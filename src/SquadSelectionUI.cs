@@ -344,7 +344,7 @@ public class SquadSelectionUI : MonoBehaviour
                         float tmpVl = Mathf.Lerp(0f, 70f, (batVal - 30) / 70.0f);
                         // Shifts the bar by half its width so it grows from its left edge. A width
                         // of 35 moves it 17.5 units.
-                        meterImg.position += new Vector3(tmpVl / 2, 0);
+                        meterImg.localPosition += new Vector3(tmpVl / 2, 0);
                         meterImg.sizeDelta = new Vector2(tmpVl, meterImg.sizeDelta.y);
                         // The hue runs from red at width 0 to green at width 70.
                         meterImg.gameObject.GetComponent<Image>().color = Color.HSVToRGB(Mathf.Lerp(0f, 0.33426183f, tmpVl / 70.0f), 1.0f, 1.0f);
@@ -356,7 +356,7 @@ public class SquadSelectionUI : MonoBehaviour
                         batBowlVal = (batStr <= this.sm.minumPower) ? this.sm.minumPower : batStr;
                         // The bowl meter uses raw bowlingStrength with no energy reduction.
                         tmpVl = Mathf.Lerp(0f, 70f, (SquadSelectionUI.currentTeamPlayersList[i].bowlingStrength - 30) / 70.0f);
-                        meterImg.position += new Vector3(tmpVl / 2, 0);
+                        meterImg.localPosition += new Vector3(tmpVl / 2, 0);
                         meterImg.sizeDelta = new Vector2(tmpVl, meterImg.sizeDelta.y);
                         meterImg.gameObject.GetComponent<Image>().color = Color.HSVToRGB(Mathf.Lerp(0f, 0.33426183f, tmpVl / 70.0f), 1.0f, 1.0f);
                         break;
