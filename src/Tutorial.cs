@@ -65,12 +65,12 @@ public class Tutorial : MonoBehaviour {
 		// Every run of the tutorial starts the player at 1000 cash, overwriting any earlier
 		// balance.
 		PlayerPrefs.SetInt ("Cash", 1000);
-		// The XML files are built from persistentDataPath, as Android's dataPath (the app package)
-		// cannot be written; Mainmenu_QuickPlayBut and GameSceneExit use the same paths, so all
+		// On Android the XML files are built from Application.dataPath, elsewhere from
+		// persistentDataPath; Mainmenu_QuickPlayBut and GameSceneExit use the same split, so all
 		// three must stay in step.
 		if (Application.platform == RuntimePlatform.Android) {
-			squadXmlPath = Path.Combine (Application.persistentDataPath, "Friendly_SquadList.xml");
-			contractPlayerPath = Path.Combine (Application.persistentDataPath, "FContractPlayers.xml");
+			squadXmlPath = Path.Combine (Application.dataPath, "Friendly_SquadList.xml");
+			contractPlayerPath = Path.Combine (Application.dataPath, "FContractPlayers.xml");
 		} else {
 			squadXmlPath = Path.Combine (Application.persistentDataPath, "Friendly_SquadList.xml");
 			contractPlayerPath = Path.Combine (Application.persistentDataPath, "FContractPlayers.xml");
@@ -318,9 +318,9 @@ public class Tutorial : MonoBehaviour {
 		FriendlyUI.friendly_OppTeamName = 1;
 		string contractPlayerPath;	
 		if (Application.platform == RuntimePlatform.Android) {
-			contractPlayerPath=Path.Combine (Application.persistentDataPath,"FContractPlayers.xml");
-			GameMode_UI.squadXmlPath = Path.Combine (Application.persistentDataPath, "Friendly_SquadList.xml");
-			SquadManager.tourEnergyXmlPath = Path.Combine (Application.persistentDataPath, "TourEnergy.xml");
+			contractPlayerPath=Path.Combine (Application.dataPath,"FContractPlayers.xml");
+			GameMode_UI.squadXmlPath = Path.Combine (Application.dataPath, "Friendly_SquadList.xml");
+			SquadManager.tourEnergyXmlPath = Path.Combine (Application.dataPath, "TourEnergy.xml");
 		}
 		else {
 			contractPlayerPath=Path.Combine (Application.persistentDataPath,"FContractPlayers.xml");
