@@ -261,14 +261,12 @@ public class MatchTests
         }
     }
 
-    /// <summary>A first start, then a 10-over tournament entered with the given purchases, on the schedule.</summary>
+    /// <summary>TournamentTests' entered tournament, 10 overs, with the given purchases, on the schedule.</summary>
     static Game Tournament(params string[] purchases)
     {
-        var game = new Game();
+        Game game = TournamentTests.Entered(100000);
         Random.InitState(1);
-        game.Run("wait 0.5", "type FirstName Asha", "type LastName Verma", "press OkBut", "wait 1");
-        PlayerPrefs.SetInt("Cash", 100000);
-        game.Run("press PlayBut", "wait 1", "press TournamentBut", "wait 1", "press OkBut", "press TourPurchaseOkBut", "wait 1");
+        game.Run("press OkBut", "press TourPurchaseOkBut", "wait 1");
         game.Run(purchases);
         game.Run("wait 2", "press OkBut", "wait 1");
         return game;

@@ -8,7 +8,7 @@ using Xunit;
 public class TournamentTests
 {
     /// <summary>A first start, then MainMenu, Play, Tournament with the given cash.</summary>
-    static Game Entered(int cash)
+    internal static Game Entered(int cash)
     {
         var game = new Game();
         game.Run("wait 0.5", "type FirstName Asha", "type LastName Verma", "press OkBut", "wait 1");
