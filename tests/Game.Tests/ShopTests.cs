@@ -6,7 +6,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>The shop (J16) and the upgrade cards (J15).</summary>
+/// <summary>The shop and the upgrade cards.</summary>
 public class ShopTests
 {
     static readonly string[] CountKeys = { "BattingCardCount", "BowlingCardCount", "EnergyCardCount", "BattingXpCardCount", "BowlingXpCardCount" };
