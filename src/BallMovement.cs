@@ -40,12 +40,12 @@ public class BallMovement : MonoBehaviour {
 	AnimationManager animManager;
 	MatchData md;
 	SoundManager sm;
-	float temp2;
+	float awakeTime;
 	public float shotStartTime;
 	public float acc;
 
 	void Awake(){
-		temp2 = Time.time;
+		awakeTime = Time.time;
 		initPos = transform.position;
 		bandWidthTime = 0.42f;
 		cropTime=0.18f;
@@ -290,7 +290,7 @@ public class BallMovement : MonoBehaviour {
 		Debug.Log ("S");
 		while (true) {
 			if (Time.time - ballStartTime >= 0.38f) {
-				Debug.Log (temp2 - Time.time);
+				Debug.Log (awakeTime - Time.time);
 				playerShotSelection.Batting ("Right");
 				yield break;
 			} else
