@@ -58,7 +58,7 @@ public class PlayerAnimation : MonoBehaviour {
 	//Shot animationList
 	private string[] animationList ={"SquareDrive","CoverDrive","CutShot","HelicopterShot","HalfSquareDrive",
 									"PullShot","HookShot","SweepShot","OnDrive","BounceHit"};
-	private int temp;
+	private int dressTeamIndex;
 	void Awake(){
 		initPos = transform.position;
 		initScale = transform.localScale;
@@ -80,10 +80,10 @@ public class PlayerAnimation : MonoBehaviour {
 
 	void Update(){
 		if (Input.GetKeyDown (KeyCode.Q)) {
-			temp++;
-			// Cycles temp through the twelve team colour sets on each Q press.
-			temp = MathExtension.LoopNext (temp, 12);
-			SetPlayerDressColor (temp);
+			dressTeamIndex++;
+			// Cycles dressTeamIndex through the twelve team colour sets on each Q press.
+			dressTeamIndex = MathExtension.LoopNext (dressTeamIndex, 12);
+			SetPlayerDressColor (dressTeamIndex);
 		}
 	}
 	//Assign player color according to current player
@@ -149,7 +149,7 @@ public class PlayerAnimation : MonoBehaviour {
 	/// Plaies the animation.
 	/// </summary>
 	/// <returns>The animation.</returns>
-	IEnumerator PlayAnimation(int count,int shotAnimNum){
+	IEnumerator PlayAnimation(int count,int shotAnimIndex){
 		// Count is reset first so the blend restarts from the first frame on every shot.
 		playerAnim.SetFloat ("Count", 0);
 		//play shot ball sound
@@ -163,14 +163,14 @@ public class PlayerAnimation : MonoBehaviour {
 			}
 		}
 		// Index 9 (BounceHit) has a strike frame of 1, so its hit comes on the second step.
-		int interPolateVal = ShotCorrectFrameCount [shotAnimNum];
+		int strikeFrame = ShotCorrectFrameCount [shotAnimIndex];
 		// Set before the frame loop, so batHit is already true before the strike frame is reached.
 		GameManager.instance.batHit = true;
 		for(int i=0;i<count;i++){ 
 			playerAnim.SetFloat ("Count", i+1);
 			// The shot result is started exactly once, on the strike frame, not when the animation
 			// ends.
-			if (i == interPolateVal) {
+			if (i == strikeFrame) {
 				//play whistle sound
 				if (playerShot.shotIndex == 3) {
 					sm.PlaySixWhistleSound ();
@@ -221,26 +221,26 @@ public class PlayerAnimation : MonoBehaviour {
 		playerAnim.SetInteger ("AnimationNum", 0);
 		playerAnim.Play ("BallOverState");
 		playerAnim.SetBool ("Out",playerShot.playerOut);
-		int temp = 0;
+		int umpireSignal = 0;
 		if(playerShot.currentBallScore.Equals("W"))
 		{
-			temp = 3;
+			umpireSignal = 3;
 		}else if (playerShot.currentBallScore.Equals ("6")) {
-			temp = 2;
+			umpireSignal = 2;
 		}else if (playerShot.currentBallScore.Equals ("4")) {
-			temp = 1;
+			umpireSignal = 1;
 		}else{
-			temp = 0;
+			umpireSignal = 0;
 		}
-		umpireAnimScript.UmpireAnimation (temp);
+		umpireAnimScript.UmpireAnimation (umpireSignal);
 		//set fielder animation
-		if (temp == 3) {
+		if (umpireSignal == 3) {
 			fm.FielderRejoiceAnimation();
 		}
 		//cheergirl animation
-		if (!temp.Equals (0)) {
+		if (!umpireSignal.Equals (0)) {
 			for(int i=0;i<cheerGirlAnimScripts.Length;i++){
-				cheerGirlAnimScripts [i].CheerGirlDanceAnimation (temp);
+				cheerGirlAnimScripts [i].CheerGirlDanceAnimation (umpireSignal);
 			}
 		}
 		// An out batsman walks off and the shot buttons stay off; otherwise the next ball is
