@@ -39,7 +39,7 @@ public class GamePitchBackground : MonoBehaviour
     int[] spriteTypes;
     float heightTv;
 
-    int temp=0;
+    int stadiumTopIndex=0;
 
 
 
@@ -83,9 +83,9 @@ public class GamePitchBackground : MonoBehaviour
         // indices 0 to 9.
         if (Input.GetKeyDown(KeyCode.W))
         {
-            temp++;
-            temp = MathExtension.LoopNext(temp, 10);
-            SetStadiumTop(temp);
+            stadiumTopIndex++;
+            stadiumTopIndex = MathExtension.LoopNext(stadiumTopIndex, 10);
+            SetStadiumTop(stadiumTopIndex);
         }
     }
 
@@ -207,9 +207,9 @@ public class GamePitchBackground : MonoBehaviour
         tv.GetComponent<SpriteRenderer>().color = new Color(Color.white.r, Color.white.g, Color.white.b, 0.65f);
         texture.Apply();
         // With 100 pixels per unit, a 134 by 70 texture gives a 1.34 by 0.7 unit sprite.
-        Sprite mysprite = Sprite.Create(texture, new Rect(0, 0, stadiumScreenScale[gm.stadiumIndex].x, stadiumScreenScale[gm.stadiumIndex].y), new Vector2(0.5f, 0.5f), 100f);
-        tv.GetComponent<SpriteRenderer>().sprite = mysprite;
-        tv.GetComponent<SpriteMask>().sprite = mysprite;
+        Sprite screenSprite = Sprite.Create(texture, new Rect(0, 0, stadiumScreenScale[gm.stadiumIndex].x, stadiumScreenScale[gm.stadiumIndex].y), new Vector2(0.5f, 0.5f), 100f);
+        tv.GetComponent<SpriteRenderer>().sprite = screenSprite;
+        tv.GetComponent<SpriteMask>().sprite = screenSprite;
 
         SetTVScreenHeightwidth();
 
@@ -235,23 +235,23 @@ public class GamePitchBackground : MonoBehaviour
 
         for (int i = 0; i < sponsorsSprites.Length; i++)
         {
-            GameObject obj = new GameObject();
-            obj.name = "Sponsors " + (i + 1);
-            obj.AddComponent<SpriteRenderer>();
-            obj.GetComponent<SpriteRenderer>().sprite = sponsorsSprites[i];
-            obj.GetComponent<SpriteRenderer>().maskInteraction = SpriteMaskInteraction.VisibleInsideMask;
-            obj.GetComponent<SpriteRenderer>().sortingLayerName = "UI";
-            obj.GetComponent<SpriteRenderer>().sortingOrder = 0;
+            GameObject sponsor = new GameObject();
+            sponsor.name = "Sponsors " + (i + 1);
+            sponsor.AddComponent<SpriteRenderer>();
+            sponsor.GetComponent<SpriteRenderer>().sprite = sponsorsSprites[i];
+            sponsor.GetComponent<SpriteRenderer>().maskInteraction = SpriteMaskInteraction.VisibleInsideMask;
+            sponsor.GetComponent<SpriteRenderer>().sortingLayerName = "UI";
+            sponsor.GetComponent<SpriteRenderer>().sortingOrder = 0;
 
 
-            Bounds boundSize = obj.GetComponent<SpriteRenderer>().sprite.bounds;
+            Bounds boundSize = sponsor.GetComponent<SpriteRenderer>().sprite.bounds;
             // Each logo is fitted to 80 percent of the screen height or width; SetSize keeps its
             // aspect ratio.
             boundSize.size = SetSize(sponsorsSprites[i], MathExtension.PercentToValue(borderHeighReductionPercent, currentHeighProPer), MathExtension.PercentToValue(borderHeighReductionPercent, currentWidthProPer), spriteTypes[i]);
             // The bounds are converted into a scale factor by dividing by the sprite's own size.
-            obj.transform.localScale = new Vector3(boundSize.size.x / obj.GetComponent<SpriteRenderer>().sprite.bounds.size.x, boundSize.size.y / obj.GetComponent<SpriteRenderer>().sprite.bounds.size.y, 1);
+            sponsor.transform.localScale = new Vector3(boundSize.size.x / sponsor.GetComponent<SpriteRenderer>().sprite.bounds.size.x, boundSize.size.y / sponsor.GetComponent<SpriteRenderer>().sprite.bounds.size.y, 1);
 
-            tvScreenList.Add(obj);
+            tvScreenList.Add(sponsor);
         }
 
         SetPosition();
@@ -262,17 +262,17 @@ public class GamePitchBackground : MonoBehaviour
     /// </summary>
     public Vector2 SetSize(Sprite spr, float height, float width, int type)
     {
-        Vector2 temp = new Vector2(width, height);
+        Vector2 size = new Vector2(width, height);
         if (type == 0)
         {
-            temp.x = height * (spr.bounds.size.x / (float)spr.bounds.size.y);
+            size.x = height * (spr.bounds.size.x / spr.bounds.size.y);
         }
         else
         {
-            temp.y = width * ((float)spr.bounds.size.y / spr.bounds.size.x);
+            size.y = width * (spr.bounds.size.y / spr.bounds.size.x);
         }
 
-        return temp;
+        return size;
     }
 
     IEnumerator SponsorsImgMovement()
