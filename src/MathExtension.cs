@@ -11,12 +11,12 @@ public static class MathExtension
     /// <param name="length">length of the array list;</param>
     public static int LoopPrev(int value, int length)
     {
-        int volatilityValue = value % length;
-        if (volatilityValue < 0)    //Ignores -ve Overflow by looping the value
+        int wrappedValue = value % length;
+        if (wrappedValue < 0)    //Ignores -ve Overflow by looping the value
         {
-            volatilityValue = length - Mathf.Abs(volatilityValue);     //loop the value at the end of the array length
+            wrappedValue = length - Mathf.Abs(wrappedValue);     //loop the value at the end of the array length
         }
-        return volatilityValue;
+        return wrappedValue;
     }
     /// <summary>
     /// *ignores +ve Overflow by looping the value at the end(max) of the array length
@@ -27,12 +27,12 @@ public static class MathExtension
     public static int LoopNext(int value, int length)
     {
         // The result of value % length is already below length, e.g. (7, 5) gives 2.
-        int volatilityValue = value % length;
-        if (volatilityValue == length)    //Ignores +ve Overflow by looping the value
+        int wrappedValue = value % length;
+        if (wrappedValue == length)    //Ignores +ve Overflow by looping the value
         {
-            volatilityValue = length - Mathf.Abs(volatilityValue);     //loop the value at the end of the array length
+            wrappedValue = length - Mathf.Abs(wrappedValue);     //loop the value at the end of the array length
         }
-        return volatilityValue;
+        return wrappedValue;
     }
 
     /// <summary>
