@@ -280,12 +280,12 @@ public class BowlingManager : MonoBehaviour
         float shotPower = 0.0f;
         // Bowling strength 0 keeps the bowling share at 25, and strength 100 moves it all to
         // batting; strength 40 gives 15 bowling and 85 batting.
-        float currentBowlingPercent = Mathf.Lerp(shotMeterBowlingPercent, 0, (float)((float)currBowlerAttribute.bowlingStrength / 100));       
+        float currentBowlingPercent = Mathf.Lerp(shotMeterBowlingPercent, 0, ((float)currBowlerAttribute.bowlingStrength / 100));       
         float currentBattingPercent = shotMeterBattingPercent + (shotMeterBowlingPercent - currentBowlingPercent);
-        int tour_battingPow = GameMode_UI.gameMode == 3 ? GetTournamentEnergyForPlayer(md.currentBatsman.id) : 0;
+        int tourEnergyDrop = GameMode_UI.gameMode == 3 ? GetTournamentEnergyForPlayer(md.currentBatsman.id) : 0;
         // Tournament energy drop costs 10 power per point and a batting card adds 20. The result
         // is held at 30 to 100 before the batting percentage is applied.
-        shotPower = Mathf.Clamp((md.currentBatsman.battingStrength - (tour_battingPow * 10)) + battingPow, 30, 100);
+        shotPower = Mathf.Clamp((md.currentBatsman.battingStrength - (tourEnergyDrop * 10)) + battingPow, 30, 100);
         shotPower = MathExtension.PercentToValue(currentBattingPercent, shotPower);
         return Mathf.Clamp(shotPower, 0, 100);
     }
