@@ -109,7 +109,7 @@ public class BowlingManager : MonoBehaviour
 
         // Game mode 2 takes its bowlers from campaign data; every other mode uses the opposing
         // team.
-        if (GameMode_UI.gameMode != 2)
+        if (GameMode_UI.gameMode != (int)GameMode.Campaign)
         {
             saveLoadGameData.GetOppTeamBowlerDetails();
         }
@@ -127,7 +127,7 @@ public class BowlingManager : MonoBehaviour
             GameManager.instance.maincamera.SetActive(true);
             GameManager.instance.matchEntranceParent.SetActive(false);
             gameSceneUIManager.enranceUI.SetActive(false);
-            if (GameMode_UI.gameMode == 2)
+            if (GameMode_UI.gameMode == (int)GameMode.Campaign)
             {
                 animManager.BackGroundActive(false);
                 matchEntranceUI.objective.SetActive(true);
@@ -282,7 +282,7 @@ public class BowlingManager : MonoBehaviour
         // batting; strength 40 gives 15 bowling and 85 batting.
         float currentBowlingPercent = Mathf.Lerp(shotMeterBowlingPercent, 0, ((float)currBowlerAttribute.bowlingStrength / 100));       
         float currentBattingPercent = shotMeterBattingPercent + (shotMeterBowlingPercent - currentBowlingPercent);
-        int tourEnergyDrop = GameMode_UI.gameMode == 3 ? GetTournamentEnergyForPlayer(md.currentBatsman.id) : 0;
+        int tourEnergyDrop = GameMode_UI.gameMode == (int)GameMode.TOUR_MODE ? GetTournamentEnergyForPlayer(md.currentBatsman.id) : 0;
         // Tournament energy drop costs 10 power per point and a batting card adds 20. The result
         // is held at 30 to 100 before the batting percentage is applied.
         shotPower = Mathf.Clamp((md.currentBatsman.battingStrength - (tourEnergyDrop * 10)) + battingPow, 30, 100);
@@ -325,7 +325,7 @@ public class BowlingManager : MonoBehaviour
         // choosing a new one.
         if (!PlayerPrefs.HasKey(saveLoadGameData.currentBowlerIdKey))
         {
-            if (GameMode_UI.gameMode != 2)
+            if (GameMode_UI.gameMode != (int)GameMode.Campaign)
             {
                 saveLoadGameData.GetOppTeamBowlerDetails();
             }

@@ -381,7 +381,7 @@ public class PlayerShotSelection : MonoBehaviour
                 sm.PlayOverEndSound();
 
                 // The last batsman of the over is saved in every mode except 2.
-                if (GameMode_UI.gameMode != 2)
+                if (GameMode_UI.gameMode != (int)GameMode.Campaign)
                     PlayerPrefs.SetInt("LastOverPlayerIndex" + GameMode_UI.gameMode, PlayerPrefs.GetInt(SLGD.currentBatsmanIdKey));
                 gameSceneUIManager.NextOverUI();
 
