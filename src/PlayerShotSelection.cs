@@ -109,19 +109,19 @@ public class PlayerShotSelection : MonoBehaviour
             // 3.
             if (pm.currBallbutName.Equals("Both"))
             {
-                int rand = 0;
+                int bothShotAnimValue = 0;
 
                 if (butName.Equals("Right"))
                 {
-                    rand = Mathf.FloorToInt(animManager.bothShotAnimValues[1]);
+                    bothShotAnimValue = Mathf.FloorToInt(animManager.bothShotAnimValues[1]);
                 }
                 else
                 {
-                    rand = Mathf.FloorToInt(animManager.bothShotAnimValues[0]);
+                    bothShotAnimValue = Mathf.FloorToInt(animManager.bothShotAnimValues[0]);
                 }
                 // A value with more digits than currentShotAnim has slots would overflow the
                 // array, and a negative value would fail int.Parse on the '-' sign.
-                char[] digits = rand.ToString().ToCharArray();
+                char[] digits = bothShotAnimValue.ToString().ToCharArray();
 
                 for (int i = 0; i < digits.Length; i++)
                 {
