@@ -37,7 +37,7 @@ public class FielderAnim : MonoBehaviour {
         initialScale = transform.localScale;
         fielderAnim = GetComponent<Animator>();
         // In Awake so colorAttrib is ready before Start colours the fielder.
-        colorAttrib = FindObjectOfType<ColorAttribute>() as ColorAttribute;
+        colorAttrib = FindObjectOfType<ColorAttribute>();
     }
 
 	void Start () 

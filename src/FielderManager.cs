@@ -16,9 +16,9 @@ public class FielderManager : MonoBehaviour {
    MatchData md;
 	void Awake () 
 	{
-        ballmove = FindObjectOfType<BallMovement>() as BallMovement;
-        umpireAnim = FindObjectOfType<UmpireAnim>() as UmpireAnim;
-        md = FindObjectOfType<MatchData>() as MatchData;
+        ballmove = FindObjectOfType<BallMovement>();
+        umpireAnim = FindObjectOfType<UmpireAnim>();
+        md = FindObjectOfType<MatchData>();
 	}
 	
     public void ResetAllFielders()
@@ -85,7 +85,7 @@ public class FielderManager : MonoBehaviour {
         umpireAnim.SetUmpirePosition(new Vector3(umpireAnim.initPos.x*direction,umpireAnim.initPos.y,umpireAnim.initPos.z));
          for(int i=0;i< fieldersList.Length;i++)
         {
-            FielderAnim currentFielderAnimScript=fieldersList[i].GetComponent<FielderAnim>()as FielderAnim;
+            FielderAnim currentFielderAnimScript=fieldersList[i].GetComponent<FielderAnim>();
             fieldersList[i].transform.position=new Vector3(currentFielderAnimScript.initialPos.x*direction,currentFielderAnimScript.initialPos.y,currentFielderAnimScript.initialPos.z);
             // Negative x scale also flips the fielder's sprites to face the other way.
             fieldersList[i].transform.localScale=new  Vector3(currentFielderAnimScript.initialScale.x*direction,currentFielderAnimScript.initialScale.y,currentFielderAnimScript.initialScale.z);

@@ -46,7 +46,7 @@ public class ShotMeterUI : MonoBehaviour {
 
 	void CreateListOfGameObject(){
 		for (int i = 0; i < shortmeter.shortPhaseUI.Length; ++i) {
-			GameObject _line = (GameObject)Instantiate (meterLineRendererPrefab);
+			GameObject _line = Instantiate (meterLineRendererPrefab);
 			meterGameObjectsList.Add (_line);
 		}
 	}
