@@ -94,7 +94,7 @@ public class BallMovement : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// A true argument gives alpha 0 and hides the ball, despite the parameter name.
+	/// A true argument gives alpha 0 and hides the ball, despite the method name.
 	/// </summary>
 	public void BallVisibleStatus(bool isHide){
 		GetComponent<SpriteRenderer>().color=new Vector4(ballColor.r,ballColor.g,ballColor.b,isHide?0:1);
