@@ -109,19 +109,19 @@ public class PlayerShotSelection : MonoBehaviour
             // 3.
             if (pm.currBallbutName.Equals("Both"))
             {
-                int rand = 0;
+                int bothShotAnimValue = 0;
 
                 if (butName.Equals("Right"))
                 {
-                    rand = Mathf.FloorToInt(animManager.bothShotAnimValues[1]);
+                    bothShotAnimValue = Mathf.FloorToInt(animManager.bothShotAnimValues[1]);
                 }
                 else
                 {
-                    rand = Mathf.FloorToInt(animManager.bothShotAnimValues[0]);
+                    bothShotAnimValue = Mathf.FloorToInt(animManager.bothShotAnimValues[0]);
                 }
                 // A value with more digits than currentShotAnim has slots would overflow the
                 // array, and a negative value would fail int.Parse on the '-' sign.
-                char[] digits = rand.ToString().ToCharArray();
+                char[] digits = bothShotAnimValue.ToString().ToCharArray();
 
                 for (int i = 0; i < digits.Length; i++)
                 {
@@ -381,7 +381,7 @@ public class PlayerShotSelection : MonoBehaviour
                 sm.PlayOverEndSound();
 
                 // The last batsman of the over is saved in every mode except 2.
-                if (GameMode_UI.gameMode != 2)
+                if (GameMode_UI.gameMode != (int)GameMode.Campaign)
                     PlayerPrefs.SetInt("LastOverPlayerIndex" + GameMode_UI.gameMode, PlayerPrefs.GetInt(SLGD.currentBatsmanIdKey));
                 gameSceneUIManager.NextOverUI();
 
