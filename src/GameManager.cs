@@ -108,7 +108,7 @@ public class GameManager : MonoBehaviour
         // The instance is set before the mode branches so other scripts can reach it while setup
         // is still running.
         instance = this;
-        if (GameMode_UI.gameMode == 1)
+        if (GameMode_UI.gameMode == (int)GameMode.CUSTOM_MODE)
         {
             playerTeamIndex = PlayerPrefs.GetInt("FPlayerTeamIndex");
             oppTeamIndex = PlayerPrefs.GetInt("FOppTeamIndex");
@@ -118,7 +118,7 @@ public class GameManager : MonoBehaviour
             oppTotalRuns = target;
             matchTime = PlayerPrefs.GetInt("FMatchTime");
         }
-        else if (GameMode_UI.gameMode == 2)
+        else if (GameMode_UI.gameMode == (int)GameMode.Campaign)
         {
             campObjListData = new CampaignObjListData();
             campObjListData = campObjListData.Load();
@@ -138,7 +138,7 @@ public class GameManager : MonoBehaviour
             matchEntranceUI.entrance_targetTxt.text = matchEntranceUI.UpdateCampaignTargetTxt(campObjectiveType);
 
         }
-        else if (GameMode_UI.gameMode == 3)
+        else if (GameMode_UI.gameMode == (int)GameMode.TOUR_MODE)
         {
             target = PlayerPrefs.GetInt("TTargetScore");
             oppTotalRuns = target;
@@ -153,7 +153,7 @@ public class GameManager : MonoBehaviour
         // Campaign target text is set from the objective type above; the other modes show a chase,
         // where the stored target is the opponent total, so one more run is needed. Example:
         // target 150 shows "Need 151".
-        if (GameMode_UI.gameMode != 2)
+        if (GameMode_UI.gameMode != (int)GameMode.Campaign)
         {
             matchEntranceUI.entrance_targetTxt.text = "Need " + (target + 1) + " runs to win from " + totalOvers + " Overs";
         }
@@ -220,7 +220,7 @@ public class GameManager : MonoBehaviour
     {
         if (!matchOver)
         {
-            if (GameMode_UI.gameMode != 2)
+            if (GameMode_UI.gameMode != (int)GameMode.Campaign)
             {
                 CheckTotalChase();
             }
@@ -241,7 +241,7 @@ public class GameManager : MonoBehaviour
                 // Batsman status has to be written to XML before SetStatsData reads the squad list
                 // and before the man of the match is chosen.
                 md.SaveCurrentDataInXml();
-                if (GameMode_UI.gameMode != 2)
+                if (GameMode_UI.gameMode != (int)GameMode.Campaign)
                 {
                     // Career stats are kept only for friendly and tournament matches, never for
                     // campaign play.
@@ -254,17 +254,17 @@ public class GameManager : MonoBehaviour
                 // ball to finish before it shows the scorecard.
                 saveLoadData.DeleteAllThePlayerPrefsKey_Match();
                 ForfeitScript forfeit = new ForfeitScript();
-                if (GameMode_UI.gameMode == 3)
+                if (GameMode_UI.gameMode == (int)GameMode.TOUR_MODE)
                 {
                     SetTourPostMatchData(forfeit, false);
                     matchCompltedUI.UpdateTournamentOverTxt();
 
                 }
-                else if (GameMode_UI.gameMode == 1)
+                else if (GameMode_UI.gameMode == (int)GameMode.CUSTOM_MODE)
                 {
                     forfeit.FriendlyForfeit();
                 }
-                else if (GameMode_UI.gameMode == 2)
+                else if (GameMode_UI.gameMode == (int)GameMode.Campaign)
                 {
                     // Winning campaign level 36 finishes the whole campaign.
                     if (CamPaignManager.camPaignNO == 36 && Won)
@@ -550,7 +550,7 @@ public class GameManager : MonoBehaviour
             total6 += saveLoadData.squadListData.squadPlayersList[i].six;
             if (saveLoadData.squadListData.squadPlayersList[i].id == PlayerPrefs.GetInt("MyPlayerID"))
             {
-                if (GameMode_UI.gameMode == 3)
+                if (GameMode_UI.gameMode == (int)GameMode.TOUR_MODE)
                 {
                     PlayerPrefs.SetInt("TPlayerTotalRun", PlayerPrefs.GetInt("TPlayerTotalRun") + saveLoadData.squadListData.squadPlayersList[i].runScored);
                     PlayerPrefs.SetInt("TPlayerTotalSix", PlayerPrefs.GetInt("TPlayerTotalSix") + saveLoadData.squadListData.squadPlayersList[i].six);

@@ -136,7 +136,7 @@ public class GamePauseUI : MonoBehaviour
         // else changes md.
         saveLoadGameData.DeleteEachBAllPlayerPrefskey(md.CurrentOverBallscount);
         // Mode 2 skips the match-over screen and loads the Campaign scene directly.
-        if (GameMode_UI.gameMode != 2)
+        if (GameMode_UI.gameMode != (int)GameMode.Campaign)
         {
             StartCoroutine(gm.MatchOverUI());
         }
@@ -146,19 +146,19 @@ public class GamePauseUI : MonoBehaviour
         ForfeitScript forFeitScript = new ForfeitScript();
 
 
-        if (GameMode_UI.gameMode == 1)
+        if (GameMode_UI.gameMode == (int)GameMode.CUSTOM_MODE)
         {
             Time.timeScale = 1;
             forFeitScript.FriendlyForfeit();
             SceneManager.LoadScene("GameMode");
 
         }
-        else if (GameMode_UI.gameMode == 2)
+        else if (GameMode_UI.gameMode == (int)GameMode.Campaign)
         {
             Time.timeScale = 1;
             SceneManager.LoadScene("Campaign");
         }
-        else if (GameMode_UI.gameMode == 3)
+        else if (GameMode_UI.gameMode == (int)GameMode.TOUR_MODE)
         {
             BallMovement ballmovement = FindObjectOfType<BallMovement>();
             gm.gamePaused = false;

@@ -73,7 +73,7 @@ public class GameUI : MonoBehaviour
 
         // In campaign mode the opponent score and target are shown only for the first-chasedown
         // mission.
-        if (GameMode_UI.gameMode == 2 && gm.campObjectiveType!=MissionType.FIRST_CHASEDOWN)
+        if (GameMode_UI.gameMode == (int)GameMode.Campaign && gm.campObjectiveType!=MissionType.FIRST_CHASEDOWN)
         {
             oppTeamScoreTxt.text = string.Empty;
         }
@@ -117,7 +117,7 @@ public class GameUI : MonoBehaviour
 
     public void UpdateRunRate()
     {
-        if (GameMode_UI.gameMode != 2)
+        if (GameMode_UI.gameMode != (int)GameMode.Campaign)
         {
             // The text cycles by ball count: multiples of 3 show the projected score, other even
             // counts show the chase line, odd counts show the run rate.
@@ -315,7 +315,7 @@ public class GameUI : MonoBehaviour
         GameManager.instance.maincamera.SetActive(true);
         animManager.BackGroundActive(true);
         // Campaign mode never starts the scrolling screen.
-        if (GameMode_UI.gameMode != 2)
+        if (GameMode_UI.gameMode != (int)GameMode.Campaign)
         {
             gamePitchBackground.LoadTv();
 

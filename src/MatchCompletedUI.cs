@@ -71,11 +71,11 @@ public class MatchCompletedUI : MonoBehaviour
 
     public void ContiueBut()
     {
-        if (GameMode_UI.gameMode == 1)
+        if (GameMode_UI.gameMode == (int)GameMode.CUSTOM_MODE)
         {
             SceneLoad.LoadMethod("FriendlyTeamSelect", this);
         }
-        else if (GameMode_UI.gameMode == 2)
+        else if (GameMode_UI.gameMode == (int)GameMode.Campaign)
         {
             CamPaignManager.isMatchStart = false;
             if (gm.Won)
@@ -91,7 +91,7 @@ public class MatchCompletedUI : MonoBehaviour
                 SceneLoad.LoadMethod("CamPaign", this);
             }
         }
-        else if (GameMode_UI.gameMode == 3)
+        else if (GameMode_UI.gameMode == (int)GameMode.TOUR_MODE)
         {
             if (!gm.tournamentOver)
             {
@@ -133,15 +133,15 @@ public class MatchCompletedUI : MonoBehaviour
         bool campComplted = false;
 
 
-        if (GameMode_UI.gameMode == 1)
+        if (GameMode_UI.gameMode == (int)GameMode.CUSTOM_MODE)
         {
 
         }
-        else if (GameMode_UI.gameMode == 2)
+        else if (GameMode_UI.gameMode == (int)GameMode.Campaign)
         {
             campComplted = gm.campOver;
         }
-        else if (GameMode_UI.gameMode == 3)
+        else if (GameMode_UI.gameMode == (int)GameMode.TOUR_MODE)
         {
             campComplted = gm.tournamentOver;
         }
@@ -157,7 +157,7 @@ public class MatchCompletedUI : MonoBehaviour
 
         UpdateCashTxt();
 
-        if (GameMode_UI.gameMode != 2)
+        if (GameMode_UI.gameMode != (int)GameMode.Campaign)
         {
             TextActiveStatus(true);
             TextCashImg(true);
@@ -211,7 +211,7 @@ public class MatchCompletedUI : MonoBehaviour
             result = "Won";
             GetBatsMansScore(0, saveLoadGameData.teamPlayersCount, saveLoadGameData.currentTeamPlayers);
 
-            if (GameMode_UI.gameMode != 2)
+            if (GameMode_UI.gameMode != (int)GameMode.Campaign)
             {
                 matchSummary = SquadManager.teamList[md.playerTeamIndex] + " Won by " + (10 - md.wicketTown).ToString() + " Wickets.";
                 matchStatusTxt.text = "Match Won Bonus";
@@ -229,7 +229,7 @@ public class MatchCompletedUI : MonoBehaviour
         {
             result = "Lose";
             GetBatsMansScore(saveLoadGameData.teamPlayersCount, squadListData.squadPlayersList.Length, saveLoadGameData.oppTeamPlayers);
-            if (GameMode_UI.gameMode != 2)
+            if (GameMode_UI.gameMode != (int)GameMode.Campaign)
             {
                 matchSummary = SquadManager.teamList[md.playerTeamIndex] + " Lost by " + (md.target - md.currentScore).ToString() + " Runs.";
 
@@ -255,7 +255,7 @@ public class MatchCompletedUI : MonoBehaviour
 
     public void UpdateTournamentOverTxt()
     {
-        if (GameMode_UI.gameMode == 3 && gm.tournamentOver)
+        if (GameMode_UI.gameMode == (int)GameMode.TOUR_MODE && gm.tournamentOver)
         {
             if (gm.isTournamentWon)
             {
@@ -362,7 +362,7 @@ public class MatchCompletedUI : MonoBehaviour
         moveTxt.SetActive(true);
         moveTxt.transform.SetParent(matchCompltedCanvas.transform);
 
-        if (GameMode_UI.gameMode != 2)
+        if (GameMode_UI.gameMode != (int)GameMode.Campaign)
         {
             moveTxt.GetComponent<RectTransform>().position = totalCashTxt.gameObject.transform.position;
         }

@@ -34,7 +34,7 @@ public class NextOverUI : MonoBehaviour
 	   void Start () 
     {
 		//in camp mode with an objective other than chasing the target, move the enabled items down and hide the disabled items
-		if (GameMode_UI.gameMode == 2 && gm.campObjectiveType != 0)
+		if (GameMode_UI.gameMode == (int)GameMode.Campaign && gm.campObjectiveType != 0)
         {
             for (int i = 0; i < campEnabledItems.Length; i++)
             {
@@ -153,7 +153,7 @@ public class NextOverUI : MonoBehaviour
                                                                                 //updates the star acoording to the color of the player
         {
             currentBatsmanStars[index].SetActive(true);
-            if (GameMode_UI.gameMode != 2)
+            if (GameMode_UI.gameMode != (int)GameMode.Campaign)
             {
                 // The striker's id is stored under a key for each game mode, and never in campaign
                 // mode 2.

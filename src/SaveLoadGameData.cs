@@ -62,14 +62,14 @@ public class SaveLoadGameData : MonoBehaviour {
 
 	// If gameMode is not 1, 2 or 3, fileName stays null and the squad path is built from it.
 	currentPlayersIndex = new int[2];
-	if (GameMode_UI.gameMode == 1) {
+	if (GameMode_UI.gameMode == (int)GameMode.CUSTOM_MODE) {
 	  fileName               = "Friendly_SquadList.xml";
 	  eachBallsRunsKey       = friendlyBallbyBallRunsKey;
 	  eachBallsRunsKeyText   = friendlyBallbyBallRunsKeyText;
 	  currentPlayerIndexKey  = friendlyCurrentPlayerIndexKey;
 	  currentBatsmanIdKey    = "FcurrentBatsmanId";
 	  currentBowlerIdKey     = "FCurrentBowlerId";
-	} else if (GameMode_UI.gameMode == 2) {
+	} else if (GameMode_UI.gameMode == (int)GameMode.Campaign) {
 	  fileName               = "CamPaign_SquadList.xml";
 	  eachBallsRunsKey       = campaignBallbyBallRunsKey;
 	  eachBallsRunsKeyText   = campaignBallbyBallRunsKeyText;
@@ -79,7 +79,7 @@ public class SaveLoadGameData : MonoBehaviour {
 	  // In campaign mode, the per-ball and batsman/bowler keys are cleared on every load, so an
 	  // unfinished over is not resumed.
 	  DeleteAllThePlayerPrefsKey_Match();
-	} else if (GameMode_UI.gameMode == 3) {
+	} else if (GameMode_UI.gameMode == (int)GameMode.TOUR_MODE) {
 	  fileName               = "Tournament_SquadList.xml";
 	  eachBallsRunsKey       = tournamentBallbyBallRunsKey;
 	  eachBallsRunsKeyText   = tournamentBallbyBallRunsKeyText;
@@ -104,7 +104,7 @@ public class SaveLoadGameData : MonoBehaviour {
 	  tourContractPlayerPath = Path.Combine(Application.persistentDataPath,"TContractPlayers.xml");
 	}
 	// This runs after the paths are set because it reads the squad XML from squadXmlPath.
-	if (GameMode_UI.gameMode == 2) {
+	if (GameMode_UI.gameMode == (int)GameMode.Campaign) {
 	  SetCurrentBatsmankey();
 	}
 	teamPlayersCount   = 11;
@@ -718,7 +718,7 @@ public class SaveLoadGameData : MonoBehaviour {
 		  case "W":
 			// After a wicket outside campaign mode, the next squad entry after the wickets fallen
 			// is recorded as the incoming striker for GetCurrentBatsmanData.
-			if (GameMode_UI.gameMode != 2)
+			if (GameMode_UI.gameMode != (int)GameMode.Campaign)
 			{
 			  PlayerPrefs.SetInt ("LastOverPlayerIndex" + GameMode_UI.gameMode.ToString (), squadListData.squadPlayersList [md.wicketTown + 1].id);
 			}

@@ -211,7 +211,7 @@ public class TargetScore : MonoBehaviour
         for (int iBow = 0; iBow < playerTeamBowler.Count; iBow++)
         {
             // Fatigue only applies in game mode 3; other modes use raw bowling strength.
-            if (GameMode_UI.gameMode == 3)
+            if (GameMode_UI.gameMode == (int)GameMode.TOUR_MODE)
             {
                 reductionVal = GetTourEnergyDrop(playerTeamBowler[iBow].id);
             }
