@@ -285,23 +285,23 @@ public class GameManager : MonoBehaviour
     /// <summary>
     /// Objective types 0 to 4 pick the win rule; any other value leaves the match running.
     /// </summary>
-    private void CheckCampaignResult(int campId)
+    private void CheckCampaignResult(int objectiveType)
     {
-        switch (campId)
+        switch (objectiveType)
         {
-            case 0:
+            case MissionType.FIRST_CHASEDOWN:
                 CheckTotalChase();
                 break;
-            case 1:
+            case MissionType.PARTICULAR_BATSMAN_PAIR:
                 CheckParticularPlayer();
                 break;
-            case 2:
+            case MissionType.RUN_CHASE:
                 CheckMinimumScore();
                 break;
-            case 3:
+            case MissionType.SIX_HITTING:
                 CheckSixcountObjective();
                 break;
-            case 4:
+            case MissionType.DONT_LOSE_WICKET:
                Debug.Log("S");
                 CheckLimitThePlayerOutCamPaign();
                 break;

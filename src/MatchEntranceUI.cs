@@ -31,19 +31,19 @@ public class MatchEntranceUI : MonoBehaviour {
 		string targetText = null;                      //holds the target text string
 			
 		// Objective types 0 to 4 are handled. Any other type returns null.
-		if (objetiveType == 0) {
+		if (objetiveType == MissionType.FIRST_CHASEDOWN) {
 			targetText = "Chase Down the Target "+ gm.target.ToString ();
-		} else if (objetiveType == 1)
+		} else if (objetiveType == MissionType.PARTICULAR_BATSMAN_PAIR)
         {
             // campParticularPlayerID is treated as 1-based, so 1 selects the first custom player.
             targetText = gm.playerCustNameListData.customPlayersList[gm.campParticularPlayerID-1].playerName + " Should get "+GameManager.instance.campObjectiveVal.ToString()+" Runs.";
-		} else if (objetiveType == 2)
+		} else if (objetiveType == MissionType.RUN_CHASE)
 		{
 			targetText ="Get the Minimum Score "+ gm.campObjectiveVal.ToString() + " Runs";
-		} else if (objetiveType == 3)
+		} else if (objetiveType == MissionType.SIX_HITTING)
 		{
 			targetText = "Hit "+ gm.campObjectiveVal.ToString() +" Sixs ";
-		} else if (objetiveType == 4)
+		} else if (objetiveType == MissionType.DONT_LOSE_WICKET)
 		{
 			targetText = "Chase the Target With in "+ gm.campObjectiveVal.ToString () +" Wickets." ;
 		}

@@ -34,7 +34,7 @@ public class NextOverUI : MonoBehaviour
 	   void Start () 
     {
 		//in camp mode with an objective other than chasing the target, move the enabled items down and hide the disabled items
-		if (GameMode_UI.gameMode == (int)GameMode.Campaign && gm.campObjectiveType != 0)
+		if (GameMode_UI.gameMode == (int)GameMode.Campaign && gm.campObjectiveType != MissionType.FIRST_CHASEDOWN)
         {
             for (int i = 0; i < campEnabledItems.Length; i++)
             {
