@@ -178,42 +178,42 @@ public class GameManager : MonoBehaviour
     /// </summary>
     private int GetTournamentStad(int index)
     {
-        int tempStadId = 0;
+        int stadiumId = 0;
         switch (index)
         {
             case 0:
-                tempStadId = 0;
+                stadiumId = 0;
                 break;
             case 1:
-                tempStadId = 7;
+                stadiumId = 7;
                 break;
             case 2:
-                tempStadId = 9;
+                stadiumId = 9;
                 break;
             case 3:
-                tempStadId = 6;
+                stadiumId = 6;
                 break;
             case 4:
-                tempStadId = 8;
+                stadiumId = 8;
                 break;
             case 5:
-                tempStadId = 4;
+                stadiumId = 4;
                 break;
             case 6:
-                tempStadId = 1;
+                stadiumId = 1;
                 break;
             case 7:
-                tempStadId = 5;
+                stadiumId = 5;
                 break;
             case 8:
-                tempStadId = 2;
+                stadiumId = 2;
                 break;
             case 9:
-                tempStadId = 3;
+                stadiumId = 3;
                 break;
 
         }
-        return tempStadId;
+        return stadiumId;
     }
     //------------ Check Match Over ------------//
     public void CheckMatchOver()
@@ -522,7 +522,7 @@ public class GameManager : MonoBehaviour
             tourPointsListData = new TourPointTableListData();
         }
         tourPointsListData = tourPointsListData.Load(saveLoadData.pointsTablexmlPath);
-        int tempVal = 0;
+        int leagueRank = 0;
         List<TourPointsTable> pointsList = new List<TourPointsTable>();
         pointsList = tourPointsListData.pointsTableList.OrderByDescending(TourPointsTable => TourPointsTable.points).ThenByDescending(TourPointsTable => TourPointsTable.netRunRate).ToList();
         Debug.Log(pointsList.Count);
@@ -530,12 +530,12 @@ public class GameManager : MonoBehaviour
         {
             if (pointsList[i].teamName.Equals(SquadManager.teamList[teamIndex]))
             {
-                tempVal = i + 1;
+                leagueRank = i + 1;
             }
         }
 
 
-        return tempVal;
+        return leagueRank;
     }
 
 
@@ -649,9 +649,9 @@ public class GameManager : MonoBehaviour
                    saveLoadData.pointsTablexmlPath);
             if (PlayerPrefs.GetInt("TournamentLeagueMatchCount") == 9)
             {
-                int check = CheckLeaqueEndPoints(PlayerPrefs.GetInt("TournamentPlayerTeamIndex"));
-                Debug.Log(check);
-                if (check == 0)
+                int leagueRank = CheckLeaqueEndPoints(PlayerPrefs.GetInt("TournamentPlayerTeamIndex"));
+                Debug.Log(leagueRank);
+                if (leagueRank == 0)
                 {
                     Debug.Log("S");
                     isTournamentWon = false;
@@ -690,9 +690,9 @@ public class GameManager : MonoBehaviour
                 {
                     // On a draw the higher league rank goes through. Ranks are 1-based, so >=
                     // puts the player's team out when it is placed lower.
-                    int playerTeamPoints = CheckLeaqueEndPoints(PlayerPrefs.GetInt("TournamentPlayerTeamIndex"));
-                    int oppTeamPoints = CheckLeaqueEndPoints(oppTeamIndex);
-                    if (playerTeamPoints >= oppTeamPoints)
+                    int playerTeamRank = CheckLeaqueEndPoints(PlayerPrefs.GetInt("TournamentPlayerTeamIndex"));
+                    int oppTeamRank = CheckLeaqueEndPoints(oppTeamIndex);
+                    if (playerTeamRank >= oppTeamRank)
                     {
                         tournamentOver = true;
                         isTournamentWon = false;
