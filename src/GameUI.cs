@@ -131,16 +131,16 @@ public class GameUI : MonoBehaviour
                 {
                     // Overs.balls is parsed with the invariant culture so "7.3" reads the same in
                     // any locale before it is converted to balls.
-                    float currentOverAno = float.Parse(md.currentOverCount.ToString() + "." + md.CurrentOverBallscount.ToString(), CultureInfo.InvariantCulture);
-                    int targetScore = md.target - md.currentScore;
-                    if (targetScore > 0)
+                    float currentOvers = float.Parse(md.currentOverCount.ToString() + "." + md.CurrentOverBallscount.ToString(), CultureInfo.InvariantCulture);
+                    int scoreGap = md.target - md.currentScore;
+                    if (scoreGap > 0)
                     {
                         // One more than the gap is needed to win: target 150, score 140 gives
                         // "Need 11".
-                        runRatetxt.text = "Need " + (targetScore + 1) + " Runs From " + (MathExtension.CalculateBallsBowled(md.totalOvers) - MathExtension.CalculateBallsBowled(currentOverAno)) + " Balls";
+                        runRatetxt.text = "Need " + (scoreGap + 1) + " Runs From " + (MathExtension.CalculateBallsBowled(md.totalOvers) - MathExtension.CalculateBallsBowled(currentOvers)) + " Balls";
                     }
 
-                    else if (targetScore == 0)
+                    else if (scoreGap == 0)
                     {
                         runRatetxt.text = "Match Tie";
                     }
@@ -166,18 +166,18 @@ public class GameUI : MonoBehaviour
             switch (gm.campObjectiveType)
             {
                 case MissionType.FIRST_CHASEDOWN:
-                    int targetScore = md.target - md.currentScore;
-                    float currentOverAno = float.Parse(md.currentOverCount.ToString() + "." + md.CurrentOverBallscount.ToString(), CultureInfo.InvariantCulture);
-                    runRatetxt.text = "Need " + (targetScore + 1) + " Runs From " + (MathExtension.CalculateBallsBowled(md.totalOvers) - MathExtension.CalculateBallsBowled(currentOverAno)) + " Balls";
+                    int scoreGap = md.target - md.currentScore;
+                    float currentOvers = float.Parse(md.currentOverCount.ToString() + "." + md.CurrentOverBallscount.ToString(), CultureInfo.InvariantCulture);
+                    runRatetxt.text = "Need " + (scoreGap + 1) + " Runs From " + (MathExtension.CalculateBallsBowled(md.totalOvers) - MathExtension.CalculateBallsBowled(currentOvers)) + " Balls";
                     break;
                 case MissionType.PARTICULAR_BATSMAN_PAIR:
                     // The player ID is 1-based here; the name must have at least two words, as it
                     // is shown as the first initial plus the second word.
-                    string[] playerName = saveLoadData.playerCustNameListData.customPlayersList[(int)gm.campParticularPlayerID-1].playerName.Split(' ');
-                     int campVal = (int)gm.campObjectiveVal- GetParticularPlayerCurrentRun((int)gm.campParticularPlayerID);
-                    if (campVal > 0)
+                    string[] playerName = saveLoadData.playerCustNameListData.customPlayersList[gm.campParticularPlayerID-1].playerName.Split(' ');
+                     int runsNeeded = gm.campObjectiveVal- GetParticularPlayerCurrentRun(gm.campParticularPlayerID);
+                    if (runsNeeded > 0)
                     {
-                        runRatetxt.text = "Get " + campVal + " Runs with " + playerName[0][0] + " " + playerName[1];
+                        runRatetxt.text = "Get " + runsNeeded + " Runs with " + playerName[0][0] + " " + playerName[1];
                     }
                     else
                     {
@@ -185,11 +185,11 @@ public class GameUI : MonoBehaviour
                     }
                     break;
                 case MissionType.RUN_CHASE:
-                    int needVal = (int)gm.campObjectiveVal - md.currentScore;
+                    int needVal = gm.campObjectiveVal - md.currentScore;
                     runRatetxt.text = "Get " + needVal + " Runs to complete the Task";
                     break;
                 case MissionType.SIX_HITTING:
-                    int sixVal = (int)gm.campObjectiveVal - md.matchSixCount;
+                    int sixVal = gm.campObjectiveVal - md.matchSixCount;
                     runRatetxt.text= "Need "+sixVal+" More Six";
                     break;
                 case MissionType.DONT_LOSE_WICKET:
@@ -207,18 +207,18 @@ public class GameUI : MonoBehaviour
     /// </summary>
     public int GetParticularPlayerCurrentRun(int id)
     {
-        int val = 0;
+        int runs = 0;
 
         for (int i = 0; i < md.currentBatsmans.Length; i++)
         {
             if (id == md.currentBatsmans[i].id)
             {
-                val = md.currentBatsmans[i].runScored;
+                runs = md.currentBatsmans[i].runScored;
                 break;
             }
         }
 
-        return val;
+        return runs;
     }
 
     public void PauseBut()
@@ -273,9 +273,9 @@ public class GameUI : MonoBehaviour
     {
 
         float height = 80;
-        Vector2 temp = new Vector2(height * (spr.bounds.size.x / (float)spr.bounds.size.y), height);
-        temp.x = spr.bounds.size.x / (float)spr.bounds.size.y * height;
-        return temp;
+        Vector2 size = new Vector2(height * (spr.bounds.size.x / spr.bounds.size.y), height);
+        size.x = spr.bounds.size.x / spr.bounds.size.y * height;
+        return size;
     }
 
     void SetUIColor()
