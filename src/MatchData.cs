@@ -273,8 +273,7 @@ public class MatchData : MonoBehaviour
         // conceded no runs.
         if (CurrentOverBallscount == 0)
         {
-            int newCurrRun = saveLoadData.GetCurrentOverRuns();
-            if (newCurrRun == 0)
+            if (saveLoadData.GetCurrentOverRuns() == 0)
             {
                 currentBowler.maidens++;
             }
@@ -318,11 +317,11 @@ public class MatchData : MonoBehaviour
     void UpdateRunRate()
     {
         // Example: 3 overs and 4 balls are 22 balls, which convert to 3.4.
-        float ballsbowled = MathExtension.BallsToOver(currentOverCount * 6 + CurrentOverBallscount);    //Converts ball to over
+        float oversBowled = MathExtension.BallsToOver(currentOverCount * 6 + CurrentOverBallscount);    //Converts ball to over
         // Example: in a 5-over match at 3 overs and 4 balls, this gives 2 balls left in this over
         // plus 6 from the last over, so 8.
         int remainingBalls = MathExtension.FindRemainingBalls(totalOvers, CurrentOverBallscount, currentOverCount);     //get the remianing balls
-        runRate = MathExtension.TeamRunRate(ballsbowled, currentScore);                        //get the team runrate
+        runRate = MathExtension.TeamRunRate(oversBowled, currentScore);                        //get the team runrate
         // The required rate is worked from gm.oppTotalRuns minus the current score, spread over
         // the balls remaining.
         reqRunRate = MathExtension.TeamRunRate(MathExtension.BallsToOver(remainingBalls), gm.oppTotalRuns - currentScore); //get the requried runrate
