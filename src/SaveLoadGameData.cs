@@ -13,7 +13,7 @@ public class SaveLoadGameData : MonoBehaviour {
   public PlayerCustomNameListData playerCustNameListData;
   private MatchData       md;
   public  int             teamPlayersCount;
-  private int[]           currentPlayersIndex;
+  private int[]           currentPlayerIds;
   private string[]        eachBallsRunsKey;
   private string[]        eachBallsRunsKeyText;
   public  string[]        currentPlayerIndexKey;
@@ -61,7 +61,7 @@ public class SaveLoadGameData : MonoBehaviour {
 
 
 	// If gameMode is not 1, 2 or 3, fileName stays null and the squad path is built from it.
-	currentPlayersIndex = new int[2];
+	currentPlayerIds = new int[2];
 	if (GameMode_UI.gameMode == (int)GameMode.CUSTOM_MODE) {
 	  fileName               = "Friendly_SquadList.xml";
 	  eachBallsRunsKey       = friendlyBallbyBallRunsKey;
@@ -137,15 +137,15 @@ public class SaveLoadGameData : MonoBehaviour {
 	if (tourEnergyListData == null) {
 	  return;
 	}
-	List<TourPlayerEnergy> contractPlayer = new List<TourPlayerEnergy> ();
+	List<TourPlayerEnergy> remainingEnergyList = new List<TourPlayerEnergy> ();
 
 	for (int i = 0; i < tourEnergyListData.tourPlayerEnergyList.Length; i++) {
 	  if (tourEnergyListData.tourPlayerEnergyList[i].id != playeId) {
-		contractPlayer.Add (tourEnergyListData.tourPlayerEnergyList[i]);
+		remainingEnergyList.Add (tourEnergyListData.tourPlayerEnergyList[i]);
 	  }
 	}
 
-	tourEnergyListData.tourPlayerEnergyList = contractPlayer.ToArray ();
+	tourEnergyListData.tourPlayerEnergyList = remainingEnergyList.ToArray ();
 	// The file is deleted before saving, so the new content never merges with the old.
 	File.Delete(tourEnergyXmlPath);
 	tourEnergyListData.Save (tourEnergyXmlPath);
@@ -426,37 +426,37 @@ public class SaveLoadGameData : MonoBehaviour {
   /// a first over replay from the first of them.
   /// </summary>
   public SquadPlayer[] GetCurrentBatsmanData () {
-	int             currentBatsmanId         = 0;
+	int             strikerSlot              = 0;
 	SquadPlayer[]   currentBatsmans          = new SquadPlayer[2];
-	int             currentBatsmanIndex      = 0;
-	int             currentNotOutPlayerIndex = 0;
+	int             strikerId                = 0;
+	int             nonStrikerId             = 0;
 	int             wicketsCount             = GetWicketsDownCount ();
 	if (wicketsCount == 0) {
-	  for (int i = 0; i < currentPlayersIndex.Length; i++) {
-		currentPlayersIndex[i] = squadListData.squadPlayersList[i].id;
+	  for (int i = 0; i < currentPlayerIds.Length; i++) {
+		currentPlayerIds[i] = squadListData.squadPlayersList[i].id;
 		// Existing keys are kept, so after a reload the stored openers and striker win over the
 		// squad order.
 		if (!PlayerPrefs.HasKey(currentPlayerIndexKey[i])) {
-		  PlayerPrefs.SetInt(currentPlayerIndexKey[i], currentPlayersIndex[i]);
+		  PlayerPrefs.SetInt(currentPlayerIndexKey[i], currentPlayerIds[i]);
 		}
 	  }
 	  if (!PlayerPrefs.HasKey(currentBatsmanIdKey)) {
-		PlayerPrefs.SetInt(currentBatsmanIdKey, currentPlayersIndex[0]);
+		PlayerPrefs.SetInt(currentBatsmanIdKey, currentPlayerIds[0]);
 	  }
 	  if (PlayerPrefs.HasKey(eachBallsRunsKey[0]) || PlayerPrefs.GetInt(currentPlayerIndexKey[0]) == PlayerPrefs.GetInt(currentBatsmanIdKey)) {
-		currentBatsmanIndex = currentPlayersIndex[0];
-		currentNotOutPlayerIndex = currentPlayersIndex[1];
+		strikerId = currentPlayerIds[0];
+		nonStrikerId = currentPlayerIds[1];
 	  } else {
-		currentBatsmanIndex = currentPlayersIndex[1];
-		currentNotOutPlayerIndex = currentPlayersIndex[0];
+		strikerId = currentPlayerIds[1];
+		nonStrikerId = currentPlayerIds[0];
 	  }
 	} else {
-	  for (int i = 0; i < currentPlayersIndex.Length; i++) {
-		currentPlayersIndex[i] = PlayerPrefs.GetInt(currentPlayerIndexKey[i]);
-		if (currentPlayersIndex[i] == PlayerPrefs.GetInt(currentBatsmanIdKey)) {
-		  currentBatsmanIndex = PlayerPrefs.GetInt(currentPlayerIndexKey[i]);
+	  for (int i = 0; i < currentPlayerIds.Length; i++) {
+		currentPlayerIds[i] = PlayerPrefs.GetInt(currentPlayerIndexKey[i]);
+		if (currentPlayerIds[i] == PlayerPrefs.GetInt(currentBatsmanIdKey)) {
+		  strikerId = PlayerPrefs.GetInt(currentPlayerIndexKey[i]);
 		} else {
-		  currentNotOutPlayerIndex = PlayerPrefs.GetInt(currentPlayerIndexKey[i]);
+		  nonStrikerId = PlayerPrefs.GetInt(currentPlayerIndexKey[i]);
 		}
 	  }
 	}
@@ -464,12 +464,12 @@ public class SaveLoadGameData : MonoBehaviour {
 	// A nonzero "LastOverPlayerIndex"+mode, set when a wicket falls, forces that id to be the
 	// striker. GetInt returns 0 when the key is unset, so 0 means none.
 	if (PlayerPrefs.GetInt ("LastOverPlayerIndex" + GameMode_UI.gameMode.ToString ()) != 0) {
-	  currentBatsmanIndex = PlayerPrefs.GetInt ("LastOverPlayerIndex" + GameMode_UI.gameMode.ToString ());
-	  Debug.Log(currentBatsmanIndex);
-	  if (PlayerPrefs.GetInt (currentPlayerIndexKey [0]) == currentBatsmanIndex) {
-		currentNotOutPlayerIndex = PlayerPrefs.GetInt (currentPlayerIndexKey [1]);
+	  strikerId = PlayerPrefs.GetInt ("LastOverPlayerIndex" + GameMode_UI.gameMode.ToString ());
+	  Debug.Log(strikerId);
+	  if (PlayerPrefs.GetInt (currentPlayerIndexKey [0]) == strikerId) {
+		nonStrikerId = PlayerPrefs.GetInt (currentPlayerIndexKey [1]);
 	  } else {
-		currentNotOutPlayerIndex = PlayerPrefs.GetInt (currentPlayerIndexKey [0]);
+		nonStrikerId = PlayerPrefs.GetInt (currentPlayerIndexKey [0]);
 
 	  }
 	}
@@ -483,43 +483,43 @@ public class SaveLoadGameData : MonoBehaviour {
 	  if (PlayerPrefs.HasKey (eachBallsRunsKey[i])) {
 		for (int j = 0; j < currentBatsmans.Length; j++) {
 
-		  if (currentBatsmans[j].id == currentBatsmanIndex) {
+		  if (currentBatsmans[j].id == strikerId) {
 			Debug.Log("A");
-			PlayerPrefs.SetInt (currentBatsmanIdKey, currentBatsmanIndex);
-			currentBatsmanId = j;
+			PlayerPrefs.SetInt (currentBatsmanIdKey, strikerId);
+			strikerSlot = j;
 		  }
 		}
 		for (int j = 0; j < squadListData.squadPlayersList.Length - teamPlayersCount; j++) {
-		  if (currentBatsmanIndex == squadListData.squadPlayersList[j].id) {
+		  if (strikerId == squadListData.squadPlayersList[j].id) {
 			// Each figure is squad value plus this ball, not a running sum. When several balls
 			// belong to one batsman, only the last one shows.
-			currentBatsmans[currentBatsmanId].ballsTaken = squadListData.squadPlayersList[j].ballsTaken + 1;
+			currentBatsmans[strikerSlot].ballsTaken = squadListData.squadPlayersList[j].ballsTaken + 1;
 			int tempInd = 0;
 			switch (PlayerPrefs.GetString (eachBallsRunsKey [i])) {
 			  case "0":
 				break;
 
 			  case "1":
-				currentBatsmans[currentBatsmanId].runScored = squadListData.squadPlayersList[j].runScored + 1;
-				tempInd = currentBatsmanIndex;
-				currentBatsmanIndex = currentNotOutPlayerIndex;
-				currentNotOutPlayerIndex = tempInd;
+				currentBatsmans[strikerSlot].runScored = squadListData.squadPlayersList[j].runScored + 1;
+				tempInd = strikerId;
+				strikerId = nonStrikerId;
+				nonStrikerId = tempInd;
 				break;
 
 			  case "2":
-				currentBatsmans[currentBatsmanId].runScored = squadListData.squadPlayersList[j].runScored + 2;
+				currentBatsmans[strikerSlot].runScored = squadListData.squadPlayersList[j].runScored + 2;
 				break;
 
 			  case "3":
-				currentBatsmans[currentBatsmanId].runScored = squadListData.squadPlayersList[j].runScored + 3;
-				tempInd = currentBatsmanIndex;
-				currentBatsmanIndex = currentNotOutPlayerIndex;
-				currentNotOutPlayerIndex = tempInd;
+				currentBatsmans[strikerSlot].runScored = squadListData.squadPlayersList[j].runScored + 3;
+				tempInd = strikerId;
+				strikerId = nonStrikerId;
+				nonStrikerId = tempInd;
 				break;
 
 			  case "4":
-				currentBatsmans[currentBatsmanId].runScored = squadListData.squadPlayersList[j].runScored + 4;
-				currentBatsmans[currentBatsmanId].four = squadListData.squadPlayersList[j].four + 1;
+				currentBatsmans[strikerSlot].runScored = squadListData.squadPlayersList[j].runScored + 4;
+				currentBatsmans[strikerSlot].four = squadListData.squadPlayersList[j].four + 1;
 				Debug.Log(squadListData.squadPlayersList[j].runScored);
 				break;
 
@@ -527,8 +527,8 @@ public class SaveLoadGameData : MonoBehaviour {
 				break;
 
 			  case "6":
-				currentBatsmans[currentBatsmanId].runScored = squadListData.squadPlayersList[j].runScored + 6;
-				currentBatsmans[currentBatsmanId].six = squadListData.squadPlayersList[j].six + 1;
+				currentBatsmans[strikerSlot].runScored = squadListData.squadPlayersList[j].runScored + 6;
+				currentBatsmans[strikerSlot].six = squadListData.squadPlayersList[j].six + 1;
 				break;
 			}
 			break;
@@ -539,8 +539,8 @@ public class SaveLoadGameData : MonoBehaviour {
 
 	// The striker after the last replayed ball is stored, so the next call and the next ball begin
 	// from it.
-	PlayerPrefs.SetInt (currentBatsmanIdKey, currentBatsmanIndex);
-	md.currentBatsmasnSqudData = currentBatsmans[currentBatsmanId];
+	PlayerPrefs.SetInt (currentBatsmanIdKey, strikerId);
+	md.currentBatsmasnSqudData = currentBatsmans[strikerSlot];
 	return currentBatsmans;
 
   }
@@ -619,14 +619,14 @@ public class SaveLoadGameData : MonoBehaviour {
 	Player[] currentBatsmanAttr = new Player[2];
 
 	for (int i = 0; i < currentTeamPlayers.Count; i++) {
-	  if (currentTeamPlayers[i].id == currentPlayersIndex[0]) {
+	  if (currentTeamPlayers[i].id == currentPlayerIds[0]) {
 		string[] pname = currentTeamPlayers[i].playerName.Split(" ".ToCharArray());
 		currentBatsmansName[0] = pname[0][0].ToString()+" "+pname[1];
 		currentBatsmanAttr[0] = currentTeamPlayers[i];
 		  if (currentTeamPlayers[i].id == PlayerPrefs.GetInt(currentBatsmanIdKey)) {
 			md.currentBatsman = currentTeamPlayers [i];
 		  }
-	  } else if (currentTeamPlayers[i].id == currentPlayersIndex[1]) {
+	  } else if (currentTeamPlayers[i].id == currentPlayerIds[1]) {
 		string[] pname = currentTeamPlayers[i].playerName.Split(" ".ToCharArray());
 		currentBatsmansName[1] = pname[0][0].ToString()+" "+pname[1];
 		currentBatsmanAttr[1] = currentTeamPlayers[i];
@@ -644,9 +644,9 @@ public class SaveLoadGameData : MonoBehaviour {
   /// </summary>
   private SquadPlayer[] GetCurrentBatsmans (SquadPlayer[] curPlayers) {
 	for (int i = 0; i < squadListData.squadPlayersList.Length; i++) {
-	  if (squadListData.squadPlayersList[i].id == currentPlayersIndex[0]) {
+	  if (squadListData.squadPlayersList[i].id == currentPlayerIds[0]) {
 		curPlayers[0] = squadListData.squadPlayersList[i];
-	  } else if (squadListData.squadPlayersList[i].id == currentPlayersIndex[1]) {
+	  } else if (squadListData.squadPlayersList[i].id == currentPlayerIds[1]) {
 		curPlayers[1] = squadListData.squadPlayersList[i];
 	  }
 	}
@@ -658,31 +658,31 @@ public class SaveLoadGameData : MonoBehaviour {
   /// saved figures, and rotates strike on odd runs.
   /// </summary>
   public SquadPlayer[] SetDataFromPlayerPrefsEachBall (SquadPlayer[] currentPlayers) {
-	int currentBatsmanIndex = 0;
-	int currentNotOutPlayerIndex = 0;
-	for (int i = 0; i < currentPlayersIndex.Length; i++) {
+	int strikerId = 0;
+	int nonStrikerId = 0;
+	for (int i = 0; i < currentPlayerIds.Length; i++) {
 	  if (PlayerPrefs.GetInt(currentPlayerIndexKey[i]) == PlayerPrefs.GetInt(currentBatsmanIdKey)) {
-		currentBatsmanIndex = PlayerPrefs.GetInt(currentPlayerIndexKey[i]);
+		strikerId = PlayerPrefs.GetInt(currentPlayerIndexKey[i]);
 	  } else {
-		currentNotOutPlayerIndex = PlayerPrefs.GetInt(currentPlayerIndexKey[i]);
+		nonStrikerId = PlayerPrefs.GetInt(currentPlayerIndexKey[i]);
 	  }
 	}
 
 	GetcurrentBatsmanName ();
 
-	int     currentBatsmanId = 0;
+	int     strikerSlot = 0;
 	for (int i = 0; i < currentPlayers.Length; i++) {
-	  if (currentPlayers[i].id == currentBatsmanIndex) {
-		currentBatsmanId = i;
-		PlayerPrefs.SetInt (currentBatsmanIdKey, currentBatsmanIndex);
+	  if (currentPlayers[i].id == strikerId) {
+		strikerSlot = i;
+		PlayerPrefs.SetInt (currentBatsmanIdKey, strikerId);
 	  }
 	}
 	for (int i = 0; i < squadListData.squadPlayersList.Length - teamPlayersCount; i++) {
-	  if (currentBatsmanIndex == squadListData.squadPlayersList[i].id) {
+	  if (strikerId == squadListData.squadPlayersList[i].id) {
 		// The index of the striker's squad entry is stored in bowlerInd.
 		bowlerInd = i;
-		currentPlayers[currentBatsmanId] = squadListData.squadPlayersList[i];
-		currentPlayers[currentBatsmanId].ballsTaken = squadListData.squadPlayersList[i].ballsTaken + 1;
+		currentPlayers[strikerSlot] = squadListData.squadPlayersList[i];
+		currentPlayers[strikerSlot].ballsTaken = squadListData.squadPlayersList[i].ballsTaken + 1;
 		int tempInd = 0;
 		switch (PlayerPrefs.GetString (eachBallsRunsKey [md.CurrentOverBallscount - 1])) {
 		  case "0":
@@ -690,29 +690,29 @@ public class SaveLoadGameData : MonoBehaviour {
 
 		  case "1":
 			CheckPlayerfiftyAndHundred (squadListData.squadPlayersList[i].runScored, 1);
-			currentPlayers[currentBatsmanId].runScored = squadListData.squadPlayersList[i].runScored + 1;
-			tempInd = currentBatsmanIndex;
-			currentBatsmanIndex = currentNotOutPlayerIndex;
-			currentNotOutPlayerIndex = tempInd;
+			currentPlayers[strikerSlot].runScored = squadListData.squadPlayersList[i].runScored + 1;
+			tempInd = strikerId;
+			strikerId = nonStrikerId;
+			nonStrikerId = tempInd;
 			break;
 
 		  case "2":
 			CheckPlayerfiftyAndHundred (squadListData.squadPlayersList[i].runScored,2);
-			currentPlayers[currentBatsmanId].runScored = squadListData.squadPlayersList[i].runScored + 2;
+			currentPlayers[strikerSlot].runScored = squadListData.squadPlayersList[i].runScored + 2;
 			break;
 
 		  case "3":
 			CheckPlayerfiftyAndHundred (squadListData.squadPlayersList[i].runScored, 3);
-			currentPlayers[currentBatsmanId].runScored = squadListData.squadPlayersList[i].runScored + 3;
-			tempInd = currentBatsmanIndex;
-			currentBatsmanIndex = currentNotOutPlayerIndex;
-			currentNotOutPlayerIndex = tempInd;
+			currentPlayers[strikerSlot].runScored = squadListData.squadPlayersList[i].runScored + 3;
+			tempInd = strikerId;
+			strikerId = nonStrikerId;
+			nonStrikerId = tempInd;
 			break;
 
 		  case "4":
 			CheckPlayerfiftyAndHundred (squadListData.squadPlayersList[i].runScored, 4);
-			currentPlayers[currentBatsmanId].runScored = squadListData.squadPlayersList[i].runScored + 4;
-			currentPlayers[currentBatsmanId].four = squadListData.squadPlayersList[i].four  + 1;
+			currentPlayers[strikerSlot].runScored = squadListData.squadPlayersList[i].runScored + 4;
+			currentPlayers[strikerSlot].four = squadListData.squadPlayersList[i].four  + 1;
 			break;
 
 		  case "W":
@@ -727,13 +727,13 @@ public class SaveLoadGameData : MonoBehaviour {
 		  case "6":
 			md.matchSixCount++;
 			CheckPlayerfiftyAndHundred (squadListData.squadPlayersList[i].runScored, 6);
-			currentPlayers[currentBatsmanId].runScored = squadListData.squadPlayersList[i].runScored + 6;
-			currentPlayers[currentBatsmanId].six = squadListData.squadPlayersList[i].six + 1;
+			currentPlayers[strikerSlot].runScored = squadListData.squadPlayersList[i].runScored + 6;
+			currentPlayers[strikerSlot].six = squadListData.squadPlayersList[i].six + 1;
 			break;
 		}
 		// The striker is saved before the names are refreshed, so md.currentBatsman follows the
 		// rotation.
-		PlayerPrefs.SetInt (currentBatsmanIdKey, currentBatsmanIndex);
+		PlayerPrefs.SetInt (currentBatsmanIdKey, strikerId);
 		GetcurrentBatsmanName ();
 		for (int j = 0; j < md.currentPlayersAttributes.Length; j++) {
 		  if (md.currentPlayersAttributes [j].id == PlayerPrefs.GetInt (currentBatsmanIdKey)) {
