@@ -49,7 +49,7 @@ public class SaveLoadGameData : MonoBehaviour {
   public 		int bowlerInd;
 
   /// <summary>
-  /// Order matters here. The key set must be picked before the campaign reset at line 70 and before
+  /// Order matters here. The key set must be picked before the campaign reset and before
   /// SetCurrentBatsmankey. Paths must be set before any file is loaded.
   /// </summary>
   private void Awake () {
@@ -169,7 +169,7 @@ public class SaveLoadGameData : MonoBehaviour {
 	LoadTourContractPlayer ();
 	// The period is lowered at most once per matching squad entry. Contracts with no matching
 	// entry keep their period.
-	for (int i = 0; i < squadListData.squadPlayersList.Length - 11; i++) {
+	for (int i = 0; i < squadListData.squadPlayersList.Length - teamPlayersCount; i++) {
 	  for (int j = 0; j < tourContractPlayersListData.contractPlayerList.Length; j++) {
 		if (squadListData.squadPlayersList [i].id == tourContractPlayersListData.contractPlayerList [j].id) {
 		  tourContractPlayersListData.contractPlayerList [j].contractPeriod = Mathf.Clamp (tourContractPlayersListData.contractPlayerList [j].contractPeriod - 1, 0, 15);
@@ -343,9 +343,7 @@ public class SaveLoadGameData : MonoBehaviour {
 	  ballsTaken += squadListData.squadPlayersList[i].ballsTaken;
 	}
 
-	float   overs = MathExtension.BallsToOver (ballsTaken);
-
-	return overs;
+	return MathExtension.BallsToOver (ballsTaken);
   }
 
   /// <summary>
@@ -359,8 +357,7 @@ public class SaveLoadGameData : MonoBehaviour {
 		ballsLength++;
 	  }
 	}
-	float overs = MathExtension.BallsToOver (ballsLength);
-	return overs;
+	return MathExtension.BallsToOver (ballsLength);
   }
 
   /// <summary>
@@ -551,7 +548,7 @@ public class SaveLoadGameData : MonoBehaviour {
   public int GetSixMatchCount()
   {
 	int sixInInnings = 0;
-	for (int i = 0; i < squadListData.squadPlayersList.Length -11; i++) {
+	for (int i = 0; i < squadListData.squadPlayersList.Length -teamPlayersCount; i++) {
 	  sixInInnings+= squadListData.squadPlayersList [i].six;
 	}
 
