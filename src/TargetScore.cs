@@ -194,9 +194,7 @@ public class TargetScore : MonoBehaviour
 
         // If every opponent batter is excluded the divisor is zero and the float result is NaN,
         // which then feeds InverseLerp.
-        float avgTotalPower = (totalPower * 1.0f) / (oppTeamBatsman.Count + oppTeamAllRounder.Count - nonBatCount);
-        
-        return avgTotalPower;
+        return (totalPower * 1.0f) / (oppTeamBatsman.Count + oppTeamAllRounder.Count - nonBatCount);
     }
 
     float CalculatePlayerTeamBowlingPower()
@@ -222,10 +220,10 @@ public class TargetScore : MonoBehaviour
 
             // Each energy-drop point costs energyReductionVal (10) strength, e.g. 80 with drop 3
             // gives 50.
-            int totVal = playerTeamBowler[iBow].bowlingStrength - (reductionVal * energyReductionVal);
+            int bowlerPower = playerTeamBowler[iBow].bowlingStrength - (reductionVal * energyReductionVal);
 
             // Floors each bowler at minumBowlPower (30) so a tired bowler still counts.
-            totalBowlPower += (totVal <= minumBowlPower) ? minumBowlPower : totVal;
+            totalBowlPower += (bowlerPower <= minumBowlPower) ? minumBowlPower : bowlerPower;
         }
 
         // With no bowlers the power is 0, the weakest bowling.
