@@ -127,19 +127,19 @@ public class ScoreBoardUI : MonoBehaviour {
 			SquadPlayer batsman;
 			// The value 3 means the player is not at the crease; any index below 3 found in the
 			// loop points to live stats in md.currentBatsmans.
-			int idNoneBatsman=3;
+			int currentBatsmanIndex=3;
 			for (int k = 0; k < md.currentBatsmans.Length; ++k) {
 				if (md.currentBatsmans [k].id == squadListData.squadPlayersList[i].id) {
-					idNoneBatsman = k;
+					currentBatsmanIndex = k;
 					break;
 				}
 			}
 			// The batsmen now in play show their current innings data, and everyone else shows
 			// what is saved in the squad file.
-			if (idNoneBatsman == 3) {
+			if (currentBatsmanIndex == 3) {
 				batsman = squadListData.squadPlayersList [i];
 			} else {
-				batsman = md.currentBatsmans [idNoneBatsman];
+				batsman = md.currentBatsmans [currentBatsmanIndex];
 			}
 			for (int j = 0; j < battingTeamPlayers [i].transform.childCount; ++j) {
 				// The columns are 0 name, 1 status, 2 runs, 3 balls, 4 strike rate, 5 fours, and 6
