@@ -108,7 +108,7 @@ public class GameManager : MonoBehaviour
         // The instance is set before the mode branches so other scripts can reach it while setup
         // is still running.
         instance = this;
-        if (GameMode_UI.gameMode == 1)
+        if (GameMode_UI.gameMode == (int)GameMode.CUSTOM_MODE)
         {
             playerTeamIndex = PlayerPrefs.GetInt("FPlayerTeamIndex");
             oppTeamIndex = PlayerPrefs.GetInt("FOppTeamIndex");
@@ -118,7 +118,7 @@ public class GameManager : MonoBehaviour
             oppTotalRuns = target;
             matchTime = PlayerPrefs.GetInt("FMatchTime");
         }
-        else if (GameMode_UI.gameMode == 2)
+        else if (GameMode_UI.gameMode == (int)GameMode.Campaign)
         {
             campObjListData = new CampaignObjListData();
             campObjListData = campObjListData.Load();
@@ -138,7 +138,7 @@ public class GameManager : MonoBehaviour
             matchEntranceUI.entrance_targetTxt.text = matchEntranceUI.UpdateCampaignTargetTxt(campObjectiveType);
 
         }
-        else if (GameMode_UI.gameMode == 3)
+        else if (GameMode_UI.gameMode == (int)GameMode.TOUR_MODE)
         {
             target = PlayerPrefs.GetInt("TTargetScore");
             oppTotalRuns = target;
@@ -153,7 +153,7 @@ public class GameManager : MonoBehaviour
         // Campaign target text is set from the objective type above; the other modes show a chase,
         // where the stored target is the opponent total, so one more run is needed. Example:
         // target 150 shows "Need 151".
-        if (GameMode_UI.gameMode != 2)
+        if (GameMode_UI.gameMode != (int)GameMode.Campaign)
         {
             matchEntranceUI.entrance_targetTxt.text = "Need " + (target + 1) + " runs to win from " + totalOvers + " Overs";
         }
@@ -178,49 +178,49 @@ public class GameManager : MonoBehaviour
     /// </summary>
     private int GetTournamentStad(int index)
     {
-        int tempStadId = 0;
+        int stadiumId = 0;
         switch (index)
         {
             case 0:
-                tempStadId = 0;
+                stadiumId = 0;
                 break;
             case 1:
-                tempStadId = 7;
+                stadiumId = 7;
                 break;
             case 2:
-                tempStadId = 9;
+                stadiumId = 9;
                 break;
             case 3:
-                tempStadId = 6;
+                stadiumId = 6;
                 break;
             case 4:
-                tempStadId = 8;
+                stadiumId = 8;
                 break;
             case 5:
-                tempStadId = 4;
+                stadiumId = 4;
                 break;
             case 6:
-                tempStadId = 1;
+                stadiumId = 1;
                 break;
             case 7:
-                tempStadId = 5;
+                stadiumId = 5;
                 break;
             case 8:
-                tempStadId = 2;
+                stadiumId = 2;
                 break;
             case 9:
-                tempStadId = 3;
+                stadiumId = 3;
                 break;
 
         }
-        return tempStadId;
+        return stadiumId;
     }
     //------------ Check Match Over ------------//
     public void CheckMatchOver()
     {
         if (!matchOver)
         {
-            if (GameMode_UI.gameMode != 2)
+            if (GameMode_UI.gameMode != (int)GameMode.Campaign)
             {
                 CheckTotalChase();
             }
@@ -241,7 +241,7 @@ public class GameManager : MonoBehaviour
                 // Batsman status has to be written to XML before SetStatsData reads the squad list
                 // and before the man of the match is chosen.
                 md.SaveCurrentDataInXml();
-                if (GameMode_UI.gameMode != 2)
+                if (GameMode_UI.gameMode != (int)GameMode.Campaign)
                 {
                     // Career stats are kept only for friendly and tournament matches, never for
                     // campaign play.
@@ -254,17 +254,17 @@ public class GameManager : MonoBehaviour
                 // ball to finish before it shows the scorecard.
                 saveLoadData.DeleteAllThePlayerPrefsKey_Match();
                 ForfeitScript forfeit = new ForfeitScript();
-                if (GameMode_UI.gameMode == 3)
+                if (GameMode_UI.gameMode == (int)GameMode.TOUR_MODE)
                 {
                     SetTourPostMatchData(forfeit, false);
                     matchCompltedUI.UpdateTournamentOverTxt();
 
                 }
-                else if (GameMode_UI.gameMode == 1)
+                else if (GameMode_UI.gameMode == (int)GameMode.CUSTOM_MODE)
                 {
                     forfeit.FriendlyForfeit();
                 }
-                else if (GameMode_UI.gameMode == 2)
+                else if (GameMode_UI.gameMode == (int)GameMode.Campaign)
                 {
                     // Winning campaign level 36 finishes the whole campaign.
                     if (CamPaignManager.camPaignNO == 36 && Won)
@@ -285,23 +285,23 @@ public class GameManager : MonoBehaviour
     /// <summary>
     /// Objective types 0 to 4 pick the win rule; any other value leaves the match running.
     /// </summary>
-    private void CheckCampaignResult(int campId)
+    private void CheckCampaignResult(int objectiveType)
     {
-        switch (campId)
+        switch (objectiveType)
         {
-            case 0:
+            case MissionType.FIRST_CHASEDOWN:
                 CheckTotalChase();
                 break;
-            case 1:
+            case MissionType.PARTICULAR_BATSMAN_PAIR:
                 CheckParticularPlayer();
                 break;
-            case 2:
+            case MissionType.RUN_CHASE:
                 CheckMinimumScore();
                 break;
-            case 3:
+            case MissionType.SIX_HITTING:
                 CheckSixcountObjective();
                 break;
-            case 4:
+            case MissionType.DONT_LOSE_WICKET:
                Debug.Log("S");
                 CheckLimitThePlayerOutCamPaign();
                 break;
@@ -522,7 +522,7 @@ public class GameManager : MonoBehaviour
             tourPointsListData = new TourPointTableListData();
         }
         tourPointsListData = tourPointsListData.Load(saveLoadData.pointsTablexmlPath);
-        int tempVal = 0;
+        int leagueRank = 0;
         List<TourPointsTable> pointsList = new List<TourPointsTable>();
         pointsList = tourPointsListData.pointsTableList.OrderByDescending(TourPointsTable => TourPointsTable.points).ThenByDescending(TourPointsTable => TourPointsTable.netRunRate).ToList();
         Debug.Log(pointsList.Count);
@@ -530,12 +530,12 @@ public class GameManager : MonoBehaviour
         {
             if (pointsList[i].teamName.Equals(SquadManager.teamList[teamIndex]))
             {
-                tempVal = i + 1;
+                leagueRank = i + 1;
             }
         }
 
 
-        return tempVal;
+        return leagueRank;
     }
 
 
@@ -550,7 +550,7 @@ public class GameManager : MonoBehaviour
             total6 += saveLoadData.squadListData.squadPlayersList[i].six;
             if (saveLoadData.squadListData.squadPlayersList[i].id == PlayerPrefs.GetInt("MyPlayerID"))
             {
-                if (GameMode_UI.gameMode == 3)
+                if (GameMode_UI.gameMode == (int)GameMode.TOUR_MODE)
                 {
                     PlayerPrefs.SetInt("TPlayerTotalRun", PlayerPrefs.GetInt("TPlayerTotalRun") + saveLoadData.squadListData.squadPlayersList[i].runScored);
                     PlayerPrefs.SetInt("TPlayerTotalSix", PlayerPrefs.GetInt("TPlayerTotalSix") + saveLoadData.squadListData.squadPlayersList[i].six);
@@ -649,9 +649,9 @@ public class GameManager : MonoBehaviour
                    saveLoadData.pointsTablexmlPath);
             if (PlayerPrefs.GetInt("TournamentLeagueMatchCount") == 9)
             {
-                int check = CheckLeaqueEndPoints(PlayerPrefs.GetInt("TournamentPlayerTeamIndex"));
-                Debug.Log(check);
-                if (check == 0)
+                int leagueRank = CheckLeaqueEndPoints(PlayerPrefs.GetInt("TournamentPlayerTeamIndex"));
+                Debug.Log(leagueRank);
+                if (leagueRank == 0)
                 {
                     Debug.Log("S");
                     isTournamentWon = false;
@@ -690,9 +690,9 @@ public class GameManager : MonoBehaviour
                 {
                     // On a draw the higher league rank goes through. Ranks are 1-based, so >=
                     // puts the player's team out when it is placed lower.
-                    int playerTeamPoints = CheckLeaqueEndPoints(PlayerPrefs.GetInt("TournamentPlayerTeamIndex"));
-                    int oppTeamPoints = CheckLeaqueEndPoints(oppTeamIndex);
-                    if (playerTeamPoints >= oppTeamPoints)
+                    int playerTeamRank = CheckLeaqueEndPoints(PlayerPrefs.GetInt("TournamentPlayerTeamIndex"));
+                    int oppTeamRank = CheckLeaqueEndPoints(oppTeamIndex);
+                    if (playerTeamRank >= oppTeamRank)
                     {
                         tournamentOver = true;
                         isTournamentWon = false;
