@@ -43,7 +43,7 @@ public class CamPaignUI : MonoBehaviour
     {
         sensitivity = 7f;
         // Mode 2 marks campaign play for other screens.
-        GameMode_UI.gameMode = 2;
+        GameMode_UI.gameMode = (int)GameMode.Campaign;
         widthDiff = 1000;
 
         GetCampaignObjects();
@@ -166,11 +166,11 @@ public class CamPaignUI : MonoBehaviour
                         mat.mainTexture = !isLocked ? objectiveTextures[objectiveId] : lockImg;
                         if (!isLocked)
                         {
-                            if (objectiveId == 3)
+                            if (objectiveId == MissionType.SIX_HITTING)
                             {
                                 child.GetComponent<RectTransform>().sizeDelta = new Vector2(35f, 45f);
                             }
-                            else if (objectiveId == 2)
+                            else if (objectiveId == MissionType.RUN_CHASE)
                             {
                                 child.GetComponent<RectTransform>().sizeDelta = new Vector2(65f, 65f);
                                 child.GetComponent<RectTransform>().localPosition = new Vector3(2.7f, 13.6f, 0);
