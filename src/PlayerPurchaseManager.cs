@@ -254,7 +254,7 @@ public class PlayerPurchaseManager : MonoBehaviour
 						break;
 
 					case 9: //Token Rate of 13 Match
-						if (GameMode_UI.gameMode == 3)
+						if (GameMode_UI.gameMode == (int)GameType.Tournament)
 						{
 							currentObj.transform.GetChild(2).GetComponent<Text>().text =MathExtension.TextToCash(currentCard.GetComponent<PurChaseCard>().playerRates[1].ToString());
 						}

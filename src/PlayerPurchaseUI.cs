@@ -60,7 +60,7 @@ public class PlayerPurchaseUI : MonoBehaviour
 
 		// At the start of a tournament, with no league matches played, OK replaces Back as the way
 		// forward.
-		if ((GameMode_UI.gameMode == 3)
+		if ((GameMode_UI.gameMode == (int)GameType.Tournament)
 		    && (PlayerPrefs.GetInt("TournamentLeagueMatchCount")) == 0
 		    && (GameMode_UI.contractXmlPath != null))
 		{
@@ -229,7 +229,7 @@ public class PlayerPurchaseUI : MonoBehaviour
 
 				case 9:
 					
-					if (GameMode_UI.gameMode == 3)
+					if (GameMode_UI.gameMode == (int)GameType.Tournament)
 					{
 						currentGameobject.transform.GetChild(2).GetComponent<Text>().text = MathExtension.TextToCash(playerRates[1].ToString());
 					}

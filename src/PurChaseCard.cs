@@ -33,15 +33,14 @@ public class PurChaseCard : MonoBehaviour
         
         // Game mode 1 shows a single centred buy button; other modes show all buy buttons spread
         // out from the centre.
-        if (GameMode_UI.gameMode == 1)
+        if (GameMode_UI.gameMode == (int)GameType.FriendlyMatch)
         {
             purchseUIScript.buyButtons[0].GetComponent<RectTransform>().localPosition = new Vector3(0f, purchseUIScript.buyButtons[0].GetComponent<RectTransform>().localPosition.y, 0f);
             purchseUIScript.buyButtons[1].SetActive(false);
         }
         else
         {
-            int buttonPosValue = default;
-            buttonPosValue = -1;
+            int buttonPosValue = -1;
             for (int i = 0; i < purchseUIScript.buyButtons.Length; i++)
             {
                 purchseUIScript.buyButtons[i].SetActive(true);
