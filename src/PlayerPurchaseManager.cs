@@ -151,7 +151,7 @@ public class PlayerPurchaseManager : MonoBehaviour
 	/// </summary>
 	private List<Player> CheckPurchasedPlayers(List<Player> playersType)
 	{
-		List<Player> tempPlayerType = new List<Player>();
+		List<Player> availablePlayers = new List<Player>();
 
 		for (int i = 0; i < playersType.Count; i++)
 		{
@@ -165,11 +165,11 @@ public class PlayerPurchaseManager : MonoBehaviour
 			}
 			if (totalEqual == 0)
 			{
-				tempPlayerType.Add(playersType[i]);
+				availablePlayers.Add(playersType[i]);
 			}
 		}
 
-		return tempPlayerType;
+		return availablePlayers;
 	}
 
 	private void CreatePlayerCard(int typeIndex, List<Player> playersList)
@@ -307,22 +307,22 @@ public class PlayerPurchaseManager : MonoBehaviour
 	/// </summary>
 	public List<Player> GetCurrentPlayerList(int typeIndex)
 	{
-		List<Player> tempList = new List<Player>();
+		List<Player> tierList = new List<Player>();
 
 		switch (typeIndex)
 		{
             case 0:
-                tempList = crystalPlayersList;
+                tierList = crystalPlayersList;
                 break;
             case 1:
-                tempList = goldPlayersList;
+                tierList = goldPlayersList;
                 break;
             case 2:
-                tempList = legendsPlayersList;
+                tierList = legendsPlayersList;
                 break;
         }
 
-		return tempList;
+		return tierList;
 	}
 
 	//Update Player id in XML
