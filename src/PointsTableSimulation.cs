@@ -156,15 +156,15 @@ public class PointsTableSimulation : MonoBehaviour
     int[] SeperateBatsmanScore(int totalRuns)
     {
         int[] batRun = new int[4];
-        int[] tempRuns = new int[2];
-        tempRuns[0] = Mathf.CeilToInt(UnityEngine.Random.Range(0.5f, 0.75f) * totalRuns);
-        tempRuns[1] = totalRuns - tempRuns[0];
+        int[] pairRuns = new int[2];
+        pairRuns[0] = Mathf.CeilToInt(UnityEngine.Random.Range(0.5f, 0.75f) * totalRuns);
+        pairRuns[1] = totalRuns - pairRuns[0];
         for (int i = 0; i < 3; i+=2)
         {
-            batRun[i] = Mathf.CeilToInt(UnityEngine.Random.Range(0.3f, 0.7f) * tempRuns[i / 2]);
+            batRun[i] = Mathf.CeilToInt(UnityEngine.Random.Range(0.3f, 0.7f) * pairRuns[i / 2]);
             // i is 0 or 2, so i / 2 picks pair 0 or 1; the second batsman gets the remainder so no
             // run is lost to rounding.
-            batRun[i + 1] = tempRuns[Mathf.FloorToInt(i / 2)] - batRun[i];
+            batRun[i + 1] = pairRuns[Mathf.FloorToInt(i / 2)] - batRun[i];
         }
         return batRun;
     }
@@ -233,13 +233,13 @@ public class PointsTableSimulation : MonoBehaviour
             }
             
         }
-        List<string> tempTeamList = new List<string>();
+        List<string> otherTeamList = new List<string>();
         List<string> oppTeamNameList = new List<string>();
-        tempTeamList = teamList.ToList();
+        otherTeamList = teamList.ToList();
         
-        tempTeamList=RemoveCurrentSelectedTeam1Name(tempTeamList, currentSelectedTeamName);
+        otherTeamList=RemoveCurrentSelectedTeam1Name(otherTeamList, currentSelectedTeamName);
 
-        for (int i = 0; i < tempTeamList.Count; i++)
+        for (int i = 0; i < otherTeamList.Count; i++)
         {
             // The extra pass at j == oppTeamList.Count is reached only when no break happened,
             // which means the team has not been played yet, so it is added as a candidate
@@ -248,13 +248,13 @@ public class PointsTableSimulation : MonoBehaviour
             {
                 if (j == oppTeamList.Count)
                 {
-                    oppTeamNameList.Add(tempTeamList[i]);
+                    oppTeamNameList.Add(otherTeamList[i]);
                     
 
                 }
                 else
                 {
-                    if (tempTeamList[i].Equals(oppTeamList[j]))
+                    if (otherTeamList[i].Equals(oppTeamList[j]))
                     {
                         break;
                     }
@@ -310,7 +310,7 @@ public class PointsTableSimulation : MonoBehaviour
 
     List<string> RemoveCurrentSelectedTeam1Name(List<string> currentList, string team1Name)
     {
-        List<string> tempList = new List<string>();
+        List<string> remainingTeams = new List<string>();
         for (int i = 0; i < currentList.Count; i++)
         {
            
@@ -321,14 +321,14 @@ public class PointsTableSimulation : MonoBehaviour
                 continue;
             }
 
-            tempList.Add(currentList[i]);
+            remainingTeams.Add(currentList[i]);
         }
-        return tempList;
+        return remainingTeams;
     }
 
     List<string> RemoveCurrentScheduleTeamName(List<string> currentList)
     {
-        List<string> tempList = new List<string>();
+        List<string> remainingTeams = new List<string>();
         for (int i = 0; i < currentList.Count; i++)
         {
             
@@ -337,20 +337,20 @@ public class PointsTableSimulation : MonoBehaviour
                 continue;
             }
 
-            tempList.Add(currentList[i]);
+            remainingTeams.Add(currentList[i]);
         }
-        return tempList;
+        return remainingTeams;
     }
     List<string> GetOppTeamNameList(List<string> playedTeams)
     {
-        List<string> tempList = new List<string>();
+        List<string> unplayedTeams = new List<string>();
         for (int i = 0; i < teamList.Length; i++)
         {
             for (int j = 0; j < playedTeams.Count+1; j++)
             {
                 if (j == playedTeams.Count)
                 {
-                    tempList.Add(teamList[i]);
+                    unplayedTeams.Add(teamList[i]);
                     
                    
                 }
@@ -363,7 +363,7 @@ public class PointsTableSimulation : MonoBehaviour
                 }
             }
         }
-        return tempList;
+        return unplayedTeams;
     }
     /// <summary>
     /// Builds an 11-player XI from the strongest players of each role (4 batsmen, 4 all-rounders, 3
@@ -427,13 +427,13 @@ public class PointsTableSimulation : MonoBehaviour
             allBowlers = currentSquadbowler;
         }
 
-        List<Player> tempCurrentSquadPlayer = new List<Player>();
+        List<Player> sparePlayers = new List<Player>();
         List<Player> currentSquadPlayer = new List<Player>();
 
-        SortSquad(allBatsman, batsmanCount, mainPlayers, tempCurrentSquadPlayer);
-        SortSquad(allRounder, AllRounderCount, mainPlayers, tempCurrentSquadPlayer);
-        SortSquad(allBowlers, bowlerCount, mainPlayers, tempCurrentSquadPlayer);
-        currentSquadPlayer = (from Player in tempCurrentSquadPlayer orderby Player.battingStrength descending, Player.bowlingStrength descending select Player).ToList();
+        SortSquad(allBatsman, batsmanCount, mainPlayers, sparePlayers);
+        SortSquad(allRounder, AllRounderCount, mainPlayers, sparePlayers);
+        SortSquad(allBowlers, bowlerCount, mainPlayers, sparePlayers);
+        currentSquadPlayer = (from Player in sparePlayers orderby Player.battingStrength descending, Player.bowlingStrength descending select Player).ToList();
         // Expects at least 5 players beyond the XI; with fewer, the index goes out of range.
         for (int i = 0; i < totalSubstitutesCount; i++)
         {
@@ -443,7 +443,7 @@ public class PointsTableSimulation : MonoBehaviour
 
     List<Player> EliminateOppTeamContractPlayers(List<Player> categoryList)
     {
-        List<Player> tempList = new List<Player>();
+        List<Player> uncontractedPlayers = new List<Player>();
         for (int i = 0; i < categoryList.Count; i++)
         {
             bool isContracted = false;
@@ -457,10 +457,10 @@ public class PointsTableSimulation : MonoBehaviour
             }
             if (!isContracted)
             {
-                tempList.Add(categoryList[i]);
+                uncontractedPlayers.Add(categoryList[i]);
             }
         }
-        return tempList;
+        return uncontractedPlayers;
     }
 
     /// <summary>
@@ -506,16 +506,16 @@ public class PointsTableSimulation : MonoBehaviour
     float GetBowlingPower(List<Player> currentSquad)
     {
         int playerCount = 0;
-        int batPower = 0;
+        int bowlPower = 0;
         for (int i = 0; i < currentSquad.Count; i++)
         {
             if (!currentSquad[i].playerType.Equals("Batsman"))
             {
                 playerCount++;
-                batPower = batPower + currentSquad[i].bowlingStrength;
+                bowlPower = bowlPower + currentSquad[i].bowlingStrength;
             }
         }
-        return batPower / (playerCount * 1f);
+        return bowlPower / (playerCount * 1f);
     }
 
   
