@@ -108,21 +108,21 @@ public class TournamentMatchScheduleUI : MonoBehaviour
 
     public Vector2 SetSize(Sprite spr)
     {
-        Vector2 temp = new Vector2(150, 150);
+        Vector2 size = new Vector2(150, 150);
 
         // Fits the logo inside a 150 square keeping its aspect, e.g. 100 by 200 bounds gives 75 by
         // 150.
         if (spr.bounds.size.x < spr.bounds.size.y)
         {
-            temp.x = temp.x = (spr.bounds.size.x / spr.bounds.size.y) * 150;
+            size.x = (spr.bounds.size.x / spr.bounds.size.y) * 150;
         }
 
         else
         {
-            temp.y = (spr.bounds.size.y / spr.bounds.size.x) * 150;
+            size.y = (spr.bounds.size.y / spr.bounds.size.x) * 150;
         }
 
-        return temp;
+        return size;
     }
 
     void SetColor()
@@ -288,11 +288,11 @@ public class TournamentMatchScheduleUI : MonoBehaviour
 
             string finalName;
 
-            var tempname = name.Split(' ');
+            var nameWords = name.Split(' ');
             
             // Shows first initial and second word, e.g. "A B" style; a name without both words,
             // such as a renamed player whose first name was emptied, is shown as it is.
-            finalName = tempname.Length > 1 && tempname[0].Length > 0 ? tempname[0][0] + " " + tempname[1] : name.Trim();
+            finalName = nameWords.Length > 1 && nameWords[0].Length > 0 ? nameWords[0][0] + " " + nameWords[1] : name.Trim();
 
             tournamentMostRunsPlayersListTxt[i].text = finalName + "  " + sortedList[i].runs.ToString();
         }
