@@ -61,9 +61,9 @@ public class TourTutorial : MonoBehaviour
 
     void CreateTutObjects()
     {
-        tutHideImg = Instantiate(tutHideImgPrefab) as GameObject;
-        tutHandIcon = Instantiate(tutHandIconPrefab) as GameObject;
-        tutDialogueBox = Instantiate(tutDialogueBoxPrefab) as GameObject;
+        tutHideImg = Instantiate(tutHideImgPrefab);
+        tutHandIcon = Instantiate(tutHandIconPrefab);
+        tutDialogueBox = Instantiate(tutDialogueBoxPrefab);
 
 
         // Set the same scale for text box and hand icon depending on the resolution of the Screen.
@@ -129,7 +129,7 @@ public class TourTutorial : MonoBehaviour
         Texture2D result = new Texture2D(Screen.width, Screen.height);
 
         //copy properties of focus object
-        RectTransform focusObjRectTransform = Instantiate(focusObj.GetComponent<RectTransform>()) as RectTransform;
+        RectTransform focusObjRectTransform = Instantiate(focusObj.GetComponent<RectTransform>());
 
         //show focus Obj Area Only
         //scale for diffrnt resolution
@@ -175,7 +175,7 @@ public class TourTutorial : MonoBehaviour
         // Tapping anywhere on the dialogue box closes the tutorial.
         tutDialogueBox.GetComponent<Button>().onClick.AddListener(TutClose);
 
-        GameObject taptoContinue = Instantiate(TaptoContinueBut) as GameObject;
+        GameObject taptoContinue = Instantiate(TaptoContinueBut);
         taptoContinue.transform.SetParent(tutDialogueBox.transform);
         taptoContinue.GetComponent<RectTransform>().localPosition = Vector3.zero;
         taptoContinue.GetComponent<RectTransform>().anchorMin = new Vector2(0.5f, 0.5f);
@@ -190,7 +190,7 @@ public class TourTutorial : MonoBehaviour
             // stays active.
             if (allBut[i].gameObject.name.Equals(focusobj.name))
             {
-                (allBut[i] as Button).interactable = true;
+                allBut[i].interactable = true;
             }
             else
             {
