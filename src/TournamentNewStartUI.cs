@@ -18,7 +18,7 @@ public class TournamentNewStartUI : MonoBehaviour {
 	/// Holds the chosen team index, copied from tournamentTeamSelectIndex when the tournament
 	/// starts.
 	/// </summary>
-	public static int tournament_PlayerTeamName;
+	public static int tournament_PlayerTeamIndex;
 	/// <summary>
 	/// Static so the last picked team is still selected when this scene is opened again.
 	/// </summary>
@@ -76,8 +76,8 @@ public class TournamentNewStartUI : MonoBehaviour {
 		 if(PlayerPrefs.GetInt("TBuy")==1)
 		 {
 			GetMatchFormatActiveToggle();
-			tournament_PlayerTeamName=tournamentTeamSelectIndex;
-			PlayerPrefs.SetInt("TournamentPlayerTeamIndex", tournament_PlayerTeamName); 
+			tournament_PlayerTeamIndex=tournamentTeamSelectIndex;
+			PlayerPrefs.SetInt("TournamentPlayerTeamIndex", tournament_PlayerTeamIndex); 
 			PlayerPrefs.SetFloat("TournamentMatchFormat",tournament_MatchFormat);
 			// Both save files are always rebuilt so a new tournament starts from empty standings
 			// and no top scores.
@@ -189,8 +189,7 @@ public class TournamentNewStartUI : MonoBehaviour {
 			TourPointsTable pt= new TourPointsTable(SquadManager.teamList[i],0,0,0,0,0,0);
 			for(int j=0;j<SquadManager.teamList.Length-2;j++)
 			{
-				OppTeams oppteams=new OppTeams(" ",0,0);
-				oppTeam.Add(oppteams);
+				oppTeam.Add(new OppTeams(" ",0,0));
 			}
 			pt.oppTeams=oppTeam.ToArray();
 			pointsTabelList.Add(pt);
