@@ -27,8 +27,7 @@ public class CampNewsListData
     {
         TextAsset objText = Resources.Load("CampaignNews") as TextAsset;
         var serializer = new XmlSerializer(typeof(CampNewsListData));
-        var temp = serializer.Deserialize(new StringReader(objText.text)) as CampNewsListData;
-        return temp;
+        return serializer.Deserialize(new StringReader(objText.text)) as CampNewsListData;
     }
 }
 

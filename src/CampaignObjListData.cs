@@ -28,8 +28,7 @@ public class CampaignObjListData
     {
         TextAsset objText = Resources.Load("CampaignObjectives") as TextAsset;
         var serializer = new XmlSerializer(typeof(CampaignObjListData));
-        var temp = serializer.Deserialize(new StringReader(objText.text)) as CampaignObjListData;
-        return temp;
+        return serializer.Deserialize(new StringReader(objText.text)) as CampaignObjListData;
     }
 }
 
