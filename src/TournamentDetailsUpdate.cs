@@ -34,20 +34,20 @@ public class TournamentDetailsUpdate
         // position.
         for (int i = 0; i < topBatsmans.Length; i++)
         {
-            bool newScr = false;
+            bool recordFound = false;
 
             for (int j = 0; j < list.Count; j++)
             {
                 if (batsmanList[i] == list[j].id)
                 {
                     list[j].runs += topBatsmans[i];
-                    newScr = true;
+                    recordFound = true;
                     break;
                 }
             }
 
             // A batsman with no earlier record gets a new entry starting at this match's runs.
-            if (!newScr)
+            if (!recordFound)
             {
                 TourPlayerHighScore tp = new TourPlayerHighScore();
                 tp.id = batsmanList[i];
