@@ -25,8 +25,8 @@ public class CamPaignNewsUI : MonoBehaviour
     private string[] newsContent;
 
     private int textPositonDiff;
-    private int lineLength;
-    private int wordCount;
+    private int titleLines;
+    private int charsPerLine;
 
     private Vector3 newsContentInitPos;
 
@@ -37,7 +37,7 @@ public class CamPaignNewsUI : MonoBehaviour
     {
         newsContentInitPos = newsContentTxt.GetComponent<RectTransform>().localPosition;
         textPositonDiff = 30;
-        wordCount = 35;
+        charsPerLine = 35;
         timeLimit = 5.0f;
 
         // The object is moved to the DontDestroyOnLoad scene so its scene handle lists the
@@ -164,8 +164,8 @@ public class CamPaignNewsUI : MonoBehaviour
         newsTitleTxt.text = newsTitles[typeIndex];
         newsContentTxt.text = newsContent[typeIndex];
 
-        lineLength = newsTitleTxt.text.Length / wordCount;
-        newsContentTxt.GetComponent<RectTransform>().localPosition = new Vector3(newsContentInitPos.x, newsContentInitPos.y - (lineLength * textPositonDiff), 0f);
+        titleLines = newsTitleTxt.text.Length / charsPerLine;
+        newsContentTxt.GetComponent<RectTransform>().localPosition = new Vector3(newsContentInitPos.x, newsContentInitPos.y - (titleLines * textPositonDiff), 0f);
     }
 
     /// <summary>
