@@ -12,7 +12,7 @@ public class InterstitialsAd : MonoBehaviour {
 
         if(PlayerPrefs.GetInt("NoAds") == 0)
         {
-           UniyAdManager.instance.InitailaizeAd(placementID);
+           UniyAdManager.instance.RequestAd(placementID);
         }
         
     }  

@@ -31,7 +31,7 @@ public class UniyAdManager : MonoBehaviour {
 		Advertisement.Initialize("YOUR_GAME_ID", false);
 	}
 
-	public void InitailaizeAd(string zoneId)
+	public void RequestAd(string zoneId)
 	{
 		// The reward flag is set per request, so a later non-reward ad clears it before its result
 		// arrives.

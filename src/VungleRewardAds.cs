@@ -89,7 +89,7 @@ public class VungleRewardAds : MonoBehaviour
 	/// </summary>
 	public void WatchAdBut()
 	{
-		UniyAdManager.instance.InitailaizeAd(zoneId);
+		UniyAdManager.instance.RequestAd(zoneId);
 	}
 
 }
