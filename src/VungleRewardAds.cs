@@ -10,7 +10,7 @@ public class VungleRewardAds : MonoBehaviour
 	public Text cashText;
 	public AnimationCurve starDestCurve;
 
-	float ySpeed;  
+	float interpolate;  
 	float acc;
 
 	IEnumerator cashIncrease;
@@ -36,26 +36,26 @@ public class VungleRewardAds : MonoBehaviour
 
 	public IEnumerator CashGain ()
 	{
-		ySpeed = 0; 
+		interpolate = 0; 
 		acc = 0.5f;
 		do
 		{
-			// ySpeed goes up by acc times the frame time, so acc 0.5 makes the count-up take about
+			// interpolate goes up by acc times the frame time, so acc 0.5 makes the count-up take about
 			// 2 seconds.
-			ySpeed += acc * Time.deltaTime ;
+			interpolate += acc * Time.deltaTime ;
 			if(doubleReward)
 			{
 				// In double mode the label counts from cashOld to twice cashOld; PlayerPrefs cash
 				// is not read.
-				cashText.text = Mathf.RoundToInt(Mathf.Lerp(cashOld, 2*cashOld, starDestCurve.Evaluate(ySpeed))).ToString();
+				cashText.text = Mathf.RoundToInt(Mathf.Lerp(cashOld, 2*cashOld, starDestCurve.Evaluate(interpolate))).ToString();
 			}
 			else
 			{
-				cashText.text = Mathf.RoundToInt(Mathf.Lerp(cashOld, PlayerPrefs.GetInt("Cash") , starDestCurve.Evaluate(ySpeed))).ToString();
+				cashText.text = Mathf.RoundToInt(Mathf.Lerp(cashOld, PlayerPrefs.GetInt("Cash") , starDestCurve.Evaluate(interpolate))).ToString();
 			}
 			cashText.text = MathExtension.TextToCash( cashText.text); 
 			yield return new WaitForEndOfFrame();
-		}while(ySpeed < 1);
+		}while(interpolate < 1);
 		cashIncrease = CashGain();
 		StopCoroutine(cashIncrease);
 		
