@@ -3,9 +3,9 @@ using UnityEngine.UI;
 
 public class RewardManager : MonoBehaviour
 {
-    int sixHitIntialCash;
+    int sixHitInitialCash;
 
-    int WonInitialCash,currentMatchCash, currnetSixHitCash, matchParticipateCash;
+    int WonInitialCash,currentMatchCash, currentSixHitCash, matchParticipateCash;
     public int cardType;
     public int[] cashAmounts;
     int seriesWonInitialPrize;
@@ -13,7 +13,7 @@ public class RewardManager : MonoBehaviour
 
     void Awake()
     {
-        sixHitIntialCash = 100;
+        sixHitInitialCash = 100;
         WonInitialCash = 5000;
         seriesWonInitialPrize = 100000;
         gm = FindObjectOfType<GameManager>();
@@ -100,11 +100,11 @@ public class RewardManager : MonoBehaviour
                 currentMatchCash = currentMatchCash / 2;
             }
         }
-        currnetSixHitCash = sixCount * sixHitIntialCash;
+        currentSixHitCash = sixCount * sixHitInitialCash;
         cashAmounts = new int[3];
         cashAmounts[0] = currentMatchCash;
         cashAmounts[1] = matchParticipateCash;
-        cashAmounts[2] = currnetSixHitCash;
+        cashAmounts[2] = currentSixHitCash;
 
     }
 
