@@ -28,7 +28,7 @@ public class UpgradeUI : MonoBehaviour
 	private Vector3 initPosBowlMeter;
 	private Vector3 myPlayer_initPosMeter;
 	private int teamMeterWidth;
-	private int myPlayerTeamWidth;
+	private int myPlayerMeterWidth;
 	//	UI Components Ending
 
 	//	Team Card Start
@@ -93,7 +93,7 @@ public class UpgradeUI : MonoBehaviour
 		initPosBowlMeter = new Vector3(84f,-5.5f);
 		myPlayer_initPosMeter = new Vector3(-27f,-2f,0);
 		teamMeterWidth = 60;
-		myPlayerTeamWidth = 120;
+		myPlayerMeterWidth = 120;
 
 		if(GameMode_UI.gameMode == (int) GameMode.TOUR_MODE)
 		{
@@ -328,8 +328,8 @@ public class UpgradeUI : MonoBehaviour
 	void LoadMyPlayerDetails()
 	{
 		myPlayerNameTxt.text = PlayerPrefs.GetString("MyPlayerName");
-		SetMeterSize(myPlayerStrengthMeter[0], PlayerPrefs.GetInt("MyPlayerBatPow"), myPlayerTeamWidth, myPlayer_initPosMeter);
-		SetMeterSize(myPlayerStrengthMeter[1], PlayerPrefs.GetInt("MyPlayerBowPow"), myPlayerTeamWidth, myPlayer_initPosMeter);
+		SetMeterSize(myPlayerStrengthMeter[0], PlayerPrefs.GetInt("MyPlayerBatPow"), myPlayerMeterWidth, myPlayer_initPosMeter);
+		SetMeterSize(myPlayerStrengthMeter[1], PlayerPrefs.GetInt("MyPlayerBowPow"), myPlayerMeterWidth, myPlayer_initPosMeter);
 		myPlayerStrengthTxt[0].text = (Mathf.FloorToInt(PlayerPrefs.GetInt("MyPlayerBatPow"))).ToString();
 		myPlayerStrengthTxt[1].text = (Mathf.FloorToInt(PlayerPrefs.GetInt("MyPlayerBowPow"))).ToString();
 	}
@@ -593,10 +593,10 @@ public class UpgradeUI : MonoBehaviour
 
     public void ShowAlreadyUsedUI()
     {
-        StartCoroutine(AlredyTextEnum());
+        StartCoroutine(ShowAlreadyUsedUIBriefly());
     }
 
-    IEnumerator AlredyTextEnum()
+    IEnumerator ShowAlreadyUsedUIBriefly()
     {
         alreadyUsedUI.SetActive(true);
         yield return new WaitForSeconds(2);
