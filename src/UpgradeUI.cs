@@ -344,7 +344,7 @@ public class UpgradeUI : MonoBehaviour
 		RectTransform rect = meter.GetComponent<RectTransform> ();
 		float width = Mathf.Lerp(0, meterWidth, (strengthValue-30)/70f);
 		rect.sizeDelta = new Vector2(width, rect.sizeDelta.y);
-		rect.gameObject.GetComponent<Image>().color = Color.HSVToRGB(Mathf.Lerp(0, 0.33426183f, width/ (meterWidth*1f)), 1, 1);
+		rect.gameObject.GetComponent<Image>().color = Color.HSVToRGB(Mathf.Lerp(0, 0.33426183f, width/ meterWidth), 1, 1);
 	}
 
 	/// <summary>
