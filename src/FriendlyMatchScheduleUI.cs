@@ -16,10 +16,10 @@ public class FriendlyMatchScheduleUI : MonoBehaviour
 			LoadTeamLogos();
 			// Team index doubles as an index into the loaded logos, so logo order must match team
 			// order.
-			playerTeam.sprite=teamImagesLogo[FriendlyUI.friendly_PlayerTeamName];  
-			playerTeam.gameObject.GetComponent<RectTransform>().sizeDelta=MathExtension.SetSize(teamImagesLogo[FriendlyUI.friendly_PlayerTeamName]);
-			oppTeam.sprite=teamImagesLogo[FriendlyUI.friendly_OppTeamName];
-			oppTeam.gameObject.GetComponent<RectTransform>().sizeDelta=MathExtension.SetSize(teamImagesLogo[FriendlyUI.friendly_OppTeamName]);
+			playerTeam.sprite=teamImagesLogo[FriendlyUI.friendly_PlayerTeamIndex];  
+			playerTeam.gameObject.GetComponent<RectTransform>().sizeDelta=MathExtension.SetSize(teamImagesLogo[FriendlyUI.friendly_PlayerTeamIndex]);
+			oppTeam.sprite=teamImagesLogo[FriendlyUI.friendly_OppTeamIndex];
+			oppTeam.gameObject.GetComponent<RectTransform>().sizeDelta=MathExtension.SetSize(teamImagesLogo[FriendlyUI.friendly_OppTeamIndex]);
 		}
    
         void Start () 
@@ -60,10 +60,10 @@ public class FriendlyMatchScheduleUI : MonoBehaviour
 			GetMatchtimeActiveToggle();
 			GameManager.matchStart=1;
             PlayerPrefs.SetInt("FTargetScore", SquadManager.targetScore);
-			PlayerPrefs.SetInt("FPlayerTeamIndex",FriendlyUI.friendly_PlayerTeamName);
-            PlayerPrefs.SetInt("FOppTeamIndex",FriendlyUI.friendly_OppTeamName);
+			PlayerPrefs.SetInt("FPlayerTeamIndex",FriendlyUI.friendly_PlayerTeamIndex);
+            PlayerPrefs.SetInt("FOppTeamIndex",FriendlyUI.friendly_OppTeamIndex);
             PlayerPrefs.SetInt("FMatchTime", friendlyMatchTime);
-            PlayerPrefs.SetInt("FMatchLocation",FriendlyUI.friendly_StadiumName);
+            PlayerPrefs.SetInt("FMatchLocation",FriendlyUI.friendly_StadiumIndex);
 			SceneLoad.LoadMethod("GameScene", this);
         }
 

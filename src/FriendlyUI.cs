@@ -26,10 +26,10 @@ public class FriendlyUI : MonoBehaviour
     public Toggle overs10;
     public Toggle overs20;
     private Image[] teamsImages;
-    static public int friendly_PlayerTeamName;
-    static public int friendly_OppTeamName;
+    static public int friendly_PlayerTeamIndex;
+    static public int friendly_OppTeamIndex;
     static public float friendly_MatchFormat;
-    static public int friendly_StadiumName;
+    static public int friendly_StadiumIndex;
     public GameObject[] unlockTeamButs;
     private int teamBuyCash;
     public GameObject noCashUI;
@@ -279,9 +279,9 @@ public class FriendlyUI : MonoBehaviour
 
     private void SetFriendlyMatchSelectionData()
     {
-        friendly_PlayerTeamName = teamSelectIndex;
-        friendly_OppTeamName = oppTeamSelectIndex;
-        friendly_StadiumName =  PlayerPrefs.GetInt("CurrentStadium");
+        friendly_PlayerTeamIndex = teamSelectIndex;
+        friendly_OppTeamIndex = oppTeamSelectIndex;
+        friendly_StadiumIndex =  PlayerPrefs.GetInt("CurrentStadium");
     }
     /// <summary>
     /// index is the slot that changed (0 = player, 1 = opponent). oppdisableCountIndex is the other

@@ -119,8 +119,8 @@ public class SquadManager : MonoBehaviour
 
         if (GameMode_UI.gameMode == (int)GameType.FriendlyMatch)                                       // For Friendly Game Mode.
         {
-            currentTeamIndex = FriendlyUI.friendly_PlayerTeamName;
-            oppTeamIndex = FriendlyUI.friendly_OppTeamName;
+            currentTeamIndex = FriendlyUI.friendly_PlayerTeamIndex;
+            oppTeamIndex = FriendlyUI.friendly_OppTeamIndex;
 
             dividerTarget = targetScoreScript.leagueDivder;
             minTarget = targetScoreScript.FInitMinRunRate;

@@ -314,8 +314,8 @@ public class Tutorial : MonoBehaviour {
 		GameMode_UI.gameMode = 1;
 		// Preset team indices for the tutorial friendly match: player team 0 against opponent team
 		// 1.
-		FriendlyUI.friendly_PlayerTeamName = 0;
-		FriendlyUI.friendly_OppTeamName = 1;
+		FriendlyUI.friendly_PlayerTeamIndex = 0;
+		FriendlyUI.friendly_OppTeamIndex = 1;
 		string contractPlayerPath;	
 		if (Application.platform == RuntimePlatform.Android) {
 			contractPlayerPath=Path.Combine (Application.dataPath,"FContractPlayers.xml");
