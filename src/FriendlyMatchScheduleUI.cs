@@ -35,11 +35,11 @@ public class FriendlyMatchScheduleUI : MonoBehaviour
 		void LoadTeamLogos(){
 			// LoadAll order is set by Resources, not by team, so asset names must keep logos in
 			// team order.
-			object[] test=Resources.LoadAll("Textures/TeamLogo",typeof(Sprite));
-			teamImagesLogo=new Sprite[test.Length];
-			for (int i = 0; i < test.Length; i++) 
+			object[] loadedIcons=Resources.LoadAll("Textures/TeamLogo",typeof(Sprite));
+			teamImagesLogo=new Sprite[loadedIcons.Length];
+			for (int i = 0; i < loadedIcons.Length; i++) 
 			{
-				teamImagesLogo [i] = (Sprite)test [i];
+				teamImagesLogo [i] = (Sprite)loadedIcons [i];
 			}
 		}
 
