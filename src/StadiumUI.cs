@@ -15,7 +15,7 @@ public class StadiumUI : MonoBehaviour
         this.priceText = this.price.transform.GetChild(1).GetComponent<Text>();
         // Sprites must load before LoadCurrentStatiumData reads stadiumList by index. They are
         // matched to venues by load order.
-        this.LoadTeamStatium();
+        this.LoadStadiumSprites();
         for (int i = 0; i < this.statiumButList.Length; i++)
         {
             this.statiumButList[i].transform.GetChild(0).GetComponent<Text>().text = StadiumUI.venueList[i];
@@ -125,13 +125,13 @@ public class StadiumUI : MonoBehaviour
         this.UpdateUIStatus(PlayerPrefs.GetInt("CurrentStadium"));
     }
 
-    private void LoadTeamStatium()
+    private void LoadStadiumSprites()
     {
-        object[] array = Resources.LoadAll("Textures/Stadium_Top", typeof(Sprite));
-        this.stadiumList = new Sprite[array.Length];
-        for (int i = 0; i < array.Length; i++)
+        object[] loadedSprites = Resources.LoadAll("Textures/Stadium_Top", typeof(Sprite));
+        this.stadiumList = new Sprite[loadedSprites.Length];
+        for (int i = 0; i < loadedSprites.Length; i++)
         {
-            this.stadiumList[i] = (Sprite)array[i];
+            this.stadiumList[i] = (Sprite)loadedSprites[i];
         }
     }
 
