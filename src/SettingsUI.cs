@@ -61,26 +61,26 @@ public class SettingsUI : MonoBehaviour {
 	}
 	//deleting all the xml files
 	void DeleteAllFiles(){
-		string[] path = new string[9];
-		path [0] = "TContractPlayers.xml";
-		path [1] = "TourEnergy.xml";
-		path [2] = "PlayerCustomName.xml";
-		path [3] = "TourHighScore.xml";
-		path [4] = "PointsTable.xml";
-		path [5] = "FContractPlayers.xml";
-		path [6] = "Friendly_SquadList.xml";
-		path [7] = "CamPaign_SquadList.xml";
-		path [8] = "Tournament_SquadList.xml";
-		for (int i = 0; i < path.Length; ++i) {
+		string[] fileNames = new string[9];
+		fileNames [0] = "TContractPlayers.xml";
+		fileNames [1] = "TourEnergy.xml";
+		fileNames [2] = "PlayerCustomName.xml";
+		fileNames [3] = "TourHighScore.xml";
+		fileNames [4] = "PointsTable.xml";
+		fileNames [5] = "FContractPlayers.xml";
+		fileNames [6] = "Friendly_SquadList.xml";
+		fileNames [7] = "CamPaign_SquadList.xml";
+		fileNames [8] = "Tournament_SquadList.xml";
+		for (int i = 0; i < fileNames.Length; ++i) {
 			string filePath;
 			// In the Windows editor the files are kept under the data path, and on other platforms
 			// under the persistent data path.
 			if (Application.platform == RuntimePlatform.WindowsEditor)
 			{
-				filePath = Path.Combine(Application.dataPath, path[i]);
+				filePath = Path.Combine(Application.dataPath, fileNames[i]);
 			}
 			else
-				filePath = Path.Combine(Application.persistentDataPath, path[i]);
+				filePath = Path.Combine(Application.persistentDataPath, fileNames[i]);
 
 			// Files that were never made are skipped, so a reset works on a fresh install.
 			if (File.Exists (filePath)) {
