@@ -111,10 +111,10 @@ public class PlayerNameEditUI : MonoBehaviour {
 	}
 	public void ShowEditNameUI(){
 		nameEditUI.SetActive (true);
-		// A name with no space gives a single part, and reading temp[1] then throws.
-		string[] temp = nameEditManager.playCustNameListData.customPlayersList [currentPlayerIndex - 1].playerName.Split (new string[]{ " " }, System.StringSplitOptions.None);
-		firstNameInputField.text = temp [0];
-		lastNameInputField.text = temp [1];
+		// A name with no space gives a single part, and reading nameParts[1] then throws.
+		string[] nameParts = nameEditManager.playCustNameListData.customPlayersList [currentPlayerIndex - 1].playerName.Split (new string[]{ " " }, System.StringSplitOptions.None);
+		firstNameInputField.text = nameParts [0];
+		lastNameInputField.text = nameParts [1];
 		Player selPlayer = nameEditManager.playerListData.playersList [currentPlayerIndex - 1];
 		playerTypeTxt.text = selPlayer.playerType;
 		bowlingTypeTxt.text = selPlayer.bowlingType;
