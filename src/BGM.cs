@@ -10,10 +10,10 @@ public class BGM : MonoBehaviour {
     void Awake()
     {
         bool isBGMActive = false;
-        GameObject oj = new GameObject();
-        oj.name = "Temp";
-        DontDestroyOnLoad(oj);
-        GameObject[] root = oj.scene.GetRootGameObjects();
+        GameObject tempObj = new GameObject();
+        tempObj.name = "Temp";
+        DontDestroyOnLoad(tempObj);
+        GameObject[] root = tempObj.scene.GetRootGameObjects();
         for (int i = 0; i < root.Length; i++)
         {
             if (root[i].name.Equals("BGM"))
