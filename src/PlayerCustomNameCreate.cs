@@ -36,14 +36,13 @@ public class PlayerCustomNameCreate : MonoBehaviour {
 	/// Loads the defaault name.
 	/// </summary>
 	private void LoadDefaaultName(){
-		PlayersList_Data temp = new PlayersList_Data ();
-		temp = temp.Load ();
-		List<PlayerCustomName> tempNameList = new List<PlayerCustomName> ();
-		for(int i=0;i<temp.playersList.Length;i++){
-			PlayerCustomName tempPlayer = new PlayerCustomName (temp.playersList [i].id, temp.playersList [i].playerName);
-			tempNameList.Add (tempPlayer);
+		PlayersList_Data playersListData = new PlayersList_Data ();
+		playersListData = playersListData.Load ();
+		List<PlayerCustomName> customNameList = new List<PlayerCustomName> ();
+		for(int i=0;i<playersListData.playersList.Length;i++){
+			customNameList.Add (new PlayerCustomName (playersListData.playersList [i].id, playersListData.playersList [i].playerName));
 		}
-		playCustNameListData.customPlayersList = tempNameList.ToArray ();
+		playCustNameListData.customPlayersList = customNameList.ToArray ();
 		playCustNameListData.Save (playerCustNameXmlPath);
 
 	}
