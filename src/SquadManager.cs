@@ -269,7 +269,7 @@ public class SquadManager : MonoBehaviour
     //Fetching the user created Player from palyerPrefs.
     private Player GetandCreateMyPlayerDetails()
     {
-        Player myPlayer = new Player
+        return new Player
         {
             id = PlayerPrefs.GetInt("MyPlayerID"),
             playerName = PlayerPrefs.GetString("MyPlayerName"),
@@ -279,8 +279,6 @@ public class SquadManager : MonoBehaviour
             skinColor = PlayerPrefs.GetString("MyPlayerSkinColor"),
             playerType = PlayerPrefs.GetString("MyPlayerType"),
         };
-
-        return myPlayer;
     }
 
     //Choose the players based on category like batsmans,allrounders,bowlers to the squad Lists based on the batting and bowling strength.
@@ -471,21 +469,21 @@ public class SquadManager : MonoBehaviour
             }
         }
 
-        List<Player> bothTeamsSquad = new List<Player>();
+        List<Player> leftoverPlayers = new List<Player>();
 
-        SortSquad(batsmanList, currentMainSquadbatsmanCount, mainPlayers, bothTeamsSquad);
-        SortSquad(allRounderList, currentMainSquadallRounderCount, mainPlayers, bothTeamsSquad);
-        SortSquad(bowlerList, currentMainSquadbowlerCount, mainPlayers, bothTeamsSquad);
+        SortSquad(batsmanList, currentMainSquadbatsmanCount, mainPlayers, leftoverPlayers);
+        SortSquad(allRounderList, currentMainSquadallRounderCount, mainPlayers, leftoverPlayers);
+        SortSquad(bowlerList, currentMainSquadbowlerCount, mainPlayers, leftoverPlayers);
 
         // The overflow of every category is merged and ranked by batting then bowling, so
         // substitutes are the best leftovers regardless of role.
-        bothTeamsSquad = bothTeamsSquad.OrderByDescending(Player => Player.battingStrength).ThenByDescending(Player => Player.bowlingStrength).ToList();
+        leftoverPlayers = leftoverPlayers.OrderByDescending(Player => Player.battingStrength).ThenByDescending(Player => Player.bowlingStrength).ToList();
 
-        // This indexes bothTeamsSquad directly, so the team must have at least substituteCount
+        // This indexes leftoverPlayers directly, so the team must have at least substituteCount
         // leftover players or an out-of-range exception is thrown.
         for (int i = 0; i < substituteCount; i++)
         {
-            substitutePlayers.Add(bothTeamsSquad[i]);
+            substitutePlayers.Add(leftoverPlayers[i]);
         }
     }
 
@@ -607,19 +605,19 @@ public class SquadManager : MonoBehaviour
             bowlerList = currentSquadbowler;
         }
 
-        List<Player> bothTeamsSquad = new List<Player>();
+        List<Player> leftoverPlayers = new List<Player>();
 
-        SortSquad(batsmanList, squadbatsmanCount, mainPlayers, bothTeamsSquad);
-        SortSquad(allRounderList, squadallRounderCount, mainPlayers, bothTeamsSquad);
-        SortSquad(bowlerList, squandbowlerCount, mainPlayers, bothTeamsSquad);
+        SortSquad(batsmanList, squadbatsmanCount, mainPlayers, leftoverPlayers);
+        SortSquad(allRounderList, squadallRounderCount, mainPlayers, leftoverPlayers);
+        SortSquad(bowlerList, squandbowlerCount, mainPlayers, leftoverPlayers);
 
-        bothTeamsSquad = bothTeamsSquad.OrderByDescending(Player => Player.battingStrength).ThenByDescending(Player => Player.bowlingStrength).ToList();
+        leftoverPlayers = leftoverPlayers.OrderByDescending(Player => Player.battingStrength).ThenByDescending(Player => Player.bowlingStrength).ToList();
 
         // Five substitutes are read by index, so the opponent team needs at least five leftover
         // players.
         for (int i = 0; i < substitutePlayerCount; i++)
         {
-            substitutePlayers.Add(bothTeamsSquad[i]);
+            substitutePlayers.Add(leftoverPlayers[i]);
         }
     }
 
@@ -628,7 +626,7 @@ public class SquadManager : MonoBehaviour
     /// </summary>
     private List<Player> EliminateOppTeamContractPlayers(List<Player> categoryList)
     {
-        List<Player> tempList = new List<Player>();
+        List<Player> uncontractedPlayers = new List<Player>();
         for (int i = 0; i < categoryList.Count; i++)
         {
             int contractCount = 0;
@@ -644,11 +642,11 @@ public class SquadManager : MonoBehaviour
 
             if (contractCount == 0)
             {
-                tempList.Add(categoryList[i]);
+                uncontractedPlayers.Add(categoryList[i]);
             }
         }
 
-        return tempList;
+        return uncontractedPlayers;
     }
     //Member use to sort main and subtitution list
     private void SortSquad(List<Player> categoryPlayer, int mainPlayerCount, List<Player> mainPlayers, List<Player> substitutePlayers)
@@ -665,7 +663,7 @@ public class SquadManager : MonoBehaviour
             }
         }
     }
-    //To Save the squad data to xml file for further use like match play statistics member of BattingSquadManager.
+    //To Save the squad data to xml file for further use like match play statistics.
     public void Save(List<Player> fullSquad)
     {
         squadPlayersData = new List<SquadPlayer>();
