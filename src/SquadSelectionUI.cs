@@ -341,13 +341,13 @@ public class SquadSelectionUI : MonoBehaviour
                         // Maps strength 30 to 100 onto a width from 0 to 70. For example, strength
                         // 65 gives (65-30)/70 = 0.5, so the width is 35. Lerp clamps, so anything
                         // at or below 30 gives 0.
-                        float tmpVl = Mathf.Lerp(0f, 70f, (batVal - 30) / 70.0f);
+                        float meterWidth = Mathf.Lerp(0f, 70f, (batVal - 30) / 70.0f);
                         // Shifts the bar by half its width so it grows from its left edge. A width
                         // of 35 moves it 17.5 units.
-                        meterImg.localPosition += new Vector3(tmpVl / 2, 0);
-                        meterImg.sizeDelta = new Vector2(tmpVl, meterImg.sizeDelta.y);
+                        meterImg.localPosition += new Vector3(meterWidth / 2, 0);
+                        meterImg.sizeDelta = new Vector2(meterWidth, meterImg.sizeDelta.y);
                         // The hue runs from red at width 0 to green at width 70.
-                        meterImg.gameObject.GetComponent<Image>().color = Color.HSVToRGB(Mathf.Lerp(0f, 0.33426183f, tmpVl / 70.0f), 1.0f, 1.0f);
+                        meterImg.gameObject.GetComponent<Image>().color = Color.HSVToRGB(Mathf.Lerp(0f, 0.33426183f, meterWidth / 70.0f), 1.0f, 1.0f);
                         break;
                     case 5:
                         meterImg = this.currentSquadPlayersList[i].transform.GetChild(j).GetComponent<RectTransform>();
@@ -355,10 +355,10 @@ public class SquadSelectionUI : MonoBehaviour
                         batStr = SquadSelectionUI.currentTeamPlayersList[i].battingStrength - (energy * this.sm.energyReductionVal);
                         batBowlVal = (batStr <= this.sm.minumPower) ? this.sm.minumPower : batStr;
                         // The bowl meter uses raw bowlingStrength with no energy reduction.
-                        tmpVl = Mathf.Lerp(0f, 70f, (SquadSelectionUI.currentTeamPlayersList[i].bowlingStrength - 30) / 70.0f);
-                        meterImg.localPosition += new Vector3(tmpVl / 2, 0);
-                        meterImg.sizeDelta = new Vector2(tmpVl, meterImg.sizeDelta.y);
-                        meterImg.gameObject.GetComponent<Image>().color = Color.HSVToRGB(Mathf.Lerp(0f, 0.33426183f, tmpVl / 70.0f), 1.0f, 1.0f);
+                        meterWidth = Mathf.Lerp(0f, 70f, (SquadSelectionUI.currentTeamPlayersList[i].bowlingStrength - 30) / 70.0f);
+                        meterImg.localPosition += new Vector3(meterWidth / 2, 0);
+                        meterImg.sizeDelta = new Vector2(meterWidth, meterImg.sizeDelta.y);
+                        meterImg.gameObject.GetComponent<Image>().color = Color.HSVToRGB(Mathf.Lerp(0f, 0.33426183f, meterWidth / 70.0f), 1.0f, 1.0f);
                         break;
                     case 6:
                         if (GameMode_UI.gameMode == 1)
@@ -419,13 +419,13 @@ public class SquadSelectionUI : MonoBehaviour
         {
             return;
         }
-        Player player = SquadSelectionUI.currentTeamPlayersList[this.firtSelectIndex];
-        Player player2 = SquadSelectionUI.currentTeamPlayersList[this.laseSelectIndex];
+        Player firstPlayer = SquadSelectionUI.currentTeamPlayersList[this.firtSelectIndex];
+        Player lastPlayer = SquadSelectionUI.currentTeamPlayersList[this.laseSelectIndex];
         // Each Insert and RemoveAt pair replaces one slot in place, so the list length stays the
         // same.
-        SquadSelectionUI.currentTeamPlayersList.Insert(this.firtSelectIndex, player2);
+        SquadSelectionUI.currentTeamPlayersList.Insert(this.firtSelectIndex, lastPlayer);
         SquadSelectionUI.currentTeamPlayersList.RemoveAt(this.firtSelectIndex + 1);
-        SquadSelectionUI.currentTeamPlayersList.Insert(this.laseSelectIndex, player);
+        SquadSelectionUI.currentTeamPlayersList.Insert(this.laseSelectIndex, firstPlayer);
         SquadSelectionUI.currentTeamPlayersList.RemoveAt(this.laseSelectIndex + 1);
         this.MeterValueUpdate();
         for (int i = 0; i < this.totalPlayerToggle.Length; i++)
