@@ -15,10 +15,10 @@ public class SquadSelectionUI : MonoBehaviour
 {
     private void Awake()
     {
-        this.targerScoreScript = UnityEngine.Object.FindObjectOfType<TargetScore>();
+        this.targetScoreScript = UnityEngine.Object.FindObjectOfType<TargetScore>();
         this.sm = UnityEngine.Object.FindObjectOfType<SquadManager>();
-        this.laseSelectIndex = 0;
-        this.firtSelectIndex = 0;
+        this.lastSelectIndex = 0;
+        this.firstSelectIndex = 0;
         this.MeterPosIntialValueDeclartion();
         this.colorAttri = UnityEngine.Object.FindObjectOfType<ColorAttribute>();
         // One toggle per player row; toggle index i matches row i and currentTeamPlayersList[i].
@@ -63,7 +63,7 @@ public class SquadSelectionUI : MonoBehaviour
         this.SaveData();
         // The target score is adjusted in order: first the bowling card reduction, then the format
         // scaling.
-        SquadManager.targetScore = this.targerScoreScript.GetTargetScore(this.sm.dividerTarget, this.sm.minTarget, this.sm.maxTarget);
+        SquadManager.targetScore = this.targetScoreScript.GetTargetScore(this.sm.dividerTarget, this.sm.minTarget, this.sm.maxTarget);
         if (CardManager.usedBowlingCard)
         {
             // A bowling card cuts the target by bowCardReductionPercent. For example, 200 with a
@@ -254,11 +254,11 @@ public class SquadSelectionUI : MonoBehaviour
             this.CheckTotalPlayerToggleActive();
             if (SquadSelectionUI.activeToggleCount == 1)
             {
-                this.firtSelectIndex = index;
+                this.firstSelectIndex = index;
             }
             else if (SquadSelectionUI.activeToggleCount == 2)
             {
-                this.laseSelectIndex = index;
+                this.lastSelectIndex = index;
             }
             if (this.resetToggle)
             {
@@ -419,14 +419,14 @@ public class SquadSelectionUI : MonoBehaviour
         {
             return;
         }
-        Player firstPlayer = SquadSelectionUI.currentTeamPlayersList[this.firtSelectIndex];
-        Player lastPlayer = SquadSelectionUI.currentTeamPlayersList[this.laseSelectIndex];
+        Player firstPlayer = SquadSelectionUI.currentTeamPlayersList[this.firstSelectIndex];
+        Player lastPlayer = SquadSelectionUI.currentTeamPlayersList[this.lastSelectIndex];
         // Each Insert and RemoveAt pair replaces one slot in place, so the list length stays the
         // same.
-        SquadSelectionUI.currentTeamPlayersList.Insert(this.firtSelectIndex, lastPlayer);
-        SquadSelectionUI.currentTeamPlayersList.RemoveAt(this.firtSelectIndex + 1);
-        SquadSelectionUI.currentTeamPlayersList.Insert(this.laseSelectIndex, firstPlayer);
-        SquadSelectionUI.currentTeamPlayersList.RemoveAt(this.laseSelectIndex + 1);
+        SquadSelectionUI.currentTeamPlayersList.Insert(this.firstSelectIndex, lastPlayer);
+        SquadSelectionUI.currentTeamPlayersList.RemoveAt(this.firstSelectIndex + 1);
+        SquadSelectionUI.currentTeamPlayersList.Insert(this.lastSelectIndex, firstPlayer);
+        SquadSelectionUI.currentTeamPlayersList.RemoveAt(this.lastSelectIndex + 1);
         this.MeterValueUpdate();
         for (int i = 0; i < this.totalPlayerToggle.Length; i++)
         {
@@ -524,9 +524,9 @@ public class SquadSelectionUI : MonoBehaviour
 
     private bool resetToggle;
 
-    private int firtSelectIndex = 0;
+    private int firstSelectIndex = 0;
 
-    private int laseSelectIndex = 0;
+    private int lastSelectIndex = 0;
 
     public static List<Player> currentTeamPlayersList;
 
@@ -534,7 +534,7 @@ public class SquadSelectionUI : MonoBehaviour
 
     private int totalPlayerInTeam;
 
-    private TargetScore targerScoreScript;
+    private TargetScore targetScoreScript;
 
     public GameObject swapBut;
 
