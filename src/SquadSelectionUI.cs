@@ -71,7 +71,7 @@ public class SquadSelectionUI : MonoBehaviour
             SquadManager.targetScore = (int)MathExtension.PercentToValue(100f - CardManager.bowCardReductionPercent, SquadManager.targetScore);
             Debug.Log(SquadManager.targetScore);
         }
-        if (GameMode_UI.gameMode == 1)
+        if (GameMode_UI.gameMode == (int)GameType.FriendlyMatch)
         {
             // A 5-format friendly match halves the target and a 20-format match doubles it. For
             // example, 180 becomes 90 or 360.
@@ -85,7 +85,7 @@ public class SquadSelectionUI : MonoBehaviour
             }
             SceneLoad.LoadMethod("FriendlyMatchSchedule", this);
         }
-        if (GameMode_UI.gameMode == 3)
+        if (GameMode_UI.gameMode == (int)GameType.Tournament)
         {
             GameManager.matchStart = 1;
             UpgradeUI.presentsCardCount = 0;
@@ -108,7 +108,7 @@ public class SquadSelectionUI : MonoBehaviour
 
     public void BackBut()
     {
-        if (GameMode_UI.gameMode == 1)
+        if (GameMode_UI.gameMode == (int)GameType.FriendlyMatch)
         {
             if (File.Exists(this.sm.squadXmlPath))
             {
@@ -118,7 +118,7 @@ public class SquadSelectionUI : MonoBehaviour
             }
             SceneLoad.LoadMethod("FriendlyTeamSelect", this);
         }
-        if (GameMode_UI.gameMode == 3)
+        if (GameMode_UI.gameMode == (int)GameType.Tournament)
         {
             SceneLoad.LoadMethod("TournamentMatchSchedule", this);
         }
@@ -207,7 +207,7 @@ public class SquadSelectionUI : MonoBehaviour
     {
         // Fetches sm again here because this can run before Awake has assigned it.
         this.sm = UnityEngine.Object.FindObjectOfType<SquadManager>();
-        if (GameMode_UI.gameMode == 3)
+        if (GameMode_UI.gameMode == (int)GameType.Tournament)
         {
             this.sm.LoadTourEnergyXml();
             // An empty energy list means the initial players are added; otherwise the squad
@@ -317,7 +317,7 @@ public class SquadSelectionUI : MonoBehaviour
             int batStr;
             int batBowlVal;
             // Get Energy Value
-            int energy = (GameMode_UI.gameMode == 3) ? this.GetTournamentEnergyForPlayer(SquadSelectionUI.currentTeamPlayersList[i].id) : 0;
+            int energy = (GameMode_UI.gameMode == (int)GameType.Tournament) ? this.GetTournamentEnergyForPlayer(SquadSelectionUI.currentTeamPlayersList[i].id) : 0;
             // children traversal loop
             for (int j = 0; j < this.currentSquadPlayersList[i].transform.childCount; j++)
             {
@@ -361,7 +361,7 @@ public class SquadSelectionUI : MonoBehaviour
                         meterImg.gameObject.GetComponent<Image>().color = Color.HSVToRGB(Mathf.Lerp(0f, 0.33426183f, meterWidth / 70.0f), 1.0f, 1.0f);
                         break;
                     case 6:
-                        if (GameMode_UI.gameMode == 1)
+                        if (GameMode_UI.gameMode == (int)GameType.FriendlyMatch)
                         {
                             this.currentSquadPlayersList[i].transform.GetChild(j).gameObject.SetActive(false);
                         }
