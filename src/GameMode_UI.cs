@@ -88,7 +88,7 @@ public class GameMode_UI : MonoBehaviour
     }
     public void Friendly_But()
     {
-        gameMode = 1;
+        gameMode = (int)GameMode.CUSTOM_MODE;
         fileName = "Friendly_SquadList.xml";
 
         contractXmlFileName = "FContractPlayers.xml";
@@ -115,7 +115,7 @@ public class GameMode_UI : MonoBehaviour
     }
     public void Campaign_But()
     {
-        gameMode = 2;
+        gameMode = (int)GameMode.Campaign;
         fileName = "CamPaign_SquadList.xml";
         squadXmlPath = Path.Combine(Application.platform == RuntimePlatform.OSXPlayer ? Application.dataPath : Application.persistentDataPath, fileName);
         if (File.Exists(squadXmlPath))
@@ -126,7 +126,7 @@ public class GameMode_UI : MonoBehaviour
     }
     public void Tournament_But()
     {
-        gameMode = 3;
+        gameMode = (int)GameMode.TOUR_MODE;
         fileName = "Tournament_SquadList.xml";
 
         contractXmlFileName = "TContractPlayers.xml";
@@ -176,14 +176,14 @@ public class GameMode_UI : MonoBehaviour
         ForfeitScript forfeit = new ForfeitScript();
 
         File.Delete(squadXmlPath);
-        if (gameMode == 1)
+        if (gameMode == (int)GameMode.CUSTOM_MODE)
         {
 
             forfeit.FriendlyForfeit();
             CreateContractPlayerXml();
             SceneLoad.LoadMethod("FriendlyTeamSelect", this);
         }
-        else if (gameMode == 3)
+        else if (gameMode == (int)GameMode.TOUR_MODE)
         {
             forfeit.TournamentForfeit();
             CreateContractPlayerXml();
@@ -194,11 +194,11 @@ public class GameMode_UI : MonoBehaviour
     }
     public void ContiueBut()
     {
-        if (gameMode == 1)
+        if (gameMode == (int)GameMode.CUSTOM_MODE)
         {
             SceneLoad.LoadMethod("GameScene", this);
         }
-        else if (gameMode == 3)
+        else if (gameMode == (int)GameMode.TOUR_MODE)
         {
             // A stored tournament target means a match was under way; without it, the squad file
             // is cleared and play goes back to the schedule.

@@ -311,7 +311,7 @@ public class Tutorial : MonoBehaviour {
 
 	void Mainmenu_QuickPlayBut(){
 
-		GameMode_UI.gameMode = 1;
+		GameMode_UI.gameMode = (int)GameMode.CUSTOM_MODE;
 		// Preset team indices for the tutorial friendly match: player team 0 against opponent team
 		// 1.
 		FriendlyUI.friendly_PlayerTeamIndex = 0;
