@@ -113,11 +113,11 @@ public class Tutorial : MonoBehaviour {
 		// The coroutine waits for "Customize" to become active, since LoadScene finishes on a
 		// later frame.
 		if(PlayerPrefs.GetInt ("Tutorial") == 0)
-		StartCoroutine (GetCutomizeSceneObj ());
+		StartCoroutine (GetCustomizeSceneObj ());
 	}
 
 	//tutorial objects
-	IEnumerator GetCutomizeSceneObj(){
+	IEnumerator GetCustomizeSceneObj(){
 
 		// Polls once per frame until the active scene is "Customize"; if that scene never loads,
 		// the coroutine keeps polling forever.
@@ -301,7 +301,7 @@ public class Tutorial : MonoBehaviour {
               {
                    BowlingManager bowlingManager = FindObjectOfType<BowlingManager>();
                    // Fixes the delivery for the first tutorial ball in GameScene;
-                   // GameSceneSecoondBall changes it for the second ball.
+                   // GameSceneSecondBall changes it for the second ball.
                    bowlingManager.legSpin[0] = new Vector3(1f, 0f, 0f);
                    bowlingManager.legSpin[1] = new Vector3(0f, 0f, 0f);
 
@@ -333,10 +333,10 @@ public class Tutorial : MonoBehaviour {
 		GameMode_UI.contractXmlPath =contractPlayerPath;
 		// An empty contract list is written if none exists, so later screens have a file to read.
 		if (!File.Exists (contractPlayerPath)) {
-			ContractPlayerListData cBox = new ContractPlayerListData ();
+			ContractPlayerListData contractPlayerListData = new ContractPlayerListData ();
 			List<ContractPlayer> contractPlayerList = new List<ContractPlayer> ();
-			cBox.contractPlayerList = contractPlayerList.ToArray ();
-			cBox.Save (contractPlayerPath);
+			contractPlayerListData.contractPlayerList = contractPlayerList.ToArray ();
+			contractPlayerListData.Save (contractPlayerPath);
 
 		}
 		// The flag is set here as well, before MainMenu loads, so Awake in any new copy of this
@@ -416,12 +416,12 @@ public class Tutorial : MonoBehaviour {
 		}
 		// Answering the first in-game prompt sets up the second ball and lets time run again.
 		if (currentSceneName.Equals ("GameScene") && focusCount == 1) {
-			GameSceneSecoondBall ();
+			GameSceneSecondBall ();
 			Time.timeScale = 1;
 		}
 	}
 
-	void GameSceneSecoondBall(){
+	void GameSceneSecondBall(){
 		BowlingManager bowlingManager = FindObjectOfType<BowlingManager> ();
 		bowlingManager.legSpin [0] = new Vector3 (0, 0, 1);
 		bowlingManager.legSpin [1] = new Vector3 (0, 0, 0);
@@ -643,8 +643,7 @@ public class Tutorial : MonoBehaviour {
 			tutSkipAlignType [0] = 0;
 			tutSkipAlignType [1] = 1;
 
-			// These are the only nonzero waits; waitTimes is filled in but not read in the code
-			// shown.
+			// These are the only nonzero waits; waitTimes is filled in but never read.
 			waitTimes [0] = 20;
 			waitTimes [1] = 20;
 
