@@ -29,7 +29,7 @@ public class CustomizeUI :MonoBehaviour {
         // First name, space and last name share this 20-letter budget.
         maxLettersPerName = 20;
         // Must run before GetCurrentPlayerSkinIndex and ColorChangeBut, which read colorAttri.
-        colorAttri =FindObjectOfType<ColorAttribute>() as ColorAttribute;
+        colorAttri =FindObjectOfType<ColorAttribute>();
         playerNames = new string[2];
         skinIndex = GetCurrentPlayerSkinIndex();
         ColorButActiveSelected(skinIndex);
