@@ -22,7 +22,7 @@ public class PlayerCustomNameCreate : MonoBehaviour {
 		// On first run the file is seeded from the default player list so later index lookups by
 		// id find an entry.
 		if (!File.Exists (playerCustNameXmlPath)) {
-			LoadDefaaultName ();
+			LoadDefaultName ();
 		} else {
 			playCustNameListData = playCustNameListData.Load (playerCustNameXmlPath);
         }
@@ -33,9 +33,9 @@ public class PlayerCustomNameCreate : MonoBehaviour {
 		
 	}
 	/// <summary>
-	/// Loads the defaault name.
+	/// Loads the default name.
 	/// </summary>
-	private void LoadDefaaultName(){
+	private void LoadDefaultName(){
 		PlayersList_Data playersListData = new PlayersList_Data ();
 		playersListData = playersListData.Load ();
 		List<PlayerCustomName> customNameList = new List<PlayerCustomName> ();

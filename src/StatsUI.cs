@@ -8,7 +8,7 @@ public class StatsUI : MonoBehaviour
 {
     private void Awake()
     {
-        this.GetStatsTxtComponet();
+        this.GetStatsTxtComponents();
     }
 
     private void Start()
@@ -41,7 +41,7 @@ public class StatsUI : MonoBehaviour
         }
     }
 
-    private void GetStatsTxtComponet()
+    private void GetStatsTxtComponents()
     {
         this.statsTxt = new Text[this.statsObj.transform.childCount];
         for (int i = 0; i < this.statsObj.transform.childCount; i++)
