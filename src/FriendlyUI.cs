@@ -69,7 +69,7 @@ public class FriendlyUI : MonoBehaviour
         }
         // Must run after LoadTeamLogos, because the wrap uses teamImagesLogo.Length. On first
         // entry both statics are 0, so the opponent moves to index 1.
-        IntialCheckSameIndex();
+        InitialCheckSameIndex();
         // Called for both slots so that lock overlays match the restored picks before the logos
         // are shown.
         CheckEligibleTeams(0);
@@ -96,7 +96,7 @@ public class FriendlyUI : MonoBehaviour
         }
     }
 
-    private void IntialCheckSameIndex()
+    private void InitialCheckSameIndex()
     {
         if (teamSelectIndex == oppTeamSelectIndex)
         {

@@ -556,7 +556,7 @@ public class SquadManager : MonoBehaviour
     {
         int squadbatsmanCount = 4;
         int squadallRounderCount = 3;
-        int squandbowlerCount = 4;
+        int squadbowlerCount = 4;
         int substitutePlayerCount = 5;
 
         currentSquadbatsman = new List<Player>();
@@ -609,7 +609,7 @@ public class SquadManager : MonoBehaviour
 
         SortSquad(batsmanList, squadbatsmanCount, mainPlayers, leftoverPlayers);
         SortSquad(allRounderList, squadallRounderCount, mainPlayers, leftoverPlayers);
-        SortSquad(bowlerList, squandbowlerCount, mainPlayers, leftoverPlayers);
+        SortSquad(bowlerList, squadbowlerCount, mainPlayers, leftoverPlayers);
 
         leftoverPlayers = leftoverPlayers.OrderByDescending(Player => Player.battingStrength).ThenByDescending(Player => Player.bowlingStrength).ToList();
 

@@ -147,7 +147,7 @@ public class Tutorial : MonoBehaviour {
 	void Update () {
 		// Both checks run every frame but act only while the current scene is "GameScene".
 		CheckGameSceneMatchOver ();
-		GameScenChangeWaitTime ();
+		GameSceneChangeWaitTime ();
 			
 	}
 
@@ -167,11 +167,11 @@ public class Tutorial : MonoBehaviour {
 		}
 	}
 
-	void GameScenChangeWaitTime(){
+	void GameSceneChangeWaitTime(){
 		if (currentSceneName.Equals ("GameScene")) {
 			GameManager gm = FindObjectOfType<GameManager> ();
 			BallMovement ballMove = FindObjectOfType<BallMovement> ();
-			PlayerShotSelection playerShotSelction = FindObjectOfType<PlayerShotSelection> ();
+			PlayerShotSelection playerShotSelection = FindObjectOfType<PlayerShotSelection> ();
 			// After the first prompt has been answered (focusCount 1) and the batsman is ready
 			// again, notedTime is cleared so the second ball can trigger a prompt too.
 			if (gm.batsmanReady && focusCount == 1 && !playSecondball) {
@@ -181,7 +181,7 @@ public class Tutorial : MonoBehaviour {
 			}
 			// Starts the timing coroutine once per ball, and only if the player has not yet played
 			// a shot and the shot window has begun.
-			if (ballMove.ballisBowled && !playerShotSelction.shotPlayed) {
+			if (ballMove.ballisBowled && !playerShotSelection.shotPlayed) {
 				if (!notedTime) {
 					if (Time.time - ballMove.ballStartTime>ballMove.shotStartTime) {
 						Debug.Log (".......................");
