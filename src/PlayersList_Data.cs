@@ -28,8 +28,7 @@ public class PlayersList_Data
     {
         TextAsset _xml = (TextAsset)Resources.Load("PlayersList");
         XmlSerializer serializer = new XmlSerializer(typeof(PlayersList_Data));
-        PlayersList_Data result = serializer.Deserialize(new StringReader(_xml.text)) as PlayersList_Data;
-        return result;
+        return serializer.Deserialize(new StringReader(_xml.text)) as PlayersList_Data;
     }
 
     /// <summary>
