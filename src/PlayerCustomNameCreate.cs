@@ -22,7 +22,7 @@ public class PlayerCustomNameCreate : MonoBehaviour {
 		// On first run the file is seeded from the default player list so later index lookups by
 		// id find an entry.
 		if (!File.Exists (playerCustNameXmlPath)) {
-			LoadDefaaultName ();
+			LoadDefaultName ();
 		} else {
 			playCustNameListData = playCustNameListData.Load (playerCustNameXmlPath);
         }
@@ -33,17 +33,16 @@ public class PlayerCustomNameCreate : MonoBehaviour {
 		
 	}
 	/// <summary>
-	/// Loads the defaault name.
+	/// Loads the default name.
 	/// </summary>
-	private void LoadDefaaultName(){
-		PlayersList_Data temp = new PlayersList_Data ();
-		temp = temp.Load ();
-		List<PlayerCustomName> tempNameList = new List<PlayerCustomName> ();
-		for(int i=0;i<temp.playersList.Length;i++){
-			PlayerCustomName tempPlayer = new PlayerCustomName (temp.playersList [i].id, temp.playersList [i].playerName);
-			tempNameList.Add (tempPlayer);
+	private void LoadDefaultName(){
+		PlayersList_Data playersListData = new PlayersList_Data ();
+		playersListData = playersListData.Load ();
+		List<PlayerCustomName> customNameList = new List<PlayerCustomName> ();
+		for(int i=0;i<playersListData.playersList.Length;i++){
+			customNameList.Add (new PlayerCustomName (playersListData.playersList [i].id, playersListData.playersList [i].playerName));
 		}
-		playCustNameListData.customPlayersList = tempNameList.ToArray ();
+		playCustNameListData.customPlayersList = customNameList.ToArray ();
 		playCustNameListData.Save (playerCustNameXmlPath);
 
 	}

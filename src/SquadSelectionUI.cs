@@ -15,10 +15,10 @@ public class SquadSelectionUI : MonoBehaviour
 {
     private void Awake()
     {
-        this.targerScoreScript = UnityEngine.Object.FindObjectOfType<TargetScore>();
+        this.targetScoreScript = UnityEngine.Object.FindObjectOfType<TargetScore>();
         this.sm = UnityEngine.Object.FindObjectOfType<SquadManager>();
-        this.laseSelectIndex = 0;
-        this.firtSelectIndex = 0;
+        this.lastSelectIndex = 0;
+        this.firstSelectIndex = 0;
         this.MeterPosIntialValueDeclartion();
         this.colorAttri = UnityEngine.Object.FindObjectOfType<ColorAttribute>();
         // One toggle per player row; toggle index i matches row i and currentTeamPlayersList[i].
@@ -63,7 +63,7 @@ public class SquadSelectionUI : MonoBehaviour
         this.SaveData();
         // The target score is adjusted in order: first the bowling card reduction, then the format
         // scaling.
-        SquadManager.targetScore = this.targerScoreScript.GetTargetScore(this.sm.dividerTarget, this.sm.minTarget, this.sm.maxTarget);
+        SquadManager.targetScore = this.targetScoreScript.GetTargetScore(this.sm.dividerTarget, this.sm.minTarget, this.sm.maxTarget);
         if (CardManager.usedBowlingCard)
         {
             // A bowling card cuts the target by bowCardReductionPercent. For example, 200 with a
@@ -71,7 +71,7 @@ public class SquadSelectionUI : MonoBehaviour
             SquadManager.targetScore = (int)MathExtension.PercentToValue(100f - CardManager.bowCardReductionPercent, SquadManager.targetScore);
             Debug.Log(SquadManager.targetScore);
         }
-        if (GameMode_UI.gameMode == 1)
+        if (GameMode_UI.gameMode == (int)GameType.FriendlyMatch)
         {
             // A 5-format friendly match halves the target and a 20-format match doubles it. For
             // example, 180 becomes 90 or 360.
@@ -85,7 +85,7 @@ public class SquadSelectionUI : MonoBehaviour
             }
             SceneLoad.LoadMethod("FriendlyMatchSchedule", this);
         }
-        if (GameMode_UI.gameMode == 3)
+        if (GameMode_UI.gameMode == (int)GameType.Tournament)
         {
             GameManager.matchStart = 1;
             UpgradeUI.presentsCardCount = 0;
@@ -108,7 +108,7 @@ public class SquadSelectionUI : MonoBehaviour
 
     public void BackBut()
     {
-        if (GameMode_UI.gameMode == 1)
+        if (GameMode_UI.gameMode == (int)GameType.FriendlyMatch)
         {
             if (File.Exists(this.sm.squadXmlPath))
             {
@@ -118,7 +118,7 @@ public class SquadSelectionUI : MonoBehaviour
             }
             SceneLoad.LoadMethod("FriendlyTeamSelect", this);
         }
-        if (GameMode_UI.gameMode == 3)
+        if (GameMode_UI.gameMode == (int)GameType.Tournament)
         {
             SceneLoad.LoadMethod("TournamentMatchSchedule", this);
         }
@@ -207,7 +207,7 @@ public class SquadSelectionUI : MonoBehaviour
     {
         // Fetches sm again here because this can run before Awake has assigned it.
         this.sm = UnityEngine.Object.FindObjectOfType<SquadManager>();
-        if (GameMode_UI.gameMode == 3)
+        if (GameMode_UI.gameMode == (int)GameType.Tournament)
         {
             this.sm.LoadTourEnergyXml();
             // An empty energy list means the initial players are added; otherwise the squad
@@ -254,11 +254,11 @@ public class SquadSelectionUI : MonoBehaviour
             this.CheckTotalPlayerToggleActive();
             if (SquadSelectionUI.activeToggleCount == 1)
             {
-                this.firtSelectIndex = index;
+                this.firstSelectIndex = index;
             }
             else if (SquadSelectionUI.activeToggleCount == 2)
             {
-                this.laseSelectIndex = index;
+                this.lastSelectIndex = index;
             }
             if (this.resetToggle)
             {
@@ -317,7 +317,7 @@ public class SquadSelectionUI : MonoBehaviour
             int batStr;
             int batBowlVal;
             // Get Energy Value
-            int energy = (GameMode_UI.gameMode == 3) ? this.GetTournamentEnergyForPlayer(SquadSelectionUI.currentTeamPlayersList[i].id) : 0;
+            int energy = (GameMode_UI.gameMode == (int)GameType.Tournament) ? this.GetTournamentEnergyForPlayer(SquadSelectionUI.currentTeamPlayersList[i].id) : 0;
             // children traversal loop
             for (int j = 0; j < this.currentSquadPlayersList[i].transform.childCount; j++)
             {
@@ -341,13 +341,13 @@ public class SquadSelectionUI : MonoBehaviour
                         // Maps strength 30 to 100 onto a width from 0 to 70. For example, strength
                         // 65 gives (65-30)/70 = 0.5, so the width is 35. Lerp clamps, so anything
                         // at or below 30 gives 0.
-                        float tmpVl = Mathf.Lerp(0f, 70f, (batVal - 30) / 70.0f);
+                        float meterWidth = Mathf.Lerp(0f, 70f, (batVal - 30) / 70.0f);
                         // Shifts the bar by half its width so it grows from its left edge. A width
                         // of 35 moves it 17.5 units.
-                        meterImg.localPosition += new Vector3(tmpVl / 2, 0);
-                        meterImg.sizeDelta = new Vector2(tmpVl, meterImg.sizeDelta.y);
+                        meterImg.localPosition += new Vector3(meterWidth / 2, 0);
+                        meterImg.sizeDelta = new Vector2(meterWidth, meterImg.sizeDelta.y);
                         // The hue runs from red at width 0 to green at width 70.
-                        meterImg.gameObject.GetComponent<Image>().color = Color.HSVToRGB(Mathf.Lerp(0f, 0.33426183f, tmpVl / 70.0f), 1.0f, 1.0f);
+                        meterImg.gameObject.GetComponent<Image>().color = Color.HSVToRGB(Mathf.Lerp(0f, 0.33426183f, meterWidth / 70.0f), 1.0f, 1.0f);
                         break;
                     case 5:
                         meterImg = this.currentSquadPlayersList[i].transform.GetChild(j).GetComponent<RectTransform>();
@@ -355,13 +355,13 @@ public class SquadSelectionUI : MonoBehaviour
                         batStr = SquadSelectionUI.currentTeamPlayersList[i].battingStrength - (energy * this.sm.energyReductionVal);
                         batBowlVal = (batStr <= this.sm.minumPower) ? this.sm.minumPower : batStr;
                         // The bowl meter uses raw bowlingStrength with no energy reduction.
-                        tmpVl = Mathf.Lerp(0f, 70f, (SquadSelectionUI.currentTeamPlayersList[i].bowlingStrength - 30) / 70.0f);
-                        meterImg.localPosition += new Vector3(tmpVl / 2, 0);
-                        meterImg.sizeDelta = new Vector2(tmpVl, meterImg.sizeDelta.y);
-                        meterImg.gameObject.GetComponent<Image>().color = Color.HSVToRGB(Mathf.Lerp(0f, 0.33426183f, tmpVl / 70.0f), 1.0f, 1.0f);
+                        meterWidth = Mathf.Lerp(0f, 70f, (SquadSelectionUI.currentTeamPlayersList[i].bowlingStrength - 30) / 70.0f);
+                        meterImg.localPosition += new Vector3(meterWidth / 2, 0);
+                        meterImg.sizeDelta = new Vector2(meterWidth, meterImg.sizeDelta.y);
+                        meterImg.gameObject.GetComponent<Image>().color = Color.HSVToRGB(Mathf.Lerp(0f, 0.33426183f, meterWidth / 70.0f), 1.0f, 1.0f);
                         break;
                     case 6:
-                        if (GameMode_UI.gameMode == 1)
+                        if (GameMode_UI.gameMode == (int)GameType.FriendlyMatch)
                         {
                             this.currentSquadPlayersList[i].transform.GetChild(j).gameObject.SetActive(false);
                         }
@@ -419,14 +419,14 @@ public class SquadSelectionUI : MonoBehaviour
         {
             return;
         }
-        Player player = SquadSelectionUI.currentTeamPlayersList[this.firtSelectIndex];
-        Player player2 = SquadSelectionUI.currentTeamPlayersList[this.laseSelectIndex];
+        Player firstPlayer = SquadSelectionUI.currentTeamPlayersList[this.firstSelectIndex];
+        Player lastPlayer = SquadSelectionUI.currentTeamPlayersList[this.lastSelectIndex];
         // Each Insert and RemoveAt pair replaces one slot in place, so the list length stays the
         // same.
-        SquadSelectionUI.currentTeamPlayersList.Insert(this.firtSelectIndex, player2);
-        SquadSelectionUI.currentTeamPlayersList.RemoveAt(this.firtSelectIndex + 1);
-        SquadSelectionUI.currentTeamPlayersList.Insert(this.laseSelectIndex, player);
-        SquadSelectionUI.currentTeamPlayersList.RemoveAt(this.laseSelectIndex + 1);
+        SquadSelectionUI.currentTeamPlayersList.Insert(this.firstSelectIndex, lastPlayer);
+        SquadSelectionUI.currentTeamPlayersList.RemoveAt(this.firstSelectIndex + 1);
+        SquadSelectionUI.currentTeamPlayersList.Insert(this.lastSelectIndex, firstPlayer);
+        SquadSelectionUI.currentTeamPlayersList.RemoveAt(this.lastSelectIndex + 1);
         this.MeterValueUpdate();
         for (int i = 0; i < this.totalPlayerToggle.Length; i++)
         {
@@ -524,9 +524,9 @@ public class SquadSelectionUI : MonoBehaviour
 
     private bool resetToggle;
 
-    private int firtSelectIndex = 0;
+    private int firstSelectIndex = 0;
 
-    private int laseSelectIndex = 0;
+    private int lastSelectIndex = 0;
 
     public static List<Player> currentTeamPlayersList;
 
@@ -534,7 +534,7 @@ public class SquadSelectionUI : MonoBehaviour
 
     private int totalPlayerInTeam;
 
-    private TargetScore targerScoreScript;
+    private TargetScore targetScoreScript;
 
     public GameObject swapBut;
 

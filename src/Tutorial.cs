@@ -113,11 +113,11 @@ public class Tutorial : MonoBehaviour {
 		// The coroutine waits for "Customize" to become active, since LoadScene finishes on a
 		// later frame.
 		if(PlayerPrefs.GetInt ("Tutorial") == 0)
-		StartCoroutine (GetCutomizeSceneObj ());
+		StartCoroutine (GetCustomizeSceneObj ());
 	}
 
 	//tutorial objects
-	IEnumerator GetCutomizeSceneObj(){
+	IEnumerator GetCustomizeSceneObj(){
 
 		// Polls once per frame until the active scene is "Customize"; if that scene never loads,
 		// the coroutine keeps polling forever.
@@ -147,7 +147,7 @@ public class Tutorial : MonoBehaviour {
 	void Update () {
 		// Both checks run every frame but act only while the current scene is "GameScene".
 		CheckGameSceneMatchOver ();
-		GameScenChangeWaitTime ();
+		GameSceneChangeWaitTime ();
 			
 	}
 
@@ -167,11 +167,11 @@ public class Tutorial : MonoBehaviour {
 		}
 	}
 
-	void GameScenChangeWaitTime(){
+	void GameSceneChangeWaitTime(){
 		if (currentSceneName.Equals ("GameScene")) {
 			GameManager gm = FindObjectOfType<GameManager> ();
 			BallMovement ballMove = FindObjectOfType<BallMovement> ();
-			PlayerShotSelection playerShotSelction = FindObjectOfType<PlayerShotSelection> ();
+			PlayerShotSelection playerShotSelection = FindObjectOfType<PlayerShotSelection> ();
 			// After the first prompt has been answered (focusCount 1) and the batsman is ready
 			// again, notedTime is cleared so the second ball can trigger a prompt too.
 			if (gm.batsmanReady && focusCount == 1 && !playSecondball) {
@@ -181,7 +181,7 @@ public class Tutorial : MonoBehaviour {
 			}
 			// Starts the timing coroutine once per ball, and only if the player has not yet played
 			// a shot and the shot window has begun.
-			if (ballMove.ballisBowled && !playerShotSelction.shotPlayed) {
+			if (ballMove.ballisBowled && !playerShotSelection.shotPlayed) {
 				if (!notedTime) {
 					if (Time.time - ballMove.ballStartTime>ballMove.shotStartTime) {
 						Debug.Log (".......................");
@@ -301,7 +301,7 @@ public class Tutorial : MonoBehaviour {
               {
                    BowlingManager bowlingManager = FindObjectOfType<BowlingManager>();
                    // Fixes the delivery for the first tutorial ball in GameScene;
-                   // GameSceneSecoondBall changes it for the second ball.
+                   // GameSceneSecondBall changes it for the second ball.
                    bowlingManager.legSpin[0] = new Vector3(1f, 0f, 0f);
                    bowlingManager.legSpin[1] = new Vector3(0f, 0f, 0f);
 
@@ -311,11 +311,11 @@ public class Tutorial : MonoBehaviour {
 
 	void Mainmenu_QuickPlayBut(){
 
-		GameMode_UI.gameMode = 1;
+		GameMode_UI.gameMode = (int)GameMode.CUSTOM_MODE;
 		// Preset team indices for the tutorial friendly match: player team 0 against opponent team
 		// 1.
-		FriendlyUI.friendly_PlayerTeamName = 0;
-		FriendlyUI.friendly_OppTeamName = 1;
+		FriendlyUI.friendly_PlayerTeamIndex = 0;
+		FriendlyUI.friendly_OppTeamIndex = 1;
 		string contractPlayerPath;	
 		if (Application.platform == RuntimePlatform.Android) {
 			contractPlayerPath=Path.Combine (Application.dataPath,"FContractPlayers.xml");
@@ -333,10 +333,10 @@ public class Tutorial : MonoBehaviour {
 		GameMode_UI.contractXmlPath =contractPlayerPath;
 		// An empty contract list is written if none exists, so later screens have a file to read.
 		if (!File.Exists (contractPlayerPath)) {
-			ContractPlayerListData cBox = new ContractPlayerListData ();
+			ContractPlayerListData contractPlayerListData = new ContractPlayerListData ();
 			List<ContractPlayer> contractPlayerList = new List<ContractPlayer> ();
-			cBox.contractPlayerList = contractPlayerList.ToArray ();
-			cBox.Save (contractPlayerPath);
+			contractPlayerListData.contractPlayerList = contractPlayerList.ToArray ();
+			contractPlayerListData.Save (contractPlayerPath);
 
 		}
 		// The flag is set here as well, before MainMenu loads, so Awake in any new copy of this
@@ -416,12 +416,12 @@ public class Tutorial : MonoBehaviour {
 		}
 		// Answering the first in-game prompt sets up the second ball and lets time run again.
 		if (currentSceneName.Equals ("GameScene") && focusCount == 1) {
-			GameSceneSecoondBall ();
+			GameSceneSecondBall ();
 			Time.timeScale = 1;
 		}
 	}
 
-	void GameSceneSecoondBall(){
+	void GameSceneSecondBall(){
 		BowlingManager bowlingManager = FindObjectOfType<BowlingManager> ();
 		bowlingManager.legSpin [0] = new Vector3 (0, 0, 1);
 		bowlingManager.legSpin [1] = new Vector3 (0, 0, 0);
@@ -643,8 +643,7 @@ public class Tutorial : MonoBehaviour {
 			tutSkipAlignType [0] = 0;
 			tutSkipAlignType [1] = 1;
 
-			// These are the only nonzero waits; waitTimes is filled in but not read in the code
-			// shown.
+			// These are the only nonzero waits; waitTimes is filled in but never read.
 			waitTimes [0] = 20;
 			waitTimes [1] = 20;
 
