@@ -20,7 +20,7 @@ public class AnimationManager : MonoBehaviour{
 	MatchData md;
 	public PlayerAnimation playerAnim;
 	GameUI gameUIScript;
-	GameSceneUIManager gameSceneUIManger;
+	GameSceneUIManager gameSceneUIManager;
 	BallMovement ballMove;
 	public float wrongShotAnimValues;
 	public float[] bothShotAnimValues;
@@ -37,7 +37,7 @@ public class AnimationManager : MonoBehaviour{
 		stumpAnimScript = FindObjectOfType<StumpAnim>();
 		md = FindObjectOfType<MatchData>();
 		gameUIScript = FindObjectOfType<GameUI>();
-		gameSceneUIManger = FindObjectOfType<GameSceneUIManager>();
+		gameSceneUIManager = FindObjectOfType<GameSceneUIManager>();
 		ballMove = FindObjectOfType<BallMovement>();
 	}
 		
@@ -45,7 +45,7 @@ public class AnimationManager : MonoBehaviour{
 	/// currentShotAnim holds the two digits of the chosen animation value in slots 0 and 1, plus a
 	/// multiplier digit from wrongShotAnimValues in slot 2.
 	/// </summary>
-	public void GetCurrentBallAnimation(int pitchType,int pitchLength,string curentBallButName){
+	public void GetCurrentBallAnimation(int pitchType,int pitchLength,string currentBallButName){
 		currentShotAnim = new int[3];
 		int animNumFromXml = 0;
 		char mulNum = '1';
@@ -53,7 +53,7 @@ public class AnimationManager : MonoBehaviour{
 		// nums comes from the text form of wrongShotAnimValues, so that value needs at least two
 		// digits before any separator; for 12, Left takes '1' and Right takes '2'.
 		char[] nums=wrongShotAnimValues.ToString().ToCharArray();
-		if (curentBallButName.Equals ("Right")) {
+		if (currentBallButName.Equals ("Right")) {
 			// The value must be a two-digit whole number; for 34, slot 0 gets 3 and slot 1 gets 4,
 			// and a third digit would overwrite the multiplier slot, which is written after the
 			// loop.
@@ -65,7 +65,7 @@ public class AnimationManager : MonoBehaviour{
 				currentShotAnim [i] = int.Parse (animValuesDigits [i].ToString ());
 			}
 			currentShotAnim [2] = int.Parse (mulNum.ToString ());
-		} else if (curentBallButName.Equals ("Left")) {
+		} else if (currentBallButName.Equals ("Left")) {
 			animNumFromXml = Mathf.FloorToInt (currentAnimValues [pitchType].x);
 			mulNum=nums [0];
 
@@ -111,7 +111,7 @@ public class AnimationManager : MonoBehaviour{
 	public void BackGroundActive(bool status){
 		fm.FielderActive (status);
 		fm.oppBatsman.SetActive (status);
-		gameSceneUIManger.gameUI.SetActive (status);
+		gameSceneUIManager.gameUI.SetActive (status);
 		ballMove.gameObject.SetActive (status);
 		for (int i = 0; i < gameUIScript.controlButtons.Length; i++) {
 			gameUIScript.controlButtons [i].SetActive (status);
