@@ -72,7 +72,7 @@ public class BallShotProjectile : MonoBehaviour
             Vector3 targetWP = shotWayPoints[(count + 1) % (shotWayPoints.Length)];
 
             Vector3 currentScale = shotWayScale[(count)];
-            Vector3 targerScale = shotWayScale[(count + 1) % (shotWayScale.Length)];
+            Vector3 targetScale = shotWayScale[(count + 1) % (shotWayScale.Length)];
 
             shotAngle = 0;
             shotacc = 0;
@@ -135,7 +135,7 @@ public class BallShotProjectile : MonoBehaviour
                 // prev starts at the origin, so the first step adds the distance from the origin
                 // to the ball.
                 distance += Vector3.Distance(prev, transform.position);
-                transform.localScale = Vector3.Lerp(currentScale, targerScale, shotacc);
+                transform.localScale = Vector3.Lerp(currentScale, targetScale, shotacc);
                 prev = transform.position;
 
                 yield return new WaitForSeconds(TimeProperty.deltaTime);
