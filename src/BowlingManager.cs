@@ -466,13 +466,13 @@ public class BowlingManager : MonoBehaviour
         return valArr;
     }
 
-    public int GetCurrentBowlerStyle(string currentBowerStyle)
+    public int GetCurrentBowlerStyle(string currentBowlerStyle)
     {
         int index = 0;
 
         for (int i = 0; i < bowlingTypeList.Length; i++)
         {
-            if (bowlingTypeList[i].Equals(currentBowerStyle))
+            if (bowlingTypeList[i].Equals(currentBowlerStyle))
             {
                 index = i;
                 break;
