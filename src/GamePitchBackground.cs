@@ -31,7 +31,7 @@ public class GamePitchBackground : MonoBehaviour
     public GameObject tv;
     Vector3 currentSizeScreen;
     Vector3 currentTvPos;
-    float borderHeighReductionPercent;
+    float borderHeightReductionPercent;
 
     public AnimationCurve tvMovementCurve;
     float tvSpeed;
@@ -48,7 +48,7 @@ public class GamePitchBackground : MonoBehaviour
     {
         gm = FindObjectOfType<GameManager>();
         // Logos are fitted to 80 percent of the screen's height or width.
-        borderHeighReductionPercent = 80f;
+        borderHeightReductionPercent = 80f;
         // tvSpeed is curve progress per second, so one slide takes 4 seconds; each logo then holds
         // for waitTime seconds.
         tvSpeed = 0.25f;
@@ -221,7 +221,7 @@ public class GamePitchBackground : MonoBehaviour
         // The screen size is treated as screen pixels and converted to world units around the
         // screen centre, giving its full world height and width.
         Vector2 currentProPos = MathExtension.ScreenToWorld(MathExtension.WorldToScreen(currentTvPos) - new Vector2(0f, currentSizeScreen.y / 2));
-        float currentHeighProPer = (currentTvPos.y - currentProPos.y) * 2;
+        float currentHeightProPer = (currentTvPos.y - currentProPos.y) * 2;
 
         Vector2 currentWidthPro = MathExtension.ScreenToWorld(MathExtension.WorldToScreen(currentTvPos) - new Vector2(currentSizeScreen.x / 2, 0f));
         float currentWidthProPer = (currentTvPos.x - currentWidthPro.x)*2;
@@ -247,7 +247,7 @@ public class GamePitchBackground : MonoBehaviour
             Bounds boundSize = sponsor.GetComponent<SpriteRenderer>().sprite.bounds;
             // Each logo is fitted to 80 percent of the screen height or width; SetSize keeps its
             // aspect ratio.
-            boundSize.size = SetSize(sponsorsSprites[i], MathExtension.PercentToValue(borderHeighReductionPercent, currentHeighProPer), MathExtension.PercentToValue(borderHeighReductionPercent, currentWidthProPer), spriteTypes[i]);
+            boundSize.size = SetSize(sponsorsSprites[i], MathExtension.PercentToValue(borderHeightReductionPercent, currentHeightProPer), MathExtension.PercentToValue(borderHeightReductionPercent, currentWidthProPer), spriteTypes[i]);
             // The bounds are converted into a scale factor by dividing by the sprite's own size.
             sponsor.transform.localScale = new Vector3(boundSize.size.x / sponsor.GetComponent<SpriteRenderer>().sprite.bounds.size.x, boundSize.size.y / sponsor.GetComponent<SpriteRenderer>().sprite.bounds.size.y, 1);
 
