@@ -128,10 +128,10 @@ public static class MathExtension
         return (remainBalls + overLeft);
     }
 
-    public static int ProjectedScore(int currnetScore, int remainingBalls, float currentRunRate)
+    public static int ProjectedScore(int currentScore, int remainingBalls, float currentRunRate)
     {
         // Example: 40 runs at a rate of 6.0 with 12 balls left project to 40 + 12 = 52.
-        return currnetScore + (int)(currentRunRate * remainingBalls / 6f);
+        return currentScore + (int)(currentRunRate * remainingBalls / 6f);
     }
 
 
