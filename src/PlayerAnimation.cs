@@ -193,9 +193,9 @@ public class PlayerAnimation : MonoBehaviour {
 	public void PlayBounceHitAnimation(){
 		playerAnim.SetInteger ("AnimationNum", shotAnimNum);
 		playerAnim.Play (animationList[shotAnimNum-1]);
-		StartCoroutine (BounceHitWaiTime ());
+		StartCoroutine (BounceHitWaitTime ());
 	}
-	IEnumerator BounceHitWaiTime(){
+	IEnumerator BounceHitWaitTime(){
 		yield return new WaitForSeconds (3f);
 		SetBallOverState ();
 	}
