@@ -28,7 +28,7 @@ public class ShotMeter : MonoBehaviour {
 	}
 	//Calculate the prediction percentage based on the player's stereotype
 	public void PlayerShotPredictionMeter(float battingStrength){
-		InitlaizeStartingPercentage ();
+		InitializeStartingPercentage ();
 		point = PointSelection (battingStrength);
 		float nonUserAlteringMeasure  = 1f;
 		// When point is 0 the starting percentages are kept: 40, 17.5, 17.5, 20 and 5.
@@ -62,7 +62,7 @@ public class ShotMeter : MonoBehaviour {
 		_point = Mathf.RoundToInt (shotCurve.Evaluate(Mathf.Lerp(0f, 1f, (battingStrength-30)/65f))*30);
 		return _point;
 	}
-	void InitlaizeStartingPercentage(){
+	void InitializeStartingPercentage(){
 		shortPercentages = new float[5];
 		shortPercentages [0] = 40;
 		shortPercentages [1] = 17.5f;
