@@ -4,10 +4,10 @@ using UnityEngine;
 public class ShotMeterUI : MonoBehaviour {
 
 	public GameObject meterLineRendererPrefab,blackLine;
-	ShotMeter shortmeter;
+	ShotMeter shotmeter;
 	public List<GameObject> meterGameObjectsList;
 	void Start(){
-		shortmeter = FindObjectOfType<ShotMeter> ();
+		shotmeter = FindObjectOfType<ShotMeter> ();
 		meterGameObjectsList = new List<GameObject> ();
 		CreateListOfGameObject ();
 	}
@@ -19,15 +19,15 @@ public class ShotMeterUI : MonoBehaviour {
 /// </summary>
 	public void ShortmeterUICreation(){
 		// One line per phase; the list from Start must have the same count as shortPhaseUI.
-		for (int i = 0; i < shortmeter.shortPhaseUI.Length; ++i) {
+		for (int i = 0; i < shotmeter.shortPhaseUI.Length; ++i) {
 			GameObject meterPoints = meterGameObjectsList [i];
 			Vector3[] uiShortPhaseTime = new Vector3[2];
 			if (i != 0) {
-				uiShortPhaseTime [0] = transform.position + new Vector3 (shortmeter.shortPhaseUI [i - 1], 0, -1);
-				uiShortPhaseTime [1] = transform.position + new Vector3 (shortmeter.shortPhaseUI [i], 0, -1);
+				uiShortPhaseTime [0] = transform.position + new Vector3 (shotmeter.shortPhaseUI [i - 1], 0, -1);
+				uiShortPhaseTime [1] = transform.position + new Vector3 (shotmeter.shortPhaseUI [i], 0, -1);
 			} else {
 				uiShortPhaseTime [0] = transform.position + new Vector3 (0, 0, -1);
-				uiShortPhaseTime [1] = transform.position + new Vector3 (shortmeter.shortPhaseUI [i], 0, -1);
+				uiShortPhaseTime [1] = transform.position + new Vector3 (shotmeter.shortPhaseUI [i], 0, -1);
 			}
 			meterPoints.GetComponent<LineRenderer> ().SetPositions (uiShortPhaseTime);
 			// PingPong(i, 4) goes 0 to 4 and back over the 9 segments, so the ends are red and the
@@ -45,7 +45,7 @@ public class ShotMeterUI : MonoBehaviour {
 	}
 
 	void CreateListOfGameObject(){
-		for (int i = 0; i < shortmeter.shortPhaseUI.Length; ++i) {
+		for (int i = 0; i < shotmeter.shortPhaseUI.Length; ++i) {
 			GameObject _line = Instantiate (meterLineRendererPrefab);
 			meterGameObjectsList.Add (_line);
 		}
