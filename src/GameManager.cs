@@ -50,7 +50,7 @@ public class GameManager : MonoBehaviour
     public PlayerCustomNameListData playerCustNameListData;
     private string playerCustNameXmlPath;
 
-    private MatchCompletedUI matchCompltedUI;
+    private MatchCompletedUI matchCompletedUI;
 
     private TourPointTableListData tourPointsListData;
     public int playOffShortlistedTeamCount;
@@ -164,7 +164,7 @@ public class GameManager : MonoBehaviour
         gameSceneUIManager = FindObjectOfType<GameSceneUIManager>();
         saveLoadData = FindObjectOfType<SaveLoadGameData>();
         ballMovement = FindObjectOfType<BallMovement>();
-        matchCompltedUI = FindObjectOfType<MatchCompletedUI>();
+        matchCompletedUI = FindObjectOfType<MatchCompletedUI>();
 
         gameUI = FindObjectOfType<GameUI>();
         playerShotSelect = FindObjectOfType<PlayerShotSelection>();
@@ -248,7 +248,7 @@ public class GameManager : MonoBehaviour
                     SetStatsData();
                 }
                 saveLoadData.DeleteEachBAllPlayerPrefskey(md.CurrentOverBallscount);
-                matchCompltedUI.GetManoftheMatchDetails();
+                matchCompletedUI.GetManoftheMatchDetails();
                 StartCoroutine(matchOverEnum);
                 // Match keys are deleted after the coroutine starts; the coroutine waits for the
                 // ball to finish before it shows the scorecard.
@@ -257,7 +257,7 @@ public class GameManager : MonoBehaviour
                 if (GameMode_UI.gameMode == (int)GameMode.TOUR_MODE)
                 {
                     SetTourPostMatchData(forfeit, false);
-                    matchCompltedUI.UpdateTournamentOverTxt();
+                    matchCompletedUI.UpdateTournamentOverTxt();
 
                 }
                 else if (GameMode_UI.gameMode == (int)GameMode.CUSTOM_MODE)
@@ -726,8 +726,8 @@ public class GameManager : MonoBehaviour
         forfeit.TournamentMatchForfeit();
         if (isForfeit)
         {
-            MatchCompletedUI matchCompltedUIObj = FindObjectOfType<MatchCompletedUI>();
-            matchCompltedUIObj.ContiueBut();
+            MatchCompletedUI matchCompletedUIObj = FindObjectOfType<MatchCompletedUI>();
+            matchCompletedUIObj.ContiueBut();
         }
 
 
