@@ -515,7 +515,7 @@ public class GameManager : MonoBehaviour
     }
 
     //-------- Check the tournament league end points ----------//
-    private int CheckLeaqueEndPoints(int teamIndex)
+    private int CheckLeagueEndPoints(int teamIndex)
     {
         if (tourPointsListData == null)
         {
@@ -649,7 +649,7 @@ public class GameManager : MonoBehaviour
                    saveLoadData.pointsTablexmlPath);
             if (PlayerPrefs.GetInt("TournamentLeagueMatchCount") == 9)
             {
-                int leagueRank = CheckLeaqueEndPoints(PlayerPrefs.GetInt("TournamentPlayerTeamIndex"));
+                int leagueRank = CheckLeagueEndPoints(PlayerPrefs.GetInt("TournamentPlayerTeamIndex"));
                 Debug.Log(leagueRank);
                 if (leagueRank == 0)
                 {
@@ -690,8 +690,8 @@ public class GameManager : MonoBehaviour
                 {
                     // On a draw the higher league rank goes through. Ranks are 1-based, so >=
                     // puts the player's team out when it is placed lower.
-                    int playerTeamRank = CheckLeaqueEndPoints(PlayerPrefs.GetInt("TournamentPlayerTeamIndex"));
-                    int oppTeamRank = CheckLeaqueEndPoints(oppTeamIndex);
+                    int playerTeamRank = CheckLeagueEndPoints(PlayerPrefs.GetInt("TournamentPlayerTeamIndex"));
+                    int oppTeamRank = CheckLeagueEndPoints(oppTeamIndex);
                     if (playerTeamRank >= oppTeamRank)
                     {
                         tournamentOver = true;
