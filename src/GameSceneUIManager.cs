@@ -18,7 +18,7 @@ public class GameSceneUIManager : MonoBehaviour
 
     ScoreBoardUI scoreBoardUIScript;
     NextOverUI nextOverUIScript;
-    MatchCompletedUI matchcompledUIScript;
+    MatchCompletedUI matchcompletedUIScript;
     AnimationManager am;
 
     public GameObject entranceUIDisplay;
@@ -28,7 +28,7 @@ public class GameSceneUIManager : MonoBehaviour
     {
         scoreBoardUIScript = FindObjectOfType<ScoreBoardUI>();
         nextOverUIScript = FindObjectOfType<NextOverUI>();
-        matchcompledUIScript = FindObjectOfType<MatchCompletedUI>();
+        matchcompletedUIScript = FindObjectOfType<MatchCompletedUI>();
         am = FindObjectOfType<AnimationManager>();
         gm = FindObjectOfType<GameManager>();
     }
@@ -50,20 +50,20 @@ public class GameSceneUIManager : MonoBehaviour
     /// </summary>
     public void MatchCompledUI()
     {
-        matchcompledUIScript.MatchComplterUIActiveStatus(true);
+        matchcompletedUIScript.MatchComplterUIActiveStatus(true);
 
         if (gm.Won)
         {
-            matchcompledUIScript.CardElementsActiveStatus(true);
+            matchcompletedUIScript.CardElementsActiveStatus(true);
         }
         else
         {
-            matchcompledUIScript.CardElementsActiveStatus(false);
+            matchcompletedUIScript.CardElementsActiveStatus(false);
         }
 
         am.BackGroundActive(false);
-        matchcompledUIScript.SetPlayerImgDressColor();
-         matchcompledUIScript.MatchCompletedUILoad();
+        matchcompletedUIScript.SetPlayerImgDressColor();
+         matchcompletedUIScript.MatchCompletedUILoad();
 
        
     }
