@@ -130,7 +130,7 @@ public class MatchCompletedUI : MonoBehaviour
         sm.PlaySixWhistleSound();
         manofTheMatchTxt.text = " Man Of The Match    :   " + manOftheMatchPlayerName;
         matchSummaryTxt.text = matchSummary;
-        bool campComplted = false;
+        bool campCompleted = false;
 
 
         if (GameMode_UI.gameMode == (int)GameMode.CUSTOM_MODE)
@@ -139,13 +139,13 @@ public class MatchCompletedUI : MonoBehaviour
         }
         else if (GameMode_UI.gameMode == (int)GameMode.Campaign)
         {
-            campComplted = gm.campOver;
+            campCompleted = gm.campOver;
         }
         else if (GameMode_UI.gameMode == (int)GameMode.TOUR_MODE)
         {
-            campComplted = gm.tournamentOver;
+            campCompleted = gm.tournamentOver;
         }
-        rm.GetCurrentMatchReward(result, md.matchSixCount, (int)md.totalOvers, campComplted);
+        rm.GetCurrentMatchReward(result, md.matchSixCount, (int)md.totalOvers, campCompleted);
 
         reward = false;
         TextActiveStatus(false);
@@ -169,7 +169,7 @@ public class MatchCompletedUI : MonoBehaviour
             rewardBut.SetActive(true);
             if (gm.Won)
             {
-                CamPaignBonousTextDisable();
+                CamPaignBonusTextDisable();
                 CashRewardTxts[0].gameObject.SetActive(true);
                 textCashImg[0].gameObject.SetActive(true);
                 CashRewardTxts[0].text = rm.cashAmounts[0].ToString();
@@ -455,7 +455,7 @@ public class MatchCompletedUI : MonoBehaviour
             playerPantImgRend[i].color = colorAttri.PantColor[GameManager.instance.playerTeamIndex];
         }
     }
-    void CamPaignBonousTextDisable()
+    void CamPaignBonusTextDisable()
     {
         for (int i = 0; i < bonousDiableTxt.Length; i++)
         {
@@ -469,7 +469,7 @@ public class MatchCompletedUI : MonoBehaviour
         {
             campFailedDisbleObjs[i].SetActive(false);
         }
-        CamPaignBonousTextDisable();
+        CamPaignBonusTextDisable();
     }
 
     void TextCashImg(bool status)
