@@ -96,7 +96,7 @@ public class MatchData : MonoBehaviour
     public void LoadCurrentData()
     {
         currentOver = saveLoadData.GetOversCount();                                     //Sets the OverCount
-        InitalOverSetup();                                                              //set initial over data
+        InitialOverSetup();                                                              //set initial over data
         wicketTown = saveLoadData.GetWicketsDownCount();                                //get the wicket count
         currentScore = saveLoadData.GetTotalRuns();                                     //Score on current over
         currentBatsmans = saveLoadData.GetCurrentBatsmanData();                        //Gets the Current batsmanData
@@ -113,7 +113,7 @@ public class MatchData : MonoBehaviour
     /// <summary>
     /// Initals the over setup.
     /// </summary>
-    private void InitalOverSetup()
+    private void InitialOverSetup()
     {
         // Overs are kept as an "overs.balls" float, so 3.4 means 3 overs and 4 balls, not 3.4
         // overs.
@@ -145,7 +145,7 @@ public class MatchData : MonoBehaviour
     {
         // Rebuilds the counters from the saved overs first, so the increment below counts this
         // ball on top of the stored state.
-        InitalOverSetup();
+        InitialOverSetup();
         CurrentOverBallscount++;
         saveLoadData.SetCurrentOverBallsByBall(currentBallRun);                     //sets the current ball run
         UpdateEachBallRuns();                                                       //Updates the each ball run
