@@ -22,8 +22,8 @@ public class MatchEntranceUI : MonoBehaviour {
     ///Updates the campaign target text according ot objective.
     /// </summary>
     /// <returns>The campaign target txt.</returns>
-    /// <param name="objetiveType">Objetive type.</param>
-	public string UpdateCampaignTargetTxt(int objetiveType)
+    /// <param name="objectiveType">Objective type.</param>
+	public string UpdateCampaignTargetTxt(int objectiveType)
 	{
 		// Looked up again here so the text can be built even if this is called before Awake has
 		// run.
@@ -31,19 +31,19 @@ public class MatchEntranceUI : MonoBehaviour {
 		string targetText = null;                      //holds the target text string
 			
 		// Objective types 0 to 4 are handled. Any other type returns null.
-		if (objetiveType == MissionType.FIRST_CHASEDOWN) {
+		if (objectiveType == MissionType.FIRST_CHASEDOWN) {
 			targetText = "Chase Down the Target "+ gm.target.ToString ();
-		} else if (objetiveType == MissionType.PARTICULAR_BATSMAN_PAIR)
+		} else if (objectiveType == MissionType.PARTICULAR_BATSMAN_PAIR)
         {
             // campParticularPlayerID is treated as 1-based, so 1 selects the first custom player.
             targetText = gm.playerCustNameListData.customPlayersList[gm.campParticularPlayerID-1].playerName + " Should get "+GameManager.instance.campObjectiveVal.ToString()+" Runs.";
-		} else if (objetiveType == MissionType.RUN_CHASE)
+		} else if (objectiveType == MissionType.RUN_CHASE)
 		{
 			targetText ="Get the Minimum Score "+ gm.campObjectiveVal.ToString() + " Runs";
-		} else if (objetiveType == MissionType.SIX_HITTING)
+		} else if (objectiveType == MissionType.SIX_HITTING)
 		{
 			targetText = "Hit "+ gm.campObjectiveVal.ToString() +" Sixs ";
-		} else if (objetiveType == MissionType.DONT_LOSE_WICKET)
+		} else if (objectiveType == MissionType.DONT_LOSE_WICKET)
 		{
 			targetText = "Chase the Target With in "+ gm.campObjectiveVal.ToString () +" Wickets." ;
 		}
