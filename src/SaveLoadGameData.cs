@@ -131,7 +131,7 @@ public class SaveLoadGameData : MonoBehaviour {
   /// Rewrites the energy file without the given player id. If the id is not present, the file is
   /// saved unchanged; with no energy file there is nothing to remove.
   /// </summary>
-  private void RemoveContractOverPlayerEnergyData(int playeId)
+  private void RemoveContractOverPlayerEnergyData(int playerId)
   {
 	LoadEnergyXml ();
 	if (tourEnergyListData == null) {
@@ -140,7 +140,7 @@ public class SaveLoadGameData : MonoBehaviour {
 	List<TourPlayerEnergy> remainingEnergyList = new List<TourPlayerEnergy> ();
 
 	for (int i = 0; i < tourEnergyListData.tourPlayerEnergyList.Length; i++) {
-	  if (tourEnergyListData.tourPlayerEnergyList[i].id != playeId) {
+	  if (tourEnergyListData.tourPlayerEnergyList[i].id != playerId) {
 		remainingEnergyList.Add (tourEnergyListData.tourPlayerEnergyList[i]);
 	  }
 	}
