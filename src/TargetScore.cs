@@ -35,12 +35,12 @@ public class TargetScore : MonoBehaviour
     SquadManager sm;
     TourPlayerEnergyListData tourEnergyListData;
     int energyReductionVal;
-    int minumBowlPower;
+    int minimumBowlPower;
 
     private void Awake()
     {
         energyReductionVal = 10;
-        minumBowlPower = 30;
+        minimumBowlPower = 30;
 
         bowlingPercent = 70f;
         battingPercent = 30f;
@@ -222,8 +222,8 @@ public class TargetScore : MonoBehaviour
             // gives 50.
             int bowlerPower = playerTeamBowler[iBow].bowlingStrength - (reductionVal * energyReductionVal);
 
-            // Floors each bowler at minumBowlPower (30) so a tired bowler still counts.
-            totalBowlPower += (bowlerPower <= minumBowlPower) ? minumBowlPower : bowlerPower;
+            // Floors each bowler at minimumBowlPower (30) so a tired bowler still counts.
+            totalBowlPower += (bowlerPower <= minimumBowlPower) ? minimumBowlPower : bowlerPower;
         }
 
         // With no bowlers the power is 0, the weakest bowling.
