@@ -24,7 +24,7 @@ public class CamPaignNewsUI : MonoBehaviour
     private string[] newsTitles;
     private string[] newsContent;
 
-    private int textPositonDiff;
+    private int textPositionDiff;
     private int titleLines;
     private int charsPerLine;
 
@@ -36,7 +36,7 @@ public class CamPaignNewsUI : MonoBehaviour
     void Awake()
     {
         newsContentInitPos = newsContentTxt.GetComponent<RectTransform>().localPosition;
-        textPositonDiff = 30;
+        textPositionDiff = 30;
         charsPerLine = 35;
         timeLimit = 5.0f;
 
@@ -165,7 +165,7 @@ public class CamPaignNewsUI : MonoBehaviour
         newsContentTxt.text = newsContent[typeIndex];
 
         titleLines = newsTitleTxt.text.Length / charsPerLine;
-        newsContentTxt.GetComponent<RectTransform>().localPosition = new Vector3(newsContentInitPos.x, newsContentInitPos.y - (titleLines * textPositonDiff), 0f);
+        newsContentTxt.GetComponent<RectTransform>().localPosition = new Vector3(newsContentInitPos.x, newsContentInitPos.y - (titleLines * textPositionDiff), 0f);
     }
 
     /// <summary>
