@@ -12,7 +12,7 @@ using UnityEngine.UI;
 public class CamPaignUI : MonoBehaviour
 {
     public GameObject[] campaignParent;
-    List<GameObject> campaingnLists;
+    List<GameObject> campaignLists;
     public Sprite[] objectivesSprites;
     public Texture[] objectiveTextures;
     CamPaignManager cm;
@@ -49,7 +49,7 @@ public class CamPaignUI : MonoBehaviour
         GetCampaignObjects();
         cm = FindObjectOfType<CamPaignManager>();
 
-        SetDefaultParenPosition();
+        SetDefaultParentPosition();
         SelectedRadioStatus();
     }
 
@@ -126,13 +126,13 @@ public class CamPaignUI : MonoBehaviour
 
     void GetCampaignObjects()
     {
-        campaingnLists = new List<GameObject>();
+        campaignLists = new List<GameObject>();
 
         for (int i = 0; i < campaignParent.Length; i++)
         {
             for (int j = 0; j < campaignParent[i].transform.childCount; j++)
             {
-                campaingnLists.Add(campaignParent[i].transform.GetChild(j).gameObject);
+                campaignLists.Add(campaignParent[i].transform.GetChild(j).gameObject);
             }
         }
     }
@@ -141,17 +141,17 @@ public class CamPaignUI : MonoBehaviour
     {
         // Button i uses objective i, so the objective list must be at least as long as the button
         // list.
-        for (int i = 0; i < campaingnLists.Count; i++)
+        for (int i = 0; i < campaignLists.Count; i++)
         {
             int objectiveId = cm.campObjListData.campObjList[i].objId;
             // CampaignLevel is a 0-based index of the highest unlocked button.
             bool isLocked = i <= PlayerPrefs.GetInt("CampaignLevel") ? false : true;
 
-            campaingnLists[i].GetComponent<Button>().interactable = isLocked ? false : true;
+            campaignLists[i].GetComponent<Button>().interactable = isLocked ? false : true;
 
-            for (int j = 0; j < campaingnLists[i].transform.childCount; j++)
+            for (int j = 0; j < campaignLists[i].transform.childCount; j++)
             {
-                GameObject child = campaingnLists[i].transform.GetChild(j).gameObject;
+                GameObject child = campaignLists[i].transform.GetChild(j).gameObject;
                 // Child 1 is the coloured background, child 2 the objective icon, child 4 the
                 // number label.
                 switch (j)
@@ -237,7 +237,7 @@ public class CamPaignUI : MonoBehaviour
         }
     }
 
-    void SetDefaultParenPosition()
+    void SetDefaultParentPosition()
     {
         // Opens on the panel holding the highest unlocked level, e.g. level 15 gives panel 1.
         currentPanel = Mathf.Clamp(PlayerPrefs.GetInt("CampaignLevel") / 12, 0, 2);
