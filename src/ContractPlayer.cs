@@ -11,11 +11,11 @@ public class ContractPlayer {
     [XmlAttribute("oppPlayerTransferID")]
     public int oppPlayerTransferID;
 
-    public ContractPlayer(int id,int contractPeriod,int OppPlayerTranserId)
+    public ContractPlayer(int id,int contractPeriod,int OppPlayerTransferId)
     {
         this.id = id;
         this.contractPeriod = contractPeriod;
-        this.oppPlayerTransferID = OppPlayerTranserId;
+        this.oppPlayerTransferID = OppPlayerTransferId;
     }
 
     /// <summary>
