@@ -38,13 +38,13 @@ public class PlayerPurchaseManager : MonoBehaviour
 	private string[] cardName = new string[3] {"Crystal", "Gold", "Legends"};
 
 	private int initialCash;
-	private float cashMultipler;
+	private float cashMultiplier;
 	private int tourTotalMatchCount;
 	private float playerRateDiscountPercent;
 
 	private void Awake()
 	{
-		cashMultipler = 0.5f;
+		cashMultiplier = 0.5f;
 		tourTotalMatchCount = 11;
 		playerRateDiscountPercent = 20f;
 		initialCash = 50000;
@@ -193,7 +193,7 @@ public class PlayerPurchaseManager : MonoBehaviour
 				// Price = 50000 × (1 + tier × 0.5) × matches × 1.4 for AllRounders. For example, a
 				// Gold single match is 75000, or 105000 for an AllRounder. A Gold tournament price
 				// after 3 league matches is 75000 × 8 = 600000 before any discount.
-				currentCard.GetComponent<PurChaseCard>().playerRates[j] = Mathf.FloorToInt(initialCash * (1f + typeIndex * cashMultipler) * (j == 0 ? 1 : (tourTotalMatchCount - PlayerPrefs.GetInt("TournamentLeagueMatchCount"))) * (!(playersList[i].playerType.Equals("AllRounder")) ? 1f : 1.4f));
+				currentCard.GetComponent<PurChaseCard>().playerRates[j] = Mathf.FloorToInt(initialCash * (1f + typeIndex * cashMultiplier) * (j == 0 ? 1 : (tourTotalMatchCount - PlayerPrefs.GetInt("TournamentLeagueMatchCount"))) * (!(playersList[i].playerType.Equals("AllRounder")) ? 1f : 1.4f));
 
 				if (j == 1)
 				{
