@@ -78,7 +78,7 @@ public class PlayerPurchaseUI : MonoBehaviour
 	{
 		playPurchaseManager = FindObjectOfType<PlayerPurchaseManager>();
 
-		DefauldLoad();
+		DefaultLoad();
 		playerPurchaseTxt.text = MathExtension.TextToCash(PlayerPrefs.GetInt ("Cash").ToString());
 
 		// The first tier switch runs after a short delay, once the manager has built its cards in
@@ -105,7 +105,7 @@ public class PlayerPurchaseUI : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Requires currentBut, which DefauldLoad assigns in Start. The previous button is restored to
+	/// Requires currentBut, which DefaultLoad assigns in Start. The previous button is restored to
 	/// full alpha and re-enabled before the new one is dimmed and locked.
 	/// </summary>
 	public void PlayerTypesButs(int buttonNumber)
@@ -139,7 +139,7 @@ public class PlayerPurchaseUI : MonoBehaviour
 	}
 
 	//Default Setting of Crystal at start
-	void DefauldLoad()
+	void DefaultLoad()
 	{
 		playerTypesBut[0].GetComponent<Image>().color = UpdateColor(false, playerTypesBut[0].GetComponent<Image>().color);
 		// Passes the full count here, while PlayerTypesButs passes count - 1.
