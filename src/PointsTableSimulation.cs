@@ -153,7 +153,7 @@ public class PointsTableSimulation : MonoBehaviour
     /// second, then each pair is split 30-70%. Example: 200 gives 140/60, then 56/84 and 18/42. The
     /// four values always add up to totalRuns.
     /// </summary>
-    int[] SeperateBatsmanScore(int totalRuns)
+    int[] SeparateBatsmanScore(int totalRuns)
     {
         int[] batRun = new int[4];
         int[] pairRuns = new int[2];
@@ -299,8 +299,8 @@ public class PointsTableSimulation : MonoBehaviour
         firstTeamRuns = Mathf.RoundToInt(firstTeamTotalPerc);
         secondTeamRuns = Mathf.RoundToInt(secondTeamTotalPerc);
         
-        tournamentDetailsUpdate.SetTopFourBatsmanRuns(SeperateBatsmanScore(firstTeamRuns), tourHighScoreXmlPath, GetTopFourBatsman(currentSelecetedTeamSquad));
-        tournamentDetailsUpdate.SetTopFourBatsmanRuns(SeperateBatsmanScore(secondTeamRuns), tourHighScoreXmlPath, GetTopFourBatsman(oppTeamSquad));
+        tournamentDetailsUpdate.SetTopFourBatsmanRuns(SeparateBatsmanScore(firstTeamRuns), tourHighScoreXmlPath, GetTopFourBatsman(currentSelecetedTeamSquad));
+        tournamentDetailsUpdate.SetTopFourBatsmanRuns(SeparateBatsmanScore(secondTeamRuns), tourHighScoreXmlPath, GetTopFourBatsman(oppTeamSquad));
 
         // The save is written once from each side, each time with that team's own result and run
         // order.
