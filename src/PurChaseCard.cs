@@ -8,7 +8,7 @@ using UnityEngine.UI;
 public class PurChaseCard : MonoBehaviour
 {
     PlayerPurchaseManager pm;
-    PlayerPurchaseUI purchseUIScript;
+    PlayerPurchaseUI purchaseUIScript;
     public GameObject mainParent;
     public Vector3 offset;
     public int typeIndex;
@@ -22,38 +22,38 @@ public class PurChaseCard : MonoBehaviour
         // would not get this listener.
         gameObject.AddComponent<Button>();
         GetComponent<Button>().onClick.AddListener(ShowPurchaseUI);
-        purchseUIScript = FindObjectOfType<PlayerPurchaseUI>();
+        purchaseUIScript = FindObjectOfType<PlayerPurchaseUI>();
     }
 
     void ShowPurchaseUI()
     {
-        purchseUIScript.ButtonInteractableStatus(false);
-        purchseUIScript.playerPurchaseUI.transform.SetAsLastSibling();
-        purchseUIScript.playerPurchaseUI.SetActive(true);
+        purchaseUIScript.ButtonInteractableStatus(false);
+        purchaseUIScript.playerPurchaseUI.transform.SetAsLastSibling();
+        purchaseUIScript.playerPurchaseUI.SetActive(true);
         
         // Game mode 1 shows a single centred buy button; other modes show all buy buttons spread
         // out from the centre.
         if (GameMode_UI.gameMode == (int)GameType.FriendlyMatch)
         {
-            purchseUIScript.buyButtons[0].GetComponent<RectTransform>().localPosition = new Vector3(0f, purchseUIScript.buyButtons[0].GetComponent<RectTransform>().localPosition.y, 0f);
-            purchseUIScript.buyButtons[1].SetActive(false);
+            purchaseUIScript.buyButtons[0].GetComponent<RectTransform>().localPosition = new Vector3(0f, purchaseUIScript.buyButtons[0].GetComponent<RectTransform>().localPosition.y, 0f);
+            purchaseUIScript.buyButtons[1].SetActive(false);
         }
         else
         {
             int buttonPosValue = -1;
-            for (int i = 0; i < purchseUIScript.buyButtons.Length; i++)
+            for (int i = 0; i < purchaseUIScript.buyButtons.Length; i++)
             {
-                purchseUIScript.buyButtons[i].SetActive(true);
-                purchseUIScript.buyButtons[i].GetComponent<RectTransform>().localPosition = new Vector3(
-                                                                                            purchseUIScript.buyButtonPosDiff * buttonPosValue,
-                        purchseUIScript.buyButtons[i].GetComponent<RectTransform>().localPosition.y, 0f);
+                purchaseUIScript.buyButtons[i].SetActive(true);
+                purchaseUIScript.buyButtons[i].GetComponent<RectTransform>().localPosition = new Vector3(
+                                                                                            purchaseUIScript.buyButtonPosDiff * buttonPosValue,
+                        purchaseUIScript.buyButtons[i].GetComponent<RectTransform>().localPosition.y, 0f);
                 // The first button sits at -buyButtonPosDiff and every later one at
                 // +buyButtonPosDiff, which only lays out correctly with two buttons.
                 buttonPosValue = 1;
             }
         }
-        purchseUIScript.playerPurchaseUI.transform.GetChild(3).GetComponent<Image>().color = pm.cardColors[typeIndex];
-        purchseUIScript.UpdatePurchseUIData(index, playerRates);
+        purchaseUIScript.playerPurchaseUI.transform.GetChild(3).GetComponent<Image>().color = pm.cardColors[typeIndex];
+        purchaseUIScript.UpdatePurchseUIData(index, playerRates);
     }
 
     // Update is called once per frame
