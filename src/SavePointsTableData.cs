@@ -11,7 +11,7 @@ public class SavePointsTableData{
 	/// Reloads the table from the file on every call, so earlier in-memory changes are replaced by
 	/// what is on disk.
 	/// </summary>
-	public void SaveData(string teamName, string oppTeamName, string result, int scoredRuns, int concedRuns, string path){
+	public void SaveData(string teamName, string oppTeamName, string result, int scoredRuns, int concededRuns, string path){
 
 		LoadPointsTableListData (path);
 		int battingScore=0,bowlingScore = 0;
@@ -21,7 +21,7 @@ public class SavePointsTableData{
 				// The new match goes into the oppTeams slot at index matchPlayed, so oppTeams must
 				// have room for one more match than have been played.
 				tourPointsListData.pointsTableList [i].oppTeams [tourPointsListData.pointsTableList [i].matchPlayed].oppTeamName = oppTeamName;
-				tourPointsListData.pointsTableList [i].oppTeams [tourPointsListData.pointsTableList [i].matchPlayed].oppTeamScore = concedRuns;
+				tourPointsListData.pointsTableList [i].oppTeams [tourPointsListData.pointsTableList [i].matchPlayed].oppTeamScore = concededRuns;
 				tourPointsListData.pointsTableList [i].oppTeams [tourPointsListData.pointsTableList [i].matchPlayed].teamScore = scoredRuns;
 				tourPointsListData.pointsTableList [i].matchPlayed += 1;
 				// Totals are rebuilt from every stored match, not added to, so the net run rate
