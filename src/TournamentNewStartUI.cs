@@ -31,7 +31,7 @@ public class TournamentNewStartUI : MonoBehaviour {
 
 	
 	public GameObject purchaseCanVas;
-	int tournamentBuyAmountInital=0;
+	int tournamentBuyAmountInitial=0;
 	public Text totalCashTxt;
 
     public GameObject[] tourNewStartButs;
@@ -49,7 +49,7 @@ public class TournamentNewStartUI : MonoBehaviour {
 		GetMatchFormatActiveToggle();
 		totalCashTxt.text=PlayerPrefs.GetInt("Cash").ToString();
 		// Base fee per format step, so 10 overs costs 25000 and 20 overs costs 50000.
-		tournamentBuyAmountInital=25000;
+		tournamentBuyAmountInitial=25000;
 		LoadTeamLogos();
 		// LoadTeamLogos must run before this line because it fills teamImagesLogo.
 		myteamImg.sprite=teamImagesLogo[tournamentTeamSelectIndex];
@@ -83,7 +83,7 @@ public class TournamentNewStartUI : MonoBehaviour {
 			// and no top scores.
 			if(!File.Exists(GameMode_UI.pointsTablePath))   //creating xml file for storing events points details
 			{
-				CreatePointsTabelXml();
+				CreatePointsTableXml();
 				CreateHighScoreXml();
 			}
 			else 
@@ -91,7 +91,7 @@ public class TournamentNewStartUI : MonoBehaviour {
 				File.Delete(GameMode_UI.pointsTablePath);
                 File.Delete(GameMode_UI.tourHighScoreXmlPath);
 
-				CreatePointsTabelXml();
+				CreatePointsTableXml();
 				CreateHighScoreXml(); 
 			}
 			// The qualifier and final slots are reset to 99 for the new tournament.
@@ -108,7 +108,7 @@ public class TournamentNewStartUI : MonoBehaviour {
 				GetMatchFormatActiveToggle();
 			 // The fee shown is the format index times the base fee, for example 2 * 25000 = 50000
 			 // for 20 overs.
-			 tourEntryFeezTxt.text=MathExtension.TextToCash((matchFormatIndex*tournamentBuyAmountInital).ToString());
+			 tourEntryFeezTxt.text=MathExtension.TextToCash((matchFormatIndex*tournamentBuyAmountInitial).ToString());
 			 TourNewStartButInteractableStatus(false);
 		 }
 	 }
@@ -177,9 +177,9 @@ public class TournamentNewStartUI : MonoBehaviour {
 	/// Builds one row per playable team with zero stats, and gives each row one blank opponent slot
 	/// per team.
 	/// </summary>
-	void CreatePointsTabelXml()
+	void CreatePointsTableXml()
 	{
-		List<TourPointsTable> pointsTabelList= new List<TourPointsTable>();
+		List<TourPointsTable> pointsTableList= new List<TourPointsTable>();
 		if(tourPointsListData==null)
 			tourPointsListData = new TourPointTableListData();
 
@@ -192,10 +192,10 @@ public class TournamentNewStartUI : MonoBehaviour {
 				oppTeam.Add(new OppTeams(" ",0,0));
 			}
 			pt.oppTeams=oppTeam.ToArray();
-			pointsTabelList.Add(pt);
+			pointsTableList.Add(pt);
 		}
 
-        tourPointsListData.pointsTableList = pointsTabelList.ToArray();
+        tourPointsListData.pointsTableList = pointsTableList.ToArray();
 
 
         tourPointsListData.Save(GameMode_UI.pointsTablePath);
@@ -216,12 +216,12 @@ public class TournamentNewStartUI : MonoBehaviour {
 	/// </summary>
 	public void TourPurchaseOkBut()
 	{
-		if(PlayerPrefs.GetInt("Cash")>=tournamentBuyAmountInital*matchFormatIndex)
+		if(PlayerPrefs.GetInt("Cash")>=tournamentBuyAmountInitial*matchFormatIndex)
 		{
 			PlayerPrefs.SetInt("TBuy",1);
 			// The fee is only taken here, after the balance check, so the cash total never goes
 			// below zero.
-			PlayerPrefs.SetInt("Cash",PlayerPrefs.GetInt("Cash")-tournamentBuyAmountInital*matchFormatIndex);
+			PlayerPrefs.SetInt("Cash",PlayerPrefs.GetInt("Cash")-tournamentBuyAmountInitial*matchFormatIndex);
 
 			totalCashTxt.text=PlayerPrefs.GetInt("Cash").ToString();
 			purchaseCanVas.SetActive(false);
@@ -232,7 +232,7 @@ public class TournamentNewStartUI : MonoBehaviour {
 			PurchaseCanvasButInteractableStatus(false);
 			noCashUI.SetActive(true);
 			// Shows how much cash is still needed, for example 50000 - 30000 = "Need 20000".
-			remainCashTxt.text="Need "+MathExtension.TextToCash((tournamentBuyAmountInital*matchFormatIndex-PlayerPrefs.GetInt("Cash")).ToString());
+			remainCashTxt.text="Need "+MathExtension.TextToCash((tournamentBuyAmountInitial*matchFormatIndex-PlayerPrefs.GetInt("Cash")).ToString());
 		}
 	}
 
