@@ -28,7 +28,7 @@ using System.Runtime.InteropServices;
 		}  
 
 		[DllImport("__Internal")]
-		public static extern void showRewardAd(int rewardAmount, string rewardName, string usedId, string secretKey);
+		public static extern void showRewardAd(int rewardAmount, string rewardName, string userId, string secretKey);
 		private static void showRewardAd()
 		{
 			showRewardAd();
