@@ -94,7 +94,7 @@ public class StadiumUI : MonoBehaviour
             this.totalCashTxt.text = PlayerPrefs.GetInt("Cash").ToString();
             return;
         }
-        this.AllButInteractablStatus(false);
+        this.AllButInteractableStatus(false);
         this.noCashUI.SetActive(true);
         // Shows the shortfall. For example, 30000 cash against 50000 shows 20000.
         this.remainCashTxt.text = "Need " + MathExtension.TextToCash((this.stadiumRate - PlayerPrefs.GetInt("Cash")).ToString());
@@ -103,10 +103,10 @@ public class StadiumUI : MonoBehaviour
     public void NoCashCancelBut()
     {
         this.noCashUI.SetActive(false);
-        this.AllButInteractablStatus(true);
+        this.AllButInteractableStatus(true);
     }
 
-    private void AllButInteractablStatus(bool status)
+    private void AllButInteractableStatus(bool status)
     {
         for (int i = 0; i < this.statiumButList.Length; i++)
         {
