@@ -13,7 +13,7 @@ public class StadiumUI : MonoBehaviour
         // Every stadium costs the same 50000.
         this.stadiumRate = 50000;
         this.priceText = this.price.transform.GetChild(1).GetComponent<Text>();
-        // Sprites must load before LoadCurrentStatiumData reads stadiumList by index. They are
+        // Sprites must load before LoadCurrentStadiumData reads stadiumList by index. They are
         // matched to venues by load order.
         this.LoadStadiumSprites();
         for (int i = 0; i < this.statiumButList.Length; i++)
@@ -23,7 +23,7 @@ public class StadiumUI : MonoBehaviour
         // DefaultLoad sets the lock icons, then the current venue is highlighted and labelled
         // "(In-Use)".
         this.DefaultLoad();
-        this.LoadCurrentStatiumData();
+        this.LoadCurrentStadiumData();
         this.SelectedStadiumUpdate(PlayerPrefs.GetInt("CurrentStadium"));
     }
 
@@ -140,7 +140,7 @@ public class StadiumUI : MonoBehaviour
         this.statiumButList[index].transform.GetChild(0).GetComponent<Text>().text = StadiumUI.venueList[index] + " (In-Use)";
     }
 
-    private void LoadCurrentStatiumData()
+    private void LoadCurrentStadiumData()
     {
         this.currentSelect = PlayerPrefs.GetInt("CurrentStadium");
         this.statiumButList[this.currentSelect].GetComponent<Image>().color = new Color(255f, 255f, 255f, 255f);
